@@ -242,12 +242,12 @@ public class Agent : Enemy
 			{
 				if(Status == D.ESTATUS_SP_ATTACK)
 				{
-					Enemy anotherChar = collision.gameObject.GetComponent<Enemy>();
+					Enemy anotherEnemy = collision.gameObject.GetComponent<Enemy>();
 		
 					int dmg = GlobalRes.m_rand.Next(70,130);
 		
 					int calDmg = (int)( myPhysicalDmg[1] * myStatusDmg *dmg/100);
-					anotherChar.getHit(true,calDmg ,1,null);
+					anotherEnemy.getHit(true,calDmg ,1,null);
 				}
 				
 		   }
@@ -342,7 +342,7 @@ public class Agent : Enemy
 				Vector3 Nvec = PlayerPosition - myPosition;
 				Random.seed = (int)System.DateTime.Now.Ticks;
 				
-				if(!MainCharStat.getInstance().myStatusManager.isStatusActivate(StatusManager.ST_BURN))
+				if(!MainCharStat.getInstance().myStatusManager.isStatusActivate(GlobalRes.STAT_BURN))
 				{
 					anotherChar.addStatus(40);
 				}

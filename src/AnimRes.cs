@@ -28,10 +28,16 @@ public class AnimRes
     }
     };
 
+    public static int ANIM_NONE = 0;
     public static int ANIM_IDLE = 1;
     public static int ANIM_RUN = 2;
     public static int ANIM_ATTACK_MELEE = 3;
     public static int ANIM_ATTACK_ONE_SHOT = 4;
+
+    /// <summary>
+    /// Attacks in a combo: the columns of attInfoArray.
+    /// </summary>
+    public static int ATTACK_ANIM_NUM = 3;
 
     /// <summary>
     /// Must equal the length of ANIM_INFO_ARRAY; findAnimByType reads only this many entries.

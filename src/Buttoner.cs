@@ -101,8 +101,8 @@ public class Buttoner : Props {
 					playOff();
 					opGameObjectTimer--;
 				}
-				else if(GameItem[rand].gameObject.tag.CompareTo("REspawn") == 0){
-					// For REspawn entries, the object's name is parsed as the spawn point ID.
+				else if(GameItem[rand].gameObject.tag.CompareTo("Respawn") == 0){
+					// For Respawn entries, the object's name is parsed as the spawn point ID.
 					SpawnPoint sp = SpawnPointManager.getInstance().getSpawnPointByID(int.Parse(GameItem[rand].name));
 					foreach(Enemy enemy in sp.myEnemyList){
 						// 20% of current HP, truncated: 37 HP deals 7.
@@ -113,7 +113,7 @@ public class Buttoner : Props {
 			case 1:				
 				for(int i=0;i<NumOfMyGameItem;i++)
 				{
-					if(GameItem[i].gameObject.tag.CompareTo("REspawn") == 0){
+					if(GameItem[i].gameObject.tag.CompareTo("Respawn") == 0){
 						SpawnPoint sp = SpawnPointManager.getInstance().getSpawnPointByID(int.Parse(GameItem[i].name));
 						foreach(Enemy enemy in sp.myEnemyList){
 							// The upper bound is exclusive, giving a status from 0 to 10.

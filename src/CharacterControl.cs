@@ -67,7 +67,7 @@ public class CharacterControl
 		
 		// Dead or jump-fire status drops any pending skill5 markers first, before the game-status
 		// check, so markers are cleared even while the game is not in normal status.
-		if(myControlChar.Status == GlobalRes.CHAR_DEAD || myControlChar.Status == GlobalRes.CHAR_JUMP_FIRE)
+		if(myControlChar.Status == GlobalRes.E_DIE || myControlChar.Status == GlobalRes.CHAR_JUMP_FIRE)
 		{
 			if(isSkill5Set)
 			{
@@ -81,7 +81,7 @@ public class CharacterControl
 		
 		// Dead or reviving characters lose all held fingers; resetControl latches isOutControl so
 		// this reset runs once until a live frame clears the latch.
-		if(myControlChar.Status==GlobalRes.CHAR_DEAD||myControlChar.Status == GlobalRes.CHAR_REVIVE)
+		if(myControlChar.Status==GlobalRes.E_DIE||myControlChar.Status == GlobalRes.CHAR_REVIVE)
 		{
 			resetControl();
 		}
@@ -112,7 +112,7 @@ public class CharacterControl
 				
 				// While in free-combo status the first new finger becomes the skill5 placement
 				// finger and no other button sees that touch.
-				if(MainChar.getInstance().Status == GlobalRes.CHAR_FREE_COMBO && mySkill5Point ==-1)
+				if(MainChar.getInstance().Status == GlobalRes.E_USE_SKILL5 && mySkill5Point ==-1)
 				{
 					skill5TouchBeganEvent(Input.mousePosition);
 					mySkill5Point = tt.fingerId;
@@ -236,7 +236,7 @@ public class CharacterControl
 			{
 				// Lifting the skill5 finger triggers the marker and frees the slot; the other
 				// release handlers are skipped for it.
-				if(MainChar.getInstance().Status == GlobalRes.CHAR_FREE_COMBO&&mySkill5Point==tt.fingerId)
+				if(MainChar.getInstance().Status == GlobalRes.E_USE_SKILL5&&mySkill5Point==tt.fingerId)
 				{
 					skill5TouchEnd(tt.position);
 					mySkill5Point = -1;
@@ -295,7 +295,7 @@ public class CharacterControl
 			if(tt.phase == TouchPhase.Stationary || tt.phase == TouchPhase.Moved)
 			{
 				
-				if(MainChar.getInstance().Status == GlobalRes.CHAR_FREE_COMBO&&isSkill5Set)
+				if(MainChar.getInstance().Status == GlobalRes.E_USE_SKILL5&&isSkill5Set)
 				{
 					skill5TouchMoving(Input.mousePosition);
 					
@@ -354,7 +354,7 @@ public class CharacterControl
 					// aim sets facing and the character can strafe.
 					if(myRangeFingerID==-1 && myControlChar.Status != GlobalRes.CHAR_JUMP_FIRE 
 						&& myControlChar.Status != GlobalRes.CHAR_JUMP_BACK 
-						&& myControlChar.Status != GlobalRes.CHAR_DEAD
+						&& myControlChar.Status != GlobalRes.E_DIE
 						&&  true == myControlChar.isEnalbeRotate )
 					{
 						saveRot = myControlChar.boundRotation(Mathf.PI*0.5F + Mathf.Atan2 (x, y));

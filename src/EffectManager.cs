@@ -25,7 +25,7 @@ public class EffectManager : MonoBehaviour
 	/// Returns null when the named resource is missing; callers that use the result directly would
 	/// then fail.
 	/// </summary>
-	public GameObject createEffectAtPoint(string name, Vector3 pos, float duration)
+	public GameObject createEffectAtPoint(string name, Vector3 pos, float duration = 1f)
 	{
 		GameObject temp = GeneralResourceManager.getInstance().getEffectObject(name);
 		

@@ -420,7 +420,7 @@ public class Enemy : MyGameObject
 	/// </summary>
 	private void OnCollisionEnter(Collision collision)
 	{
-		if (collision.gameObject.tag == "Terrain" || collision.gameObject.tag == "Props" || collision.gameObject.tag == "Obstancle")
+		if (collision.gameObject.tag == "Terrain" || collision.gameObject.tag == "Props" || collision.gameObject.tag == "Obstacle")
 		{
 			isOnGround = true;
 			this.airTimer = 2;
@@ -732,7 +732,7 @@ public class Enemy : MyGameObject
 		
 		int currentDmg = dmg;
 		float resist = 0;
-		if(attackType == GlobalRes.DMG_PHYSICALS)
+		if(attackType == GlobalRes.PRO_PHYSIC)
 			resist = myPResist * myStatusDef;
 		else
 			resist = myMResist * myStatusDef;
@@ -790,7 +790,7 @@ public class Enemy : MyGameObject
 			return;
 		
 		float resist = 0;
-		if(attackType == GlobalRes.DMG_PHYSICALS)
+		if(attackType == GlobalRes.PRO_PHYSIC)
 			resist = myPResist;
 		else
 			resist = myMResist;
@@ -822,7 +822,7 @@ public class Enemy : MyGameObject
 			return false;
 		
 		float resist = 0;
-		if(attackType == GlobalRes.DMG_PHYSICALS)
+		if(attackType == GlobalRes.PRO_PHYSIC)
 			resist = myPResist;
 		else
 			resist = myMResist;
@@ -2376,7 +2376,7 @@ public class Enemy : MyGameObject
 				// Every 0.5 s the enemy takes maxHp*value*0.5 as mental damage: maxHp 1000 at 0.1
 				// gives 50 per tick.
 				int poisDmg = (int)(maxHp * (myStatusValue[(int)TARGET_STATUS.POISON])*0.5f);
-				statusDamage(poisDmg,Color.white, GlobalRes.DMG_MENTALS);
+				statusDamage(poisDmg,Color.white, GlobalRes.PRO_MENTAL);
 				myStatusPoisTimer = 0.5f;
 			}
 			else
@@ -2388,7 +2388,7 @@ public class Enemy : MyGameObject
 			if(myStatusBurnTimer<= 0)
 			{
 				int burnDmg = (int)(maxHp * (myStatusValue[(int)TARGET_STATUS.FLAME])*0.5f);
-				statusDamage(burnDmg,Color.white, GlobalRes.DMG_MENTALS);
+				statusDamage(burnDmg,Color.white, GlobalRes.PRO_MENTAL);
 				myStatusBurnTimer = 0.5f;
 			}
 			else

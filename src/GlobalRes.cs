@@ -48,6 +48,9 @@ public class GlobalRes  {
 	public static int NUM_STAGE = 9;
 	public static string TAG_RESPAWN = "Respawn";
 	public static string TAG_PROPS = "Props";
+	public static string TAG_OBSTACLE = "Obstacle";
+	public static string LAYER_PLAYER = "Player";
+	public static string LAYER_DEATH = "DeathObj";
 		
 	public static string MYGAMESAVE = "SetGameType";
 	public static string MYMAINCHARSTATSAVE = "SetMainCharStatType";
@@ -233,6 +236,14 @@ public class GlobalRes  {
 	public const int E_MOVE_UP = 15;
 	public const int E_USE_SKILL5 = 16;
 	
+	/// <summary>
+	/// MainChar.Status values, the same numbers as E_*.
+	/// </summary>
+	public enum PLAYER_STATUS { IDLE = E_IDLE, HIT = E_HURT, DIE = E_DIE, AIRBORNE = E_KO, GETUP = E_GETUP, SKILL5_LOOP = E_USE_SKILL5 }
+	public const int CHAR_JUMP_FIRE = 17;
+	public const int CHAR_JUMP_BACK = 18;
+	public const int CHAR_REVIVE = 19;
+	
 	
 	
 	public const int DIS_SHORT = 0;
@@ -245,6 +256,50 @@ public class GlobalRes  {
 	public const int ATT_SP = 2;
 	public const int ATT_NONE = 3;
 	public const int ATT_IDLE = 4;
+	
+	//main character
+	public static int ATTACK_STATUS_ATTACK = 1;
+	public static int FINAL_ATTACK = 3;
+	public static int HP_POTION = 1;
+	public static int PP_POTION = 2;
+	/// <summary>
+	/// Added attribute points passed to the MainCharStat getters; 0 gives the character's own values.
+	/// </summary>
+	public static int RACE_ALL = 0;
+	public static int RACE_NORMAL = 0;
+	public static int DEBUFF_ALL = 0;
+	public static int CHAR_TYPE_GROUND = 0;
+	public static float PUSH_FORCE = 2;
+	public static float GRID_SIZE = 1;
+	public static float GUN_SP_EN = 100;
+	public static float GUN_ANIM_DEFINE_ATTACK = .5f;
+	/// <summary>
+	/// Animation layers and weight of shots and of the hit animation over them.
+	/// </summary>
+	public static int LAYER_ATTACK = 1;
+	public static int LAYER_HIT = 2;
+	public static float HIT_WEIGHT = 1;
+	public static int NORMAL_SHAKE_LV = 0;
+	/// <summary>
+	/// Effect duration that EffectManager never expires.
+	/// </summary>
+	public static float EFF_FOREVER = -999f;
+	public static string LIGHT_BLUE_GUN_FIRE = "light-blue-gun-fire";
+	public static string BONE_ATTACH_WEAPON = "Bip001 R Hand";
+	public static string BONE_ATTACH_HELM = "Bip001 Head";
+	
+	/// <summary>
+	/// Melee weapon model ids (item modelID, the MeleeNN script on the model) and forms.
+	/// </summary>
+	public static int WEAPON_MODEL_MELEE_BLADE = 1;
+	public static int WEAPON_MODEL_MELEE_DOUBLE_SWORD = 2;
+	public static int WEAPON_MODEL_MELEE_HEAVY_BLADE_FAST = 3;
+	public static int WEAPON_MODEL_MELEE_HEAVY_BLADE_SLOW = 4;
+	public static int WEAPON_MODEL_MELEE_BAT = 5;
+	public static int WEAPON_MODEL_MELEE_MEAT_CLEAVER = 6;
+	public static int WEAPON_FORM_SWORD = 2;
+	public static string WEAPON_SOUND_MELEE_HIT01 = "Melee01";
+	public static string WEAPON_SOUND_MELEE_HIT03 = "Melee03";
 	
 	public const int UI_MAINGAME = 0;
 	public const int UI_CHARSTATUS = 1;

@@ -168,6 +168,8 @@ public class ItemRes : MonoBehaviour {
 		public static int RANGE_BULLET03 = 8;
 		public static int RANGE_ARC01 = 9;
 		public static int RANGE_LASER_10 = 10;
+		public static int RANGE_CANNON = 11;
+		public static int RANGE_ROCKETGUN = 12;
 		public static int RANGE_BOMB = 13;
 		
 		public static int RANGE_RUNSHOOT = 1;

@@ -122,6 +122,7 @@ public class MainChar : MonoBehaviour
 
     public MainCharStat myCharStat = new MainCharStat();
     public int Status = 0;
+    public enum PlayerStatus { JUMPING = GlobalRes.E_MOVE_UP, DROPING = GlobalRes.E_MOVE_DOWN }
     public float hurtTimer = 0f;
     private bool isCrush = false;
     private Vector3 crushDirection;
@@ -415,7 +416,7 @@ public class MainChar : MonoBehaviour
         if (playingSpSkill)
             return;
 
-        if (myStatusManager.isStatusActivate(GlobalRes.STATUS_POISON)) {
+        if (myStatusManager.isStatusActivate(GlobalRes.STAT_POIS)) {
             if (myStatusPoisTimer <= 0) {
                 int dmg = (int)(-myCharStat.myMaxHP * myStatusValue[3] * 0.5f);
                 if (myCharStat.changeHP(dmg)) {
@@ -428,7 +429,7 @@ public class MainChar : MonoBehaviour
             }
         }
 
-        if (myStatusManager.isStatusActivate(GlobalRes.STATUS_BURN)) {
+        if (myStatusManager.isStatusActivate(GlobalRes.STAT_BURN)) {
             if (myStatusBurnTimer <= 0) {
                 int dmg = (int)(myCharStat.myMaxHP * myStatusValue[4] * 0.5f);
                 getHit(Vector3.zero, dmg, true);
@@ -446,7 +447,7 @@ public class MainChar : MonoBehaviour
             return;
         }
 
-        if (myStatusManager.isStatusActivate(GlobalRes.STATUS_HACKING)) {
+        if (myStatusManager.isStatusActivate(StatusRes.STATUS_HACKING)) {
             return;
         }
 
@@ -654,8 +655,8 @@ public class MainChar : MonoBehaviour
             }
         }
 
-        if (isPlayingAnim(AnimRes.ATTACK_ANIM) && myWeapon.myCategory == ItemRes.ITEM_MELEE) {
-        } else if (isPlayingAnim(AnimRes.SHOOT_ANIM) && myWeapon.myCategory == ItemRes.ITEM_RANGE && isEnalbeFire) {
+        if (isPlayingAnim(AnimRes.ANIM_ATTACK_MELEE) && myWeapon.myCategory == ItemRes.ITEM_MELEE) {
+        } else if (isPlayingAnim(AnimRes.ANIM_ATTACK_ONE_SHOT) && myWeapon.myCategory == ItemRes.ITEM_RANGE && isEnalbeFire) {
             isEnalbeFire = false;
         }
 
@@ -806,7 +807,7 @@ public class MainChar : MonoBehaviour
             return false;
         }
 
-        if (MainCamera.getInstance().myStatus == MainCamera.CUTSCENE_NO_ALLOW_ATTACK)
+        if (MainCamera.getInstance().myStatus == MainCamera.STATUS_MOVING)
             return false;
 
         if (BBLaserIsShort && myWeapon.myType == ItemRes.RANGE_CANNON)
@@ -822,7 +823,7 @@ public class MainChar : MonoBehaviour
         if (Type10IsShort)
             return false;
 
-        if (haveNextAttack || (myCurrAnimID == AnimRes.ANIM_MELEE01 && myWeapon.myCategory == ItemRes.ITEM_MELEE))
+        if (haveNextAttack || (myCurrAnimID == AnimRes.ANIM_ATTACK_MELEE && myWeapon.myCategory == ItemRes.ITEM_MELEE))
         {
             return false;
         }
@@ -844,7 +845,7 @@ public class MainChar : MonoBehaviour
 		
         if (myAttackCoolDownDuration > 0)
         {
-            if (isPlayingAnim(AnimRes.MOVE_ANIM) || isPlayingAnim(AnimRes.IDLE_ANIM))
+            if (isPlayingAnim(AnimRes.ANIM_RUN) || isPlayingAnim(AnimRes.ANIM_IDLE))
             {
                 return false;
             }
@@ -859,7 +860,7 @@ public class MainChar : MonoBehaviour
         if (Status == (int)GlobalRes.PLAYER_STATUS.SKILL5_LOOP)
             return false;
 		
-        if (MainCamera.getInstance().myStatus == MainCamera.CUTSCENE_NO_ALLOW_ATTACK)
+        if (MainCamera.getInstance().myStatus == MainCamera.STATUS_MOVING)
         {
             return false;
         }
@@ -1028,7 +1029,7 @@ public class MainChar : MonoBehaviour
 
             timer = attAnimate [currentAttIndex].length / myWeapon.mySpeed;
             isShoot = true;
-            myCurrAnimID = AnimRes.ANIM_SHOOT01;
+            myCurrAnimID = AnimRes.ANIM_ATTACK_ONE_SHOT;
         } else {
             isEnalbeRotate = true;
             float _sKill16M = 0;
@@ -1063,7 +1064,7 @@ public class MainChar : MonoBehaviour
                 }
             }
 
-            myCurrAnimID = AnimRes.ANIM_MELEE01;
+            myCurrAnimID = AnimRes.ANIM_ATTACK_MELEE;
         }
 
         isAttack = true;
@@ -1249,7 +1250,7 @@ public class MainChar : MonoBehaviour
 		
         if (playingSpSkill)
             return;
-        if (myCurrAnimID == AnimRes.ANIM_SHOOT01 && !isMaxTransHere && isRunShooting())
+        if (myCurrAnimID == AnimRes.ANIM_ATTACK_ONE_SHOT && !isMaxTransHere && isRunShooting())
         {
             attAnimate[currentAttIndex].AddMixingTransform(root);
             isMaxTransHere = true;
@@ -1269,7 +1270,7 @@ public class MainChar : MonoBehaviour
 		
         if (playingSpSkill)
             return;
-        if (myCurrAnimID == AnimRes.ANIM_SHOOT01 && !isMaxTransHere && isRunShooting())
+        if (myCurrAnimID == AnimRes.ANIM_ATTACK_ONE_SHOT && !isMaxTransHere && isRunShooting())
         {
             attAnimate[currentAttIndex].AddMixingTransform(root);
             isMaxTransHere = true;
@@ -1351,7 +1352,7 @@ public class MainChar : MonoBehaviour
             return false;
         if (AnimRes.ANIM_INFO_ARRAY[myCurrAnimID - 1].myType == type)
             return true;
-        if (type == AnimRes.SHOOT_ANIM && AnimRes.ANIM_INFO_ARRAY[myCurrAnimID - 1].myType == AnimRes.IDLE_ANIM)
+        if (type == AnimRes.ANIM_ATTACK_ONE_SHOT && AnimRes.ANIM_INFO_ARRAY[myCurrAnimID - 1].myType == AnimRes.ANIM_IDLE)
             return true;
 
         return false;
@@ -1425,7 +1426,7 @@ public class MainChar : MonoBehaviour
         }
 
 
-        if (item.myCategory > ItemRes.ITEM_DEFAULT && item.myCategory <= ItemRes.ITEM_RANGE)
+        if (item.myCategory > ItemRes.ITEM_CREDIT && item.myCategory <= ItemRes.ITEM_RANGE)
         {
             currentAttIndex = 0;
             myBoneName = GlobalRes.BONE_ATTACH_WEAPON;
@@ -1529,7 +1530,7 @@ public class MainChar : MonoBehaviour
 
             return;
         }
-        if (item.myCategory > ItemRes.ITEM_DEFAULT && item.myCategory <= ItemRes.ITEM_RANGE)
+        if (item.myCategory > ItemRes.ITEM_CREDIT && item.myCategory <= ItemRes.ITEM_RANGE)
         {
             if (item.myCategory == ItemRes.ITEM_MELEE)
             {
@@ -2057,7 +2058,7 @@ public class MainChar : MonoBehaviour
                         SoundManager.getInstance().PlaySoundEffect(effSound, transform.position);
 
                         if (myCharStat.isPosionAttack()) {
-                            eClass.addStatus(StatusRes.STATUS_POISON);
+                            eClass.addStatus(StatusRes.STATUS_POIS1);
                         }
 
                         if (myCharStat.isStunAttack()) {
@@ -2582,7 +2583,7 @@ public class MainChar : MonoBehaviour
             case StatusRes.STATUS_TYPE_INVINCIBLE: {
                 }
                 break;
-            case StatusRes.STATUS_TYPE_ENHANCED_METABOLISM_NEG: {
+            case StatusRes.STATUS_TYPE_ENHANCED_METABOLISM_NEGATIVE: {
                 }
                 break;
             case StatusRes.STATUS_TYPE_ENHANCED_MENTAL_IMPLANT: {

@@ -97,7 +97,7 @@ public class SheidSpider : Enemy
 		public override bool getHit(bool willknockBack, int dmg, int attackType, GameObject attacker)
 		{
 				//效果免疫中
-				if (myStatusManager.isStatusActivate(StatusRes.STS_IMMUNE))
+				if (myStatusManager.isStatusActivate(GlobalRes.STAT_INUV))
 				{
 						return false;
 				}
@@ -167,17 +167,17 @@ public class SheidSpider : Enemy
 		
 		protected override int finalCalculatedDamage(int dmg, float resist)
 		{
-				// Multiplier that drops the result to 0 while STS_IMMUNE is active, overriding the
+				// Multiplier that drops the result to 0 while STAT_INUV is active, overriding the
 				// 1-point floor.
 				int immuDMG = 1;
 				float tempResist = resist;
-				if (myStatusManager.isStatusActivate(StatusRes.STS_IMMUNE))
+				if (myStatusManager.isStatusActivate(GlobalRes.STAT_INUV))
 				{
 						immuDMG = 0;
 				}
-				if (myStatusManager.isStatusActivate(StatusRes.STS_LS1))
+				if (myStatusManager.isStatusActivate(GlobalRes.STAT_DAZE))
 				{
-						// STS_LS1 halves resistance, e.g. resist 40 becomes 20 so 100 damage
+						// STAT_DAZE halves resistance, e.g. resist 40 becomes 20 so 100 damage
 						// yields 80 rather than 60.
 						tempResist = tempResist / 2.0f;
 				}

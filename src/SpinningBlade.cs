@@ -142,9 +142,9 @@ public class SpinningBlade : Enemy
 								Random.seed = (int)System.DateTime.Now.Ticks;
 								//10%機率 毒
 								int rndVal = Random.Range(0,100);
-								if(!MainCharStat.getInstance().myStatusManager.isStatusActivate(StatusRes.STS_POIS) && rndVal < 10)
+								if(!MainCharStat.getInstance().myStatusManager.isStatusActivate(GlobalRes.STAT_POIS) && rndVal < 10)
 								{
-										mainCharPtr.addStatus(StatusRes.STATUS_POIS);
+										mainCharPtr.addStatus(StatusRes.STATUS_POIS1);
 								}
 								//攻擊公式*0.7~1.3
 								float rndVal2 = GlobalRes.m_rand.Next(70,130);

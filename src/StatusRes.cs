@@ -76,6 +76,44 @@ public class StatusRes {
 	public static int STATUS_SOPC4 = 50;
 	public static int STATUS_SOPC5 = 51;
 	
+	/// <summary>
+	/// Status types: the type of a StatusAttack row, the index that StatusManager.isStatusActivate
+	/// and getValuebyType take, so the same numbers as GlobalRes.STAT_*. REG_HP, REG_PP and
+	/// CLEAR_BAD act at once and never become active.
+	/// </summary>
+	public enum STATUS_TYPE { STATUS_TYPE_HIDING = GlobalRes.STAT_OPTICCAMO }
+	public const int STATUS_TYPE_SLOW = GlobalRes.STAT_SLOW;
+	public const int STATUS_TYPE_BLIND = GlobalRes.STAT_DAZE;
+	public const int STATUS_TYPE_POISON = GlobalRes.STAT_POIS;
+	public const int STATUS_TYPE_BURN = GlobalRes.STAT_BURN;
+	public const int STATUS_TYPE_SPEED_BONUS = GlobalRes.STAT_HAST;
+	public const int STATUS_TYPE_CALM_DOWN = GlobalRes.STAT_ENRA;
+	public const int STATUS_TYPE_MISS = GlobalRes.STAT_SCHA;
+	public const int STATUS_TYPE_INVISIBLE = GlobalRes.STAT_SCHA;
+	public const int STATUS_TYPE_ENHANCED_METABOLISM = GlobalRes.STAT_HULK;
+	public const int STATUS_TYPE_INVINCIBLE = GlobalRes.STAT_INUV;
+	public const int STATUS_TYPE_ENHANCED_METABOLISM_NEGATIVE = GlobalRes.STAT_REGE;
+	public const int STATUS_TYPE_REG_PP = 13;
+	public const int STATUS_TYPE_REG_HP = GlobalRes.STAT_POIT;
+	public const int STATUS_TYPE_CLEAR_BAD = 15;
+	public const int STATUS_TYPE_ADRENALIN_SHOT = GlobalRes.STAT_ADSHOT;
+	public const int STATUS_TYPE_ENHANCED_MENTAL_IMPLANT = 19;
+	
+	public const int STATUS_ANIMATION_ROOT = GlobalRes.STAT_STUN;
+	public const int STATUS_CALM_DOWN = STATUS_TYPE_CALM_DOWN;
+	public const int STATUS_INVISIBLE = STATUS_TYPE_INVISIBLE;
+	public const int STATUS_ENHANCED_METABOLISM = STATUS_TYPE_ENHANCED_METABOLISM;
+	public const int STATUS_INVINCIBLE = STATUS_TYPE_INVINCIBLE;
+	public const int STATUS_ENHANCED_METABOLISM_NEGATIVE = STATUS_TYPE_ENHANCED_METABOLISM_NEGATIVE;
+	public const int STATUS_ATTACK_SPEED = GlobalRes.STAT_FASTMOVER;
+	public const int STATUS_ADRENALIN_SHOT = STATUS_TYPE_ADRENALIN_SHOT;
+	public const int STATUS_HACKING = STATUS_TYPE_ADRENALIN_SHOT;
+	public const int STATUS_OPTIC_CAMO = (int)STATUS_TYPE.STATUS_TYPE_HIDING;
+	public const int STATUS_PSIONIC_REGEN = STATUS_TYPE_ENHANCED_MENTAL_IMPLANT;
+	public const int STATUS_ENHANCED_MENTAL_IMPLANT = STATUS_TYPE_ENHANCED_MENTAL_IMPLANT;
+	public const int STATUS_BACK_ATTACK = GlobalRes.STAT_OPTICCAMO_ADDSTATUS;
+	public const int STATUS_BBGUN_EN_LOCKED = GlobalRes.STAT_ENOVERRIDE;
+	
 	private ArrayList myStatusInfoList = new ArrayList();
 	
 	private string lang = string.Empty;

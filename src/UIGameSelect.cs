@@ -252,7 +252,7 @@ public class UIGameSelect : UIMenu
 
         // Every history entry that names the deleted slot is cleared to -1, so getNextLastSave
         // cannot pick it again.
-        for (int i = GlobalRes.MAX_CHAR_SLOT - 1; i >= 0; i--)
+        for (int i = GlobalRes.MAIN_CHAR_SLOT_COUNT - 1; i >= 0; i--)
         {
             int tempSlot = PreviewLabs.PlayerPrefs.GetInt(GlobalRes.KEY_CHAR + GlobalRes.KEY_CHAR_STAGE + "myLastSlot_IsThisLastSlot" + i, -1);
             if (tempSlot == mySelectSave)
@@ -291,7 +291,7 @@ public class UIGameSelect : UIMenu
     /// </summary>
     private void getNextLastSave() {
 
-        for (int i = GlobalRes.MAX_CHAR_SLOT - 1; i >= 0; i--)
+        for (int i = GlobalRes.MAIN_CHAR_SLOT_COUNT - 1; i >= 0; i--)
         {
             int tempSlot = PreviewLabs.PlayerPrefs.GetInt(GlobalRes.KEY_CHAR + GlobalRes.KEY_CHAR_STAGE + "myLastSlot_IsThisLastSlot" + i, -1);
             if (tempSlot != -1)
@@ -315,9 +315,9 @@ public class UIGameSelect : UIMenu
         string tStr = GameSave.GetLoadDataType(1, GlobalRes.MYGAMESAVE);
 
         myTex_Start = myTex_StartBtn[0];
-        // When no last slot has been stored, the default is MAX_CHAR_SLOT + 1, which Start and
+        // When no last slot has been stored, the default is MAIN_CHAR_SLOT_COUNT + 1, which Start and
         // OnGUI compare against 4 to mean "no last save".
-        myLastSave = PreviewLabs.PlayerPrefs.GetInt(GlobalRes.KEY_CHAR + GlobalRes.KEY_CHAR_STAGE + "myLastSlot_IsThisLastSlot", GlobalRes.MAX_CHAR_SLOT + 1);
+        myLastSave = PreviewLabs.PlayerPrefs.GetInt(GlobalRes.KEY_CHAR + GlobalRes.KEY_CHAR_STAGE + "myLastSlot_IsThisLastSlot", GlobalRes.MAIN_CHAR_SLOT_COUNT + 1);
 
         for (int i = 0; i < 3; ++i)
         {

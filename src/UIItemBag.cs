@@ -121,7 +121,7 @@ public class UIItemBag : UIMenu
 		// sizes here are read from those textures.
 		this.initPos();
 		this.dialogClass = base.GetComponent<UIDialog>();
-		this.addItemBagCoin = this.otherSettingRes.addBagPrice;
+		this.addItemBagCoin = otherSettingRes.addBagPrice;
 	}
 
 	public void showConfirmDialog(int fontSize)

@@ -122,7 +122,7 @@ public class UIReload : MonoBehaviour
         }
         else
         {
-            UIInterface.getInstance().gotoLoading(mySaveSlot, Game.getInstance().myTargetSceneID);
+            UIInterface.getInstance().gotoLoading(mySaveSlot, Game.getInstance().myTargetSceneID, false);
         }
         UIInterface.getInstance().myUILoading.setTargetPercentage(100);
         myIsReStarted = true;

@@ -837,7 +837,7 @@ public class UISkill : UIMenu
 	public override void CancelEvent()
 	{
 		if (!Game.getInstance().enableTouch && !Game.getInstance().isInTutorial && 
-			(Game.getInstance().myTutiral.checkTutorialFlag() >= 16 || Game.getInstance().myTutiral.checkTutorialFlag() <= 19)){
+			(Game.getInstance().myTutiral.checkTutorialFlag() >= 16 && Game.getInstance().myTutiral.checkTutorialFlag() <= 19)){
 			Game.getInstance().myUITutorialCourt = UITutorial.TUTORIAL_SKILL_FLAG1;
 			Game.getInstance().isInTutorial = true;
 		}

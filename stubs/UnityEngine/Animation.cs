@@ -1,0 +1,212 @@
+// Stand-in for the Unity engine: legacy Animation. No poses are computed; each state keeps Unity's time, speed, wrap
+// mode and playing flag, advanced once a frame, so scripts that wait for a clip to end see it end. A clip the
+// prefab does not list (Animation.clips=a,b) is a blank placeholder of 1 s made on first use.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum AnimationPlayMode { Stop = 0, Queue = 1, Mix = 2 }
+    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
+    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+
+    public class AnimationClip : Object
+    {
+        public float length = 1f;
+        public float frameRate = 30f;
+        public WrapMode wrapMode;
+    }
+
+    public class AnimationState
+    {
+        internal Animation m_owner;
+        internal bool m_enabled;
+        public string name;
+        public AnimationClip clip;
+        public float time;
+        public float speed = 1f;
+        public float weight = 1f;
+        public int layer;
+        public WrapMode wrapMode;
+        public AnimationBlendMode blendMode;
+
+        public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
+        public float length { get { return clip != null ? clip.length : 1f; } }
+        public float normalizedTime
+        {
+            get { return length > 0f ? time / length : 0f; }
+            set { time = value * length; }
+        }
+        public float normalizedSpeed
+        {
+            get { return length > 0f ? speed / length : 0f; }
+            set { speed = value * length; }
+        }
+        public void AddMixingTransform(Transform mix) { }
+        public void AddMixingTransform(Transform mix, bool recursive) { }
+        public void RemoveMixingTransform(Transform mix) { }
+
+        internal WrapMode Wrap
+        {
+            get
+            {
+                if (wrapMode != WrapMode.Default) return wrapMode;
+                if (m_owner != null && m_owner.wrapMode != WrapMode.Default) return m_owner.wrapMode;
+                return clip != null && clip.wrapMode != WrapMode.Default ? clip.wrapMode : WrapMode.Once;
+            }
+        }
+
+        internal void Stop() { m_enabled = false; time = 0f; }
+
+        internal void Step(float dt)
+        {
+            if (!m_enabled) return;
+            time += dt * speed;
+            WrapMode w = Wrap;
+            if (w == WrapMode.ClampForever) time = Mathf.Clamp(time, 0f, length);
+            else if (w == WrapMode.Once && (time >= length || time < 0f)) Stop();
+        }
+    }
+
+    public class Animation : Behaviour, IEnumerable
+    {
+        public AnimationClip clip;
+        public AnimationClip[] clips;
+        public bool playAutomatically = true;
+        public WrapMode wrapMode;
+        public bool animatePhysics;
+
+        [NonSerialized] List<AnimationState> m_states;
+        [NonSerialized] bool m_autoPlayed;
+
+        List<AnimationState> States
+        {
+            get
+            {
+                if (m_states != null) return m_states;
+                m_states = new List<AnimationState>();
+                if (clip != null) AddState(clip, clip.name);
+                if (clips != null)
+                    foreach (AnimationClip c in clips)
+                        if (c != null && Find(c.name) == null) AddState(c, c.name);
+                return m_states;
+            }
+        }
+
+        AnimationState Find(string n)
+        {
+            foreach (AnimationState s in m_states) if (s.name == n) return s;
+            return null;
+        }
+
+        AnimationState AddState(AnimationClip c, string n)
+        {
+            AnimationState s = new AnimationState();
+            s.m_owner = this; s.clip = c; s.name = n;
+            m_states.Add(s);
+            return s;
+        }
+
+        /// <summary>The named state; one the prefab does not list is made as a blank 1 s clip.</summary>
+        public AnimationState this[string name]
+        {
+            get
+            {
+                if (name == null) return null;
+                List<AnimationState> l = States;
+                AnimationState s = Find(name);
+                if (s != null) return s;
+                AnimationClip c = new AnimationClip();
+                c.name = name;
+                return AddState(c, name);
+            }
+        }
+
+        public IEnumerator GetEnumerator() { return States.ToArray().GetEnumerator(); }
+        public int GetClipCount() { return States.Count; }
+        public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s.clip; }
+        public void AddClip(AnimationClip c, string newName)
+        {
+            List<AnimationState> l = States;
+            AnimationState s = Find(newName);
+            if (s != null) s.clip = c; else AddState(c, newName);
+        }
+        public void RemoveClip(string name) { List<AnimationState> l = States; l.RemoveAll(s => s.name == name); }
+
+        public bool isPlaying
+        {
+            get { foreach (AnimationState s in States) if (s.m_enabled) return true; return false; }
+        }
+        public bool IsPlaying(string name)
+        {
+            foreach (AnimationState s in States) if (s.name == name) return s.m_enabled;
+            return false;
+        }
+
+        public bool Play() { return clip != null && Play(clip.name, PlayMode.StopSameLayer); }
+        public bool Play(PlayMode mode) { return clip != null && Play(clip.name, mode); }
+        public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
+        public bool Play(string animation, AnimationPlayMode mode) { return Play(animation, PlayMode.StopSameLayer); }
+        public bool Play(string animation, PlayMode mode)
+        {
+            AnimationState target = this[animation];
+            if (target == null) return false;
+            m_autoPlayed = true;
+            foreach (AnimationState s in States)
+                if (s != target && (mode == PlayMode.StopAll || s.layer == target.layer)) s.Stop();
+            target.m_enabled = true;
+            target.weight = 1f;
+            return true;
+        }
+
+        // Cross fading is immediate: the target plays at once and the others stop.
+        public void CrossFade(string animation) { Play(animation, PlayMode.StopSameLayer); }
+        public void CrossFade(string animation, float fadeLength) { Play(animation, PlayMode.StopSameLayer); }
+        public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
+        public void Blend(string animation) { Blend(animation, 1f); }
+        public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
+        public void Blend(string animation, float targetWeight, float fadeLength)
+        {
+            AnimationState s = this[animation];
+            s.m_enabled = true;
+            s.weight = targetWeight;
+        }
+        public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers); }
+        public AnimationState PlayQueued(string animation, QueueMode queue)
+        {
+            if (queue == QueueMode.PlayNow || !isPlaying) Play(animation);
+            return this[animation];
+        }
+
+        public void Stop() { foreach (AnimationState s in States) s.Stop(); }
+        public void Stop(string name) { AnimationState s = this[name]; s.Stop(); }
+        public void Rewind() { foreach (AnimationState s in States) s.time = 0f; }
+        public void Rewind(string name) { this[name].time = 0f; }
+        public void Sample() { }
+
+        internal void Step(float dt)
+        {
+            if (!m_autoPlayed)
+            {
+                m_autoPlayed = true;
+                if (playAutomatically && clip != null) Play(clip.name);
+            }
+            foreach (AnimationState s in States) s.Step(dt);
+        }
+
+        /// <summary>Advances the playing states of every enabled Animation in an active object by Time.deltaTime.</summary>
+        public static void StandInStep()
+        {
+            float dt = Time.deltaTime;
+            foreach (GameObject go in GameObject.StandInAll)
+            {
+                if (!go.activeInHierarchy) continue;
+                foreach (Animation a in go.GetComponents<Animation>())
+                    if (a.enabled) a.Step(dt);
+            }
+        }
+    }
+}
