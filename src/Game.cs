@@ -31,7 +31,7 @@ public class Game : MonoBehaviour
     private static Game _instance;
     public bool isCharDie;
 
-    public int myUsedCharSlot;
+    public int myUsedCharSlot = -1;
     public int myGameStage;
     public int myCoin;
     public bool[] myCharSlot = new bool[GlobalRes.MAIN_CHAR_SLOT_COUNT];
@@ -959,6 +959,7 @@ public class Game : MonoBehaviour
 
     public void updateKillRecord(Enemy enemyClass)
     {
+        MainCharStat.getInstance().numEnKill++;
         QuestManager.getInstance().updateReqListWhenEnemyDie(enemyClass);
     }
 

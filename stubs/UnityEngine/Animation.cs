@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: legacy Animation. No poses are computed; each state keeps Unity's time, speed, wrap
 // mode and playing flag, advanced once a frame, so scripts that wait for a clip to end see it end. A clip the
-// prefab does not list (Animation.clips=a,b) is a blank placeholder of 1 s made on first use.
+// prefab does not list (Animation.clips=a,b) is a blank placeholder of 1 s made on first use. A clip file under
+// Resources (name.anim) gives a clip its length, wrap mode and animation events, sent as messages when reached.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,6 +19,24 @@ namespace UnityEngine
         public float length = 1f;
         public float frameRate = 30f;
         public WrapMode wrapMode;
+        // Animation events (time, method[, string argument]), read from a clip file under Resources/.
+        internal readonly List<string[]> m_events = new List<string[]>();
+
+        // A clip file is plain text, one setting a line: "length 1.2", "wrap Loop", "event 0.3 Method [argument]".
+        internal static AnimationClip StandInParse(string name, string text)
+        {
+            AnimationClip c = new AnimationClip();
+            c.name = name;
+            foreach (string raw in text.Split('\n'))
+            {
+                string[] p = raw.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+                if (p.Length < 2) continue;
+                if (p[0] == "length") c.length = float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture);
+                else if (p[0] == "wrap") c.wrapMode = (WrapMode)Enum.Parse(typeof(WrapMode), p[1]);
+                else if (p[0] == "event" && p.Length > 2) c.m_events.Add(new[] { p[1], p[2], p.Length > 3 ? p[3] : null });
+            }
+            return c;
+        }
     }
 
     public class AnimationState
@@ -61,10 +80,30 @@ namespace UnityEngine
 
         internal void Stop() { m_enabled = false; time = 0f; }
 
+        void FireEvents(float prev, float now)
+        {
+            float len = length;
+            bool loops = Wrap == WrapMode.Loop || Wrap == WrapMode.PingPong;
+            foreach (string[] e in clip.m_events.ToArray())
+            {
+                float at = float.Parse(e[0], System.Globalization.CultureInfo.InvariantCulture);
+                int first = loops && len > 0f ? (int)Mathf.Floor(prev / len) : 0, last = loops && len > 0f ? (int)Mathf.Floor(now / len) : 0;
+                for (int n = first; n <= last; n++)
+                {
+                    float t = at + n * len;
+                    if ((t > prev || (prev == 0f && t == 0f)) && t <= now && m_enabled && m_owner.m_go != null)
+                        m_owner.gameObject.SendMessage(e[1], e[2], SendMessageOptions.DontRequireReceiver);
+                }
+            }
+        }
+
         internal void Step(float dt)
         {
             if (!m_enabled) return;
+            float prev = time;
             time += dt * speed;
+            if (clip != null && clip.m_events.Count > 0) FireEvents(prev, time);
+            if (!m_enabled) return;
             WrapMode w = Wrap;
             if (w == WrapMode.ClampForever) time = Mathf.Clamp(time, 0f, length);
             else if (w == WrapMode.Once && (time >= length || time < 0f)) Stop();

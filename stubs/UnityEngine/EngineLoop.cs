@@ -84,7 +84,12 @@ namespace UnityEngine
             RunStarts();
             Broadcast("LateUpdate");
             GUI.StandInBeginFrame();
-            Broadcast("OnGUI");
+            foreach (MonoBehaviour b in s_behaviours.ToArray())
+                if (Runs(b) && b.m_started && FindMethod(b.GetType(), "OnGUI") != null)
+                {
+                    GUI.StandInBeginOnGUI();
+                    CallMessage(b, "OnGUI");
+                }
             GUI.StandInEndFrame();
             ResumeCoroutines(typeof(WaitForEndOfFrame));
             ProcessDestroyQueue();

@@ -270,10 +270,9 @@ namespace UnityEngine
 
         static bool InMask(Collider c, int mask) { return (mask & (1 << c.gameObject.layer)) != 0; }
 
-        static bool Overlap(Collider a, Collider b)
+        static bool Overlap(Collider a, Collider b) { return Overlap(a.bounds, a.StandInSphere, b.bounds, b.StandInSphere); }
+        static bool Overlap(Bounds ba, float ra, Bounds bb, float rb)
         {
-            float ra = a.StandInSphere, rb = b.StandInSphere;
-            Bounds ba = a.bounds, bb = b.bounds;
             if (ra >= 0f && rb >= 0f) return (ba.center - bb.center).sqrMagnitude <= (ra + rb) * (ra + rb);
             if (ra >= 0f) return bb.SqrDistance(ba.center) <= ra * ra;
             if (rb >= 0f) return ba.SqrDistance(bb.center) <= rb * rb;
@@ -438,18 +437,26 @@ namespace UnityEngine
                     foreach (Rigidbody r in go.GetComponents<Rigidbody>()) r.StandInIntegrate(dt);
 
             List<Collider> all = Colliders();
+            int n = all.Count;
+            Bounds[] bounds = new Bounds[n];
+            float[] radius = new float[n];
+            Rigidbody[] body = new Rigidbody[n];
+            bool[] moves = new bool[n];
+            for (int i = 0; i < n; i++)
+            {
+                bounds[i] = all[i].bounds; radius[i] = all[i].StandInSphere;
+                body[i] = all[i].attachedRigidbody; moves[i] = Moves(all[i]);
+            }
             HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
             List<KeyValuePair<KeyValuePair<Collider, Collider>, bool>> touching = new List<KeyValuePair<KeyValuePair<Collider, Collider>, bool>>();
-            for (int i = 0; i < all.Count; i++)
-                for (int j = i + 1; j < all.Count; j++)
+            for (int i = 0; i < n; i++)
+                for (int j = i + 1; j < n; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (a.gameObject == b.gameObject) continue;
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if (ra != null && ra == rb) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
-                    if (!trigger && !Moves(a) && !Moves(b)) continue;
-                    if (!Overlap(a, b)) continue;
+                    if (!trigger && !moves[i] && !moves[j]) continue;
+                    if (!Overlap(bounds[i], radius[i], bounds[j], radius[j])) continue;
+                    if (a.gameObject == b.gameObject || body[i] != null && (object)body[i] == body[j]) continue;
                     KeyValuePair<Collider, Collider> key = new KeyValuePair<Collider, Collider>(a, b);
                     now.Add(key);
                     touching.Add(new KeyValuePair<KeyValuePair<Collider, Collider>, bool>(key, trigger));

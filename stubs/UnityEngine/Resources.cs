@@ -69,6 +69,11 @@ namespace UnityEngine
                 if (type != null && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
                 return go;
             }
+            if (ext == ".anim")
+            {
+                if (type != null && type != typeof(AnimationClip) && type != typeof(Object)) return null;
+                return AnimationClip.StandInParse(Path.GetFileNameWithoutExtension(file), File.ReadAllText(file));
+            }
             if (Array.IndexOf(TextExt, ext) >= 0)
             {
                 if (type != null && !type.IsAssignableFrom(typeof(TextAsset))) return Placeholder(path, type);
