@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Save point (tagged "CheckPoint"): in its area the action button opens the save panel, with the
-/// shop where haveShop is set. While the player stays in the area Game.isInCheckPoint is true,
-/// which the inventory needs for item upgrade and colour.
+/// shop where haveShop is set. Using it sets Game.isInCheckPoint, which the inventory needs for
+/// item upgrade and colour, until the player leaves the area.
 /// </summary>
 public class CheckPoint : SceneObject
 {
@@ -20,11 +20,12 @@ public class CheckPoint : SceneObject
 		myType = GlobalRes.AREA_SHOP;
 	}
 
+	/// <summary>
+	/// Never finishes: the point stays offered while the player is in its area, to save again or
+	/// shop after the panel closes.
+	/// </summary>
 	public override bool doAction()
 	{
-		base.doAction();
-		// A check point serves every visit, so entering the area again offers it again.
-		isActionFinsihed = false;
 		Game.getInstance().isInCheckPoint = true;
 		Game.getInstance().UICPoint.SetHaveShop(haveShop);
 		Game.getInstance().UICPoint.showMyDialog();

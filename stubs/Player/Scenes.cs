@@ -1,7 +1,6 @@
 // Stand-in for the Unity player of this game: the scene table. For each scene index the code loads, it builds the
 // root objects that scene holds, with the scripts the code finds on them and the links between them; no geometry,
 // no art (null art fields get the engine stand-in's blank placeholders). Stage scenes are in StageScenes.cs.
-using System.Reflection;
 using UnityEngine;
 
 public static class StandInScenes
@@ -56,34 +55,11 @@ public static class StandInScenes
         select.myUIChar[1] = MenuModel("female_Menu", new Vector3(0.5f, 0f, 4f));
     }
 
+    /// <summary>A menu model: the character prefab (UICharacterModel, Animation, MeleeTrailEffect, bones and hair).</summary>
     static UICharacterModel MenuModel(string name, Vector3 pos)
     {
-        GameObject prefab = Resources.Load("GameObject/Character/" + name) as GameObject;
-        GameObject go;
-        if (prefab != null)
-        {
-            go = (GameObject)Object.Instantiate(prefab, pos, Quaternion.Euler(0f, 180f, 0f));
-            go.name = name;
-        }
-        else
-        {
-            go = new GameObject(name);
-            go.transform.position = pos;
-            go.AddComponent<Animation>();
-            go.AddComponent<MeleeTrailEffect>();
-        }
-        UICharacterModel model = go.GetComponent<UICharacterModel>();
-        return model != null ? model : go.AddComponent<UICharacterModel>();
-    }
-
-    /// <summary>Sets an inspector field that the script keeps private ([SerializeField]).</summary>
-    public static void SetField(object target, string field, object value)
-    {
-        for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(target, value); return; }
-        }
-        Debug.LogError("Scene table: " + target.GetType().Name + " has no field " + field);
+        GameObject go = (GameObject)Object.Instantiate(Resources.Load("GameObject/Character/" + name), pos, Quaternion.Euler(0f, 180f, 0f));
+        go.name = name;
+        return go.GetComponent<UICharacterModel>();
     }
 }

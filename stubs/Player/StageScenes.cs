@@ -2,7 +2,7 @@
 // small set of root objects: the two UI cameras and the minimap camera, the ground the spawn points look for, and
 // near the stage's start position one of each scene object the stage's jobs act on: a check point with a shop, the
 // spawn point and the trigger the stage's event table names (xml/<stage>-<level>/Event: SpawnID 1, TriggerID 1),
-// a chest generator, a door switch and its door, a breakable prop, an obstacle; GameTest comes last.
+// a chest generator, a door switch and its door, a breakable prop, an obstacle. GameTest comes first.
 using UnityEngine;
 
 public static class StandInStageScenes
@@ -21,6 +21,9 @@ public static class StandInStageScenes
         if (info == null) return false;
         Vector3 p = info.myStartPos;
 
+        // GameTest first: its Start finds the cameras, preloads the menu pages and makes the player, which the
+        // pages' own Start methods use.
+        new GameObject("GameTest").AddComponent<GameTest>();
         BuildMainCamera();
         BuildItemMenuCamera();
         GameObject miniMap = new GameObject("MiniMapCam");
@@ -40,8 +43,6 @@ public static class StandInStageScenes
         BuildStageObjects(info, p);
         if (info.myID == 9) BuildStage09Manager(p);
         if (info.myStage == 2 && info.myLevel == 3) BuildStage06PropsManager(p);
-
-        new GameObject("GameTest").AddComponent<GameTest>();
         return true;
     }
 
@@ -69,9 +70,14 @@ public static class StandInStageScenes
         lens.transform.parent = cam.transform;
         lens.AddComponent<Camera>();
 
+        // The subtitle box sits on its own child: UIMainGame links it by inspector (it takes its neighbours with
+        // GetComponent), and Game.setEnableCamera shows and hides every UIMenu on the camera object itself.
+        GameObject sub = new GameObject("SubTitle");
+        sub.transform.parent = cam.transform;
+
         cam.AddComponent<MainCamera>();
         UIMainGame hud = cam.AddComponent<UIMainGame>();
-        hud.myUiSubClass = cam.AddComponent<UISubTitle>();
+        hud.myUiSubClass = sub.AddComponent<UISubTitle>();
         cam.AddComponent<UIQuestInfo>();
         cam.AddComponent<UICheckPoint>();
         SizeTutorial(cam.AddComponent<UITutorial>());
@@ -109,6 +115,9 @@ public static class StandInStageScenes
         UITutorial tutorial = cam.AddComponent<UITutorial>();
         SizeTutorial(tutorial);
         cam.AddComponent<UIAppPurchase>();
+        // The pages start disabled: the code enables each one as it shows it (UIMenu.show, UIInventory.activateSubMenu,
+        // Game.showTutorial), so a page's Start runs when it is first shown, after the player exists.
+        foreach (UIMenu page in cam.GetComponents<UIMenu>()) if (page != status) page.enabled = false;
 
         // Tab order: inventory, skill, quest, setting.
         status.subMenu = new UIMenu[] { inventory, skill, quest, setting };

@@ -285,8 +285,8 @@ namespace UnityEngine
                 foreach (Transform ch in go.transform.m_children.ToArray()) DestroyNow(ch.m_go);
                 foreach (Component c in go.m_components.ToArray()) DestroyComponent(c);
                 go.m_destroyed = true;
-                GameObject.s_all.Remove(go);
-                if (go.transform.m_parent != null) go.transform.m_parent.m_children.Remove(go.transform);
+                GameObject.s_all.RemoveAll(x => ReferenceEquals(x, go));
+                if (go.transform.m_parent != null) go.transform.m_parent.m_children.RemoveAll(x => ReferenceEquals(x, go.transform));
                 return;
             }
             Component comp = o as Component;
@@ -294,7 +294,7 @@ namespace UnityEngine
             {
                 if (comp is Transform) { DestroyNow(comp.m_go); return; }
                 DestroyComponent(comp);
-                comp.m_go.m_components.Remove(comp);
+                comp.m_go.m_components.RemoveAll(x => ReferenceEquals(x, comp));
                 return;
             }
             o.m_destroyed = true;

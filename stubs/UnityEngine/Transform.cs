@@ -26,7 +26,7 @@ namespace UnityEngine
             if (p == this) return;
             Vector3 pos = position; Quaternion rot = rotation; Vector3 sc = lossyScale;
             bool wasActive = m_go.activeInHierarchy;
-            if (m_parent != null) m_parent.m_children.Remove(this);
+            if (m_parent != null) m_parent.m_children.RemoveAll(x => ReferenceEquals(x, this));
             m_parent = p;
             if (p != null) p.m_children.Add(this);
             if (worldPositionStays)

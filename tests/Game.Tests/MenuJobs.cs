@@ -1,0 +1,236 @@
+// Jobs 1-13 of /work/shared/JOBS.md: boot, title, loading and the game select menu, by the player's taps.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using PP = PreviewLabs.PlayerPrefs;
+
+[Collection("game")]
+public class MenuJobs
+{
+    static string Labels() { return string.Join("|", GUI.StandInLastFrame.Where(i => i.Kind == "Label").Select(i => i.Text)); }
+
+    [Fact]
+    public void Job01_BootCreatesManagersLoadsTablesAndShowsTitle()
+    {
+        Assert.Empty(GameFixture.BootErrors);
+        Assert.Equal(0, GameFixture.BootScene);
+        foreach (string name in new[] { "ItemRes", "StageRes", "EnemyRes", "LootPackRes", "EffectManager", "UIInterface", "SceneManager",
+            "GeneralResourceManager", "CharStat", "Game", "BGMManager", "AdvertisementManager", "ApplicationLogin" })
+            Assert.True(GameObject.Find("GameObject/Code/" + name) != null, name);
+        Assert.True(GameObject.Find("InGamePurchase") != null && GameObject.Find("OpenIABEventManager") != null);
+        Assert.Equal("Frozen Outpost", StageRes.getInstance().getStageInfo(1).myName);
+        Assert.NotNull(EnemyRes.getInstance().getEnemyInfo(1));
+        Assert.NotNull(ClassRes.getInstance().getClassInfoByID(GlobalRes.CLASS_SURVIVOR_ID));
+        Assert.NotNull(SkillRes.getInstance());
+        // The title's full-screen button is what scene 0 shows.
+        Assert.Contains(GameFixture.BootScreen, l => l.StartsWith("Button       [0,0,2048,1536]"));
+    }
+
+    [Fact]
+    public void Job02_AdServerCheckInEndsOnItsErrorPathWithoutAds()
+    {
+        ApplicationLogin login = GameObject.Find("GameObject/Code/ApplicationLogin").GetComponent<ApplicationLogin>();
+        // No network: the check-in ran to its end with an empty answer and stored no user id.
+        Assert.Contains("Login success! getting data", GameFixture.BootLog);
+        Assert.True(login.connection);
+        Assert.Equal("", UnityEngine.PlayerPrefs.GetString("KEY_SPALS_ID"));
+        Assert.DoesNotContain(GameFixture.BootErrors, e => e.Contains("ApplicationLogin"));
+    }
+
+    [Fact]
+    public void Job03_AdsLetTheMenusBeTouchedAndCountInterstitials()
+    {
+        Play.ToGameSelect();
+        AdvertisementManager ads = AdvertisementManager.getInstance();
+        Assert.True(ads.canUITouch());
+        int errors = EngineLoop.Errors.Count;
+        // Every pass through the loading screen counts an interstitial; the third shows one.
+        string log = Play.Log(() => { Play.ToGameSelect(); Play.ToGameSelect(); Play.ToGameSelect(); });
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "Playhaven: content request " + GlobalRes.KEY_PlayHavenInterPlacement));
+        Assert.Empty(Play.NewErrors(errors));
+        Assert.True(ads.canUITouch());
+    }
+
+    [Fact]
+    public void Job04_TitleTapLoadsTheMenuThroughTheLoader()
+    {
+        Play.ToGameSelect();
+        Game.getInstance().backToTitle();
+        Assert.True(Play.Until(() => Application.loadedLevel == 0 && Play.Has("")));
+        int errors = EngineLoop.Errors.Count;
+        Play.Tap(1024, 768);
+        Assert.Equal(10, Game.getInstance().myTargetSceneID);
+        Assert.Equal(GlobalRes.SCENE_STATUS_MENU, Game.getInstance().myLoadSceneStatus);
+        Assert.True(Play.Until(() => Application.loadedLevel == 10));
+        Assert.Empty(Play.NewErrors(errors));
+    }
+
+    [Fact]
+    public void Job05_LoaderBuildsStageOneForANewGame()
+    {
+        Play.EmptySlot(1);
+        Play.Tap("UIGameSelect.myTex_StartBtn[1]");
+        Assert.True(Play.Until(() => Application.loadedLevel == StandInScenes.SCENE_LOADING, 30));
+        Assert.Equal(GlobalRes.SCENE_STATUS_NEW, Game.getInstance().myLoadSceneStatus);
+        Play.WaitStage();
+        Assert.Equal(SceneManager.SCENE_GAME_START, Application.loadedLevel);
+        Assert.Equal(1, Game.getInstance().myGameStage);
+        Assert.Equal(1, Game.getInstance().myUsedCharSlot);
+    }
+
+    [Fact]
+    public void Job06_PickingASavedSlotShowsItsSummary()
+    {
+        Play.NewGame(0);
+        MainCharStat.getInstance().myPlayTime = 3725;
+        Game.getInstance().saveGame();
+        UIGameSelect menu = Play.ToGameSelect();
+        Play.EmptySlot(2);
+        Play.PickSlot(0);
+        Play.Do("frames 2");
+        string labels = Labels();
+        Assert.Contains(GlobalRes.DEFAULT_NAME[GlobalRes.CLASS_PIONEER_ID], labels);
+        Assert.Contains(" Lv. 01", labels);
+        Assert.Contains("Frozen Outpost", labels);
+        Assert.Contains("001:02:05", labels);
+        Assert.Contains(System.DateTime.Now.ToString("dd/MM/yyyy"), labels);
+        Assert.True(Play.Has("UIGameSelect.myTex_DeleteSave"));
+    }
+
+    [Fact]
+    public void Job07_CreateACharacterOnAnEmptySlot()
+    {
+        Play.EmptySlot(2);
+        Play.Tap(1440 + 32, 710 + 32);                  // survivor
+        Play.Tap(783 + 32, 1062 + 32);                  // hair +
+        Play.Tap(632 + 32, 1139 + 32);                  // hair colour - (wraps)
+        Play.Tap(783 + 32, 1216 + 32);                  // clothes +
+        Play.Tap(1100, 297);                            // name label opens the keyboard
+        Play.Do("frames 1");
+        Assert.True(TouchScreenKeyboard.visible);
+        Play.Do("type Nadia");
+        Play.Do("frames 2");
+        MainCharStat stat = MainCharStat.getInstance();
+        Assert.Equal(1, stat.myHairIndex);
+        Assert.Equal(GlobalRes.NUM_CUST[1] - 1, stat.myHairColorIndex);
+        Assert.Equal(1, stat.myClothIndex);
+        Assert.Contains("Nadia", Labels());
+        Assert.Contains(ClassRes.getInstance().getClassInfoByID(GlobalRes.CLASS_SURVIVOR_ID).myClassDesc, Labels());
+    }
+
+    [Fact]
+    public void Job08_StartANewGameSavesTheSlotAndPosition()
+    {
+        Play.EmptySlot(2);
+        Play.Tap(1440 + 32, 710 + 32);
+        Play.Tap(1100, 297);
+        Play.Do("frames 1", "type Nadia", "frames 1");
+        Play.Tap("UIGameSelect.myTex_StartBtn[1]");
+        MainChar player = Play.WaitStage();
+        MainCharStat stat = MainCharStat.getInstance();
+        Assert.Equal("Nadia", stat.myCharName);
+        Assert.Equal(GlobalRes.CLASS_SURVIVOR_ID, stat.myClassID);
+        Assert.Equal(1, stat.myLevel);
+        Assert.Equal(StageRes.getInstance().getStageInfo(1).myStartPos, player.transform.position);
+        PP.StandInRestart();
+        PP.myPlayerPrefsPath(-1);
+        Assert.True(PP.GetBool(GlobalRes.KEY_CHAR + GlobalRes.KEY_CHAR_SLOT + 2));
+        PP.myPlayerPrefsPath(2);
+        Assert.Equal(5f, PP.GetFloat(GlobalRes.KEY_CHAR + 2 + "CharPosX", 0f));
+    }
+
+    [Fact]
+    public void Job09_ContinueASavedSlotRestoresItsPosition()
+    {
+        MainChar player = Play.NewGame(0);
+        player.transform.position = new Vector3(9f, 0f, 7f);
+        Game.getInstance().savePosition(0);
+        MainCharStat.getInstance().myLevel = 4;
+        Game.getInstance().saveGame();
+        Play.ToGameSelect();
+        Play.PickSlot(0);
+        Play.Tap("UIGameSelect.myTex_StartBtn[1]");
+        Assert.Equal(GlobalRes.SCENE_STATUS_LOADSAVE, Game.getInstance().myLoadSceneStatus);
+        player = Play.WaitStage();
+        Assert.Equal(new Vector3(9f, 0f, 7f), player.transform.position);
+        Assert.Equal(4, MainCharStat.getInstance().myLevel);
+    }
+
+    [Fact]
+    public void Job10_DeleteASaveSlotAfterConfirming()
+    {
+        Play.NewGame(1);
+        UIGameSelect menu = Play.ToGameSelect();
+        Play.PickSlot(1);
+        Play.Tap("UIGameSelect.myTex_DeleteSave");
+        Play.Tap("UIGameSelect.myTex_Cancel");
+        Assert.True(menu.isSaveHere[1]);
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(GameFixture.SaveDir, "PlayerPrefs_slot1.txt")));
+        Play.Tap("UIGameSelect.myTex_DeleteSave");
+        Play.Tap("UIGameSelect.myTex_Dialog_Confirm");
+        Assert.False(menu.isSaveHere[1]);
+        Assert.False(System.IO.File.Exists(System.IO.Path.Combine(GameFixture.SaveDir, "PlayerPrefs_slot1.txt")));
+        PP.StandInRestart();
+        Assert.False(PP.GetBool(GlobalRes.KEY_CHAR + GlobalRes.KEY_CHAR_SLOT + 1));
+        Assert.False(Play.ToGameSelect().isSaveHere[1]);
+    }
+
+    [Fact]
+    public void Job11_StageSelectEntersOnlyUnlockedStages()
+    {
+        Play.NewGame(0);
+        Play.ToGameSelect();
+        Play.PickSlot(0);
+        Play.Tap("UIGameSelect.myTex_MapSelect");
+        Play.Do("frames 5");
+        Play.Tap("UIStageSelect.myTex_itemFrame[1]");      // stage 2: locked
+        Play.Do("frames 1");
+        Assert.True(Play.Has("UIStageSelect.myTex_BackBtn"));
+        Assert.False(Play.Has("btn_start_on"));
+        Play.Tap("UIStageSelect.myTex_itemFrame[0]");
+        Play.Do("frames 1");
+        Play.Tap("btn_start_on");
+        Assert.Equal(GlobalRes.SCENE_STATUS_LEVEL, Game.getInstance().myLoadSceneStatus);
+        Play.WaitStage();
+        Assert.Equal(1, Game.getInstance().myGameStage);
+    }
+
+    [Fact]
+    public void Job12_MenuSettingsToggleAndSave()
+    {
+        Play.ToGameSelect();
+        Play.Tap(1163, 82);                                 // settings tab
+        Play.Do("frames 10");
+        Play.Tap(1357 + 32, 980 + 32);                      // enemy HP bars: off
+        Play.Tap(1357 + 32, 1240 + 32);                     // helmet: off
+        Play.Tap(894 + 321, 270 + 32);                      // master volume: half
+        Play.Tap(1242 + 32, 850 + 32);                      // notifications: on (saves the volume too)
+        Game game = Game.getInstance();
+        Assert.False(game.myVal_EnemyHPFlag);
+        Assert.False(game.myVal_ShowHelmFlag);
+        Assert.True(game.myVal_NoticationFlag);
+        Assert.InRange(game.myVal_MasterVol, 0.4f, 0.6f);
+        // Read back from the store the toggles wrote to.
+        game.myVal_EnemyHPFlag = true;
+        game.myVal_MasterVol = 1f;
+        game.LoadSettings();
+        Assert.False(game.myVal_EnemyHPFlag);
+        Assert.InRange(game.myVal_MasterVol, 0.4f, 0.6f);
+        Play.Tap(1242 + 32, 980 + 32);
+        Play.Tap(1242 + 32, 1240 + 32);
+        Play.Tap(894 + 641, 270 + 32);
+        Play.Tap(1242 + 32, 850 + 32);
+    }
+
+    [Fact]
+    public void Job13_MoreAppsAndGiftizButtons()
+    {
+        Play.ToGameSelect();
+        Play.Tap("UIGameSelect.myTex_btn[1]");
+        Assert.Contains("web view", EtceteraAndroid.StandInOpenDialog);
+        Play.Do("alert cancel");
+        Assert.Null(EtceteraAndroid.StandInOpenDialog);
+        string log = Play.Log(() => Play.Tap("UIGameSelect.m_textureInvisible"));
+        Assert.Contains("Giftiz: button clicked", log);
+    }
+}
