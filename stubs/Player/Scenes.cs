@@ -31,7 +31,7 @@ public static class StandInScenes
                 break;
             case SceneManager.SCENE_ENDING_A:
                 GameObject ending = new GameObject("EndingA");
-                ending.AddComponent<Animation>();
+                ending.AddComponent<Animation>().clips = new AnimationClip[] { (AnimationClip)Resources.Load("Animation/ending/EndingA") };
                 ending.AddComponent<UIEndingA>();
                 ending.AddComponent<EndingA>();
                 break;

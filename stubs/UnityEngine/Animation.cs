@@ -233,7 +233,7 @@ namespace UnityEngine
                 m_autoPlayed = true;
                 if (playAutomatically && clip != null) Play(clip.name);
             }
-            foreach (AnimationState s in States) s.Step(dt);
+            foreach (AnimationState s in States.ToArray()) s.Step(dt);
         }
 
         /// <summary>Advances the playing states of every enabled Animation in an active object by Time.deltaTime.</summary>
