@@ -2,7 +2,8 @@
 // small set of root objects: the two UI cameras and the minimap camera, the ground the spawn points look for, and
 // near the stage's start position one of each scene object the stage's jobs act on: a check point with a shop, the
 // spawn point and the trigger the stage's event table names (xml/<stage>-<level>/Event: SpawnID 1, TriggerID 1),
-// a chest generator, a door switch and its door, a breakable prop, an obstacle. GameTest comes first.
+// a chest generator, a door switch and its door, a breakable prop, an obstacle; stage 1 adds its tutorial's supply
+// chest and triggers 2 and 12 (xml/1-1/Event). GameTest comes first.
 using UnityEngine;
 
 public static class StandInStageScenes
@@ -202,6 +203,12 @@ public static class StandInStageScenes
         spawn.myRadius = 3f;
         spawn.mySpawnDuration = 10f;
         spawn.numOfEnemy = 1;
+        // Stage 1 starts with the tutorial: its enemy comes only when the event table asks for it, on the point itself.
+        if (info.myID == 1)
+        {
+            spawn.mySpawnDuration = -1f;
+            spawn.myRadius = 0f;
+        }
 
         Area("Trigger" + TRIGGER_ID, TriggerManager.TAG_TRIGGER, p + new Vector3(0f, 0f, -12f), 3f)
             .AddComponent<Trigger>().myTriggerID = TRIGGER_ID;
@@ -224,7 +231,7 @@ public static class StandInStageScenes
         door.AddComponent<Animation>();
         door.AddComponent<DoorAction>();
         GameObject sw = Area("DoorSwitch", "Untagged", p + new Vector3(-7f, 0f, 0f), 2f);
-        sw.AddComponent<Animation>();
+        sw.AddComponent<Animation>().clips = new AnimationClip[] { (AnimationClip)Resources.Load("Animation/door/props032-on") };
         Door doorSwitch = sw.AddComponent<Door>();
         doorSwitch.MyDoor = door;
         doorSwitch.switchDoorFunction = 0;
@@ -241,6 +248,26 @@ public static class StandInStageScenes
         GameObject obstacle = Solid("Obstacle", "Obstacle", p + new Vector3(-4f, 0f, -5f), new Vector3(2f, 2f, 2f));
         obstacle.AddComponent<Animation>();
         obstacle.AddComponent<Obstacle>();
+
+        if (info.myID == 1) BuildTutorialObjects(info, p);
+    }
+
+    /// <summary>Stage 1's tutorial (xml/1-1/Event): the supply chest that gives the starter weapon (loot pack 4),
+    /// trigger 2 around it, and trigger 12 on the check point, where the save step points.</summary>
+    static void BuildTutorialObjects(StageRes.Stage_INFO info, Vector3 p)
+    {
+        Vector3 at = p + new Vector3(4f, 0f, 4f);
+        GameObject box = Area("TutorChest", "Untagged", at, 0.8f);
+        // The opening clip's event (enableOpen) drops the loot.
+        box.AddComponent<Animation>().clips = new AnimationClip[] { Resources.Load("Animation/chest/Chest-open1") as AnimationClip };
+        TutorChest chest = box.AddComponent<TutorChest>();
+        chest.packageID = 4;
+        chest.moneyChance = 0;
+        chest.myDropItemStage = info.myID;
+        chest.myDropItemID = 3;
+
+        Area("Trigger2", TriggerManager.TAG_TRIGGER, at, 3f).AddComponent<Trigger>().myTriggerID = 2;
+        Area("Trigger12", TriggerManager.TAG_TRIGGER, p, 3f).AddComponent<Trigger>().myTriggerID = 12;
     }
 
     static GameObject EnemyPrefab(int enemyID)

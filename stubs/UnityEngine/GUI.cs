@@ -421,14 +421,16 @@ namespace UnityEngine
             content = content ?? GUIContent.none;
             if (content.text != "" || content.image != null || Background(style) != "")
                 Record("Box", position, content.text, content.image != null ? NameOf(content.image) : Background(style));
-            Push(position, Vector2.zero);
+            Push(position, Vector2.zero, false);
         }
         public static void EndGroup() { Pop(); }
 
-        static void Push(Rect position, Vector2 scroll)
+        // Groups move their contents but don't clip them: the group rects of the screens are sized from their art,
+        // which the stand-in's blank placeholders don't have. Scroll views clip.
+        static void Push(Rect position, Vector2 scroll, bool clips)
         {
             Rect a = Abs(position);
-            Rect clip = s_clips.Count == 0 ? a : Intersect(a, ClipRect);
+            Rect clip = !clips ? ClipRect : s_clips.Count == 0 ? a : Intersect(a, ClipRect);
             s_clips.Add(new Clip { rect = clip, offset = new Vector2(a.x, a.y) - scroll });
         }
         static void Pop() { if (s_clips.Count > 0) s_clips.RemoveAt(s_clips.Count - 1); }
@@ -450,7 +452,7 @@ namespace UnityEngine
         {
             scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0f, Mathf.Max(0f, viewRect.width - position.width));
             scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0f, Mathf.Max(0f, viewRect.height - position.height));
-            Push(position, scrollPosition + new Vector2(viewRect.x, viewRect.y));
+            Push(position, scrollPosition + new Vector2(viewRect.x, viewRect.y), true);
             return scrollPosition;
         }
         public static void EndScrollView() { Pop(); }
