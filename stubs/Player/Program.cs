@@ -27,6 +27,7 @@ public static class StandInPlayer
     /// <summary>Builds scene 0 once per process and runs its first frame.</summary>
     public static void Boot()
     {
+        StandInProjectSettings.Apply();
         if (s_booted) return;
         s_booted = true;
         EngineLoop.SceneBuilder = StandInScenes.Build;

@@ -1,6 +1,9 @@
 // Stand-in for the Unity engine: physics without a physics engine. Colliders have world bounds (spheres and boxes);
-// Raycast and OverlapSphere test the colliders that exist; rigidbodies only drift by their velocity (no gravity,
-// as there is no ground); overlapping bounds send the trigger and collision messages each frame.
+// Raycast and OverlapSphere test the colliders that exist; rigidbodies drift by their velocity (no gravity: a body
+// that uses gravity is taken to rest where it is), slowed by ground friction while they touch a collider below them,
+// and a fast body is stopped where its path this step first meets a solid collider, so it cannot pass through it;
+// overlapping bounds send the trigger and collision messages each frame, except between layers that the layer
+// collision matrix (IgnoreLayerCollision) keeps apart.
 using System;
 using System.Collections.Generic;
 
@@ -17,7 +20,7 @@ namespace UnityEngine
         static readonly string[] s_names =
         {
             "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
-            "Terrain", "Player", "Props", "", "DeathObj", "", "", "",
+            "Terrain", "Player", "Props", "", "DeathObj", "PlayerBullet", "EnemyBullet", "",
             "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ""
         };
 
@@ -95,13 +98,17 @@ namespace UnityEngine
         public float radius = 0.5f;
         public float height = 2f;
         public int direction = 1;
+        // The box around the capsule: its axis turned with the object, widened by the radius on every side.
         public override Bounds bounds
         {
             get
             {
-                Vector3 half = new Vector3(radius, radius, radius);
-                half[direction] = Mathf.Max(radius, height * 0.5f);
-                return BoxBounds(center, half);
+                Vector3 s = Abs(transform.lossyScale), axis = Vector3.zero;
+                axis[direction] = 1f;
+                float r = radius * Mathf.Max(s[(direction + 1) % 3], s[(direction + 2) % 3]);
+                float half = Mathf.Max(r, height * 0.5f * s[direction]);
+                Vector3 e = Abs(transform.rotation * axis) * (half - r) + new Vector3(r, r, r);
+                return new Bounds(transform.TransformPoint(center), e * 2f);
             }
         }
     }
@@ -118,9 +125,15 @@ namespace UnityEngine
         public bool isGrounded { get { return true; } }
         public CollisionFlags collisionFlags;
 
+        // Unity's controller is an upright capsule that does not turn with its object.
         public override Bounds bounds
         {
-            get { return BoxBounds(center, new Vector3(radius, Mathf.Max(radius, height * 0.5f), radius)); }
+            get
+            {
+                Vector3 s = Abs(transform.lossyScale);
+                float r = radius * Mathf.Max(s.x, s.z), half = Mathf.Max(r, height * 0.5f * s.y);
+                return new Bounds(transform.TransformPoint(center), new Vector3(r, half, r) * 2f);
+            }
         }
 
         public CollisionFlags Move(Vector3 motion)
@@ -152,6 +165,10 @@ namespace UnityEngine
         public bool freezeRotation;
         public bool detectCollisions = true;
         bool m_sleeping;
+        // Unity's default physic material: the friction of a body sliding on the ground.
+        const float GroundFriction = 0.6f;
+        // Set by each physics step: the body touches a solid collider below it.
+        internal bool m_grounded;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
@@ -197,11 +214,22 @@ namespace UnityEngine
         public void WakeUp() { m_sleeping = false; }
         public bool IsSleeping() { return m_sleeping; }
 
-        internal void StandInIntegrate(float dt)
+        /// <summary>Moves the body by its velocity for one step; returns the move.</summary>
+        internal Vector3 StandInIntegrate(float dt)
         {
-            if (isKinematic || m_sleeping) return;
+            if (isKinematic || m_sleeping) return Vector3.zero;
             if (drag > 0f) velocity *= Mathf.Clamp01(1f - drag * dt);
-            if (velocity != Vector3.zero) transform.position += velocity * dt;
+            if (m_grounded && useGravity)
+            {
+                // Sliding friction: the ground takes friction * g off the speed along it each second, down to rest.
+                Vector3 flat = new Vector3(velocity.x, 0f, velocity.z);
+                float speed = flat.magnitude, slow = GroundFriction * Physics.gravity.magnitude * dt;
+                flat = speed > slow ? flat * (1f - slow / speed) : Vector3.zero;
+                velocity = new Vector3(flat.x, velocity.y, flat.z);
+            }
+            Vector3 move = velocity * dt;
+            if (move != Vector3.zero) transform.position += move;
+            return move;
         }
     }
 
@@ -253,6 +281,23 @@ namespace UnityEngine
         public const int AllLayers = -1;
         public const int IgnoreRaycastLayer = 1 << 2;
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
+        // The layer collision matrix: bit j of s_ignoreLayers[i] is set when layers i and j do not collide.
+        static readonly int[] s_ignoreLayers = new int[32];
+
+        public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
+        {
+            if (layer1 < 0 || layer1 > 31 || layer2 < 0 || layer2 > 31) throw new ArgumentException("layer numbers must be between 0 and 31");
+            if (ignore) { s_ignoreLayers[layer1] |= 1 << layer2; s_ignoreLayers[layer2] |= 1 << layer1; }
+            else { s_ignoreLayers[layer1] &= ~(1 << layer2); s_ignoreLayers[layer2] &= ~(1 << layer1); }
+        }
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2)
+        {
+            if (layer1 < 0 || layer1 > 31 || layer2 < 0 || layer2 > 31) throw new ArgumentException("layer numbers must be between 0 and 31");
+            return (s_ignoreLayers[layer1] & (1 << layer2)) != 0;
+        }
+        static bool Ignored(Collider a, Collider b) { return GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer); }
 
         // Pairs overlapping last frame: key = the pair, value = whether it was a trigger contact.
         static readonly Dictionary<KeyValuePair<Collider, Collider>, bool> s_contacts = new Dictionary<KeyValuePair<Collider, Collider>, bool>();
@@ -427,14 +472,72 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One physics step: rigidbodies drift by their velocity, then the trigger and collision messages
-        /// of the overlapping collider bounds are sent.</summary>
+        // When bounds a (sphere radius ra, or -1 for a box), moved by move, are within the box around bounds b grown by
+        // a's size: false when they never are in [0, 1], else the times they enter and leave it.
+        static bool Sweep(Bounds a, float ra, Vector3 move, Bounds b, float rb, out float tmin, out float tmax)
+        {
+            Vector3 o = a.center, e = ra >= 0f ? new Vector3(ra, ra, ra) : a.extents;
+            Vector3 lo = b.min - e, hi = b.max + e;
+            tmin = 0f; tmax = 1f;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Mathf.Abs(move[i]) < 1e-8f) { if (o[i] < lo[i] || o[i] > hi[i]) return false; continue; }
+                float t1 = (lo[i] - o[i]) / move[i], t2 = (hi[i] - o[i]) / move[i];
+                if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
+                if (t1 > tmin) tmin = t1;
+                if (t2 < tmax) tmax = t2;
+                if (tmin > tmax) return false;
+            }
+            return true;
+        }
+
+        // A body that moved this step past a solid collider (clear of it before and after the move) is put back at the
+        // first point of its path where it touches it, as continuous collision detection does, so the contact is seen.
+        static void StopAtFirstContact(Rigidbody body, Vector3 move, List<Collider> all)
+        {
+            float first = 2f, len = move.magnitude;
+            foreach (Collider c in all)
+            {
+                if (c.isTrigger || c.attachedRigidbody != body) continue;
+                Bounds end = c.bounds, start = new Bounds(end.center - move, end.size);
+                float r = c.StandInSphere;
+                Vector3 ext = start.extents;
+                // Steps along the path no longer than half the collider, so no point of the path is left untested.
+                float half = r >= 0f ? r : Mathf.Min(ext.x, Mathf.Min(ext.y, ext.z));
+                float step = Mathf.Max(half, 0.01f) / len;
+                foreach (Collider o in all)
+                {
+                    if (o.isTrigger || o.gameObject == c.gameObject || (object)o.attachedRigidbody == body || Ignored(c, o)) continue;
+                    Bounds ob = o.bounds;
+                    float orad = o.StandInSphere, t0, t1;
+                    if (!Sweep(start, r, move, ob, orad, out t0, out t1) || t0 >= first) continue;
+                    if (Overlap(start, r, ob, orad) || Overlap(end, r, ob, orad)) continue;
+                    for (float t = t0; t <= t1 && t < first; t += step)
+                        if (Overlap(new Bounds(start.center + move * t, start.size), r, ob, orad)) { first = t; break; }
+                }
+            }
+            if (first <= 1f) body.transform.position -= move * (1f - first);
+        }
+
+        /// <summary>One physics step: rigidbodies move by their velocity (a fast one stops at the first solid collider
+        /// on its way), then the trigger and collision messages of the overlapping collider bounds are sent.</summary>
         public static void StandInStep()
         {
             float dt = Time.deltaTime;
+            List<KeyValuePair<Rigidbody, Vector3>> moved = new List<KeyValuePair<Rigidbody, Vector3>>();
             foreach (GameObject go in GameObject.StandInAll)
                 if (go.activeInHierarchy)
-                    foreach (Rigidbody r in go.GetComponents<Rigidbody>()) r.StandInIntegrate(dt);
+                    foreach (Rigidbody r in go.GetComponents<Rigidbody>())
+                    {
+                        Vector3 move = r.StandInIntegrate(dt);
+                        r.m_grounded = false;
+                        if (move != Vector3.zero && r.detectCollisions) moved.Add(new KeyValuePair<Rigidbody, Vector3>(r, move));
+                    }
+            if (moved.Count > 0)
+            {
+                List<Collider> solid = Colliders();
+                foreach (KeyValuePair<Rigidbody, Vector3> m in moved) StopAtFirstContact(m.Key, m.Value, solid);
+            }
 
             List<Collider> all = Colliders();
             int n = all.Count;
@@ -456,7 +559,7 @@ namespace UnityEngine
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && !moves[i] && !moves[j]) continue;
                     if (!Overlap(bounds[i], radius[i], bounds[j], radius[j])) continue;
-                    if (a.gameObject == b.gameObject || body[i] != null && (object)body[i] == body[j]) continue;
+                    if (a.gameObject == b.gameObject || body[i] != null && (object)body[i] == body[j] || Ignored(a, b)) continue;
                     KeyValuePair<Collider, Collider> key = new KeyValuePair<Collider, Collider>(a, b);
                     now.Add(key);
                     touching.Add(new KeyValuePair<KeyValuePair<Collider, Collider>, bool>(key, trigger));
@@ -469,6 +572,17 @@ namespace UnityEngine
             Dictionary<KeyValuePair<Collider, Collider>, bool> before = new Dictionary<KeyValuePair<Collider, Collider>, bool>(s_contacts);
             s_contacts.Clear();
             foreach (KeyValuePair<KeyValuePair<Collider, Collider>, bool> t in touching) s_contacts[t.Key] = t.Value;
+
+            // A body rests on the ground while one of its solid colliders touches a solid collider whose top is no
+            // higher than that collider's middle.
+            foreach (KeyValuePair<KeyValuePair<Collider, Collider>, bool> t in touching)
+            {
+                if (t.Value) continue;
+                Collider a = t.Key.Key, b = t.Key.Value;
+                Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                if (ra != null && b.bounds.max.y <= a.bounds.center.y + 1e-4f) ra.m_grounded = true;
+                if (rb != null && a.bounds.max.y <= b.bounds.center.y + 1e-4f) rb.m_grounded = true;
+            }
 
             foreach (KeyValuePair<KeyValuePair<Collider, Collider>, bool> t in touching)
             {
@@ -487,7 +601,7 @@ namespace UnityEngine
             if (!Live(cc)) return;
             foreach (Collider c in Colliders())
             {
-                if (c == cc || c.isTrigger || c.gameObject == cc.gameObject || !Overlap(cc, c)) continue;
+                if (c == cc || c.isTrigger || c.gameObject == cc.gameObject || Ignored(cc, c) || !Overlap(cc, c)) continue;
                 ControllerColliderHit h = new ControllerColliderHit();
                 h.controller = cc; h.collider = c;
                 h.moveDirection = motion.normalized; h.moveLength = motion.magnitude;

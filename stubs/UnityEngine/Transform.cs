@@ -38,6 +38,12 @@ namespace UnityEngine
             if (!m_go.m_template && wasActive != m_go.activeInHierarchy) EngineLoop.ActivationChanged(m_go, !wasActive);
         }
         static float Div(float a, float b) { return b == 0f ? a : a / b; }
+        // As the engine does, a rotation is stored normalized; a zero quaternion becomes the identity.
+        static Quaternion Normalize(Quaternion q)
+        {
+            float n = Mathf.Sqrt(Quaternion.Dot(q, q));
+            return n < 1e-6f ? Quaternion.identity : new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
+        }
 
         public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
         public int childCount { get { return m_children.Count; } }
@@ -61,7 +67,7 @@ namespace UnityEngine
         public Transform FindChild(string path) { return Find(path); }
 
         public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
-        public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
+        public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = Normalize(value); } }
         public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
         public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
 
@@ -73,7 +79,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation; }
-            set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
+            set { m_localRotation = Normalize(m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value); }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale
@@ -118,8 +124,9 @@ namespace UnityEngine
             if (space == Space.Self) m_localRotation = m_localRotation * q;
             else rotation = q * rotation;
         }
-        // Unity 4's two-argument form rotates about the axis through the object's own position.
-        public void RotateAround(Vector3 axis, float angle) { Rotate(axis, angle, Space.World); }
+        // Unity 4's obsolete two-argument form rotates about the axis through the object's own position, by an angle
+        // in radians.
+        public void RotateAround(Vector3 axis, float angle) { Rotate(axis, angle * Mathf.Rad2Deg, Space.World); }
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             Quaternion q = Quaternion.AngleAxis(angle, axis);

@@ -1,4 +1,4 @@
-// Jobs 1-13 of /work/shared/JOBS.md: boot, title, loading and the game select menu, by the player's taps.
+// Jobs 1-13 of the jobs list: boot, title, loading and the game select menu, by the player's taps.
 using System.Linq;
 using UnityEngine;
 using Xunit;

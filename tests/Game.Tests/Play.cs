@@ -9,7 +9,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class GameFixture
+public class GameFixture : IDisposable
 {
     public static string SaveDir;
     public static int BootScene;
@@ -25,6 +25,11 @@ public class GameFixture
         BootScene = Application.loadedLevel;
         BootErrors = EngineLoop.Errors.ToList();
         BootScreen = GUI.StandInDescribe();
+    }
+
+    public void Dispose()
+    {
+        try { Directory.Delete(SaveDir, true); } catch (IOException) { }
     }
 }
 
@@ -47,6 +52,21 @@ public static class Play
     }
 
     public static string Screen() { return string.Join("\n", GUI.StandInDescribe()); }
+
+    /// <summary>The centre of the last frame's first texture of that name (where the player sees it).</summary>
+    public static Vector2 Where(string textureName)
+    {
+        GUI.StandInItem it = GUI.StandInLastFrame.FirstOrDefault(i => i.Kind == "Texture" && (i.Texture == textureName || i.Texture.EndsWith("/" + textureName)));
+        Assert.True(it != null, "no " + textureName + " on screen:\n" + Screen());
+        return it.Rect.center;
+    }
+
+    /// <summary>Drags from a point to the centre of a drawn texture.</summary>
+    public static void DragTo(float x, float y, string textureName)
+    {
+        Vector2 to = Where(textureName);
+        Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {2} {3} 10", x, y, to.x, to.y), "frames 2");
+    }
 
     public static bool Has(string buttonName) { return GUI.StandInFindButton(buttonName) != null; }
 
@@ -90,8 +110,6 @@ public static class Play
         return (UIGameSelect)UnityEngine.Object.FindObjectOfType(typeof(UIGameSelect));
     }
 
-    public static bool SlotHasSave(int slot) { return ((UIGameSelect)UnityEngine.Object.FindObjectOfType(typeof(UIGameSelect))).isSaveHere[slot]; }
-
     /// <summary>Taps save slot n of the game select menu.</summary>
     public static void PickSlot(int slot) { Tap(990 + 32, 850 + slot * 94 + 32); }
 
@@ -124,25 +142,39 @@ public static class Play
         Assert.True(Until(() => GameTest.getInstance() != null && MainChar.getInstance() != null && Application.loadedLevel >= 1 && Application.loadedLevel <= 9, 900),
             "stage not reached, scene " + Application.loadedLevel + ":\n" + Screen());
         EngineLoop.RunFrames(10);
-        Until(() => MainCamera.getInstance().myStatus != MainCamera.STATUS_MOVING, 300);
+        Settle();
         return MainChar.getInstance();
     }
 
-    /// <summary>Past stage 1's tutorial start, as its chest, its events and its last overlay leave the game: weapons
-    /// usable, every HUD control shown, the menu enabled.</summary>
+    /// <summary>A new game on slot 0 taken to stage 2 by the stage select, with stage 1 left behind as its tutorial
+    /// and clear leave the game (the event table's tutorial count, the chest's flag, the unlock, the starter weapons
+    /// picked up), then both weapons equipped from the bag by drag.</summary>
     public static MainChar Veteran()
     {
-        MainCharStat.getInstance().specailTut();
-        MainCharStat.getInstance().setTutorial(GlobalRes.TUTOR_REBON + 1);
-        Game.getInstance().setMenuEnableClick(true);
+        NewGame(0);
+        Dismiss();
+        MainCharStat stat = MainCharStat.getInstance();
+        stat.specailTut();
+        stat.setTutorial(GlobalRes.TUTOR_REBON + 1);
+        stat.unlockStage(2);
+        stat.myInventory.addItem(ItemRes.getInstance().getItemById("w001"));
+        stat.myInventory.addItem(ItemRes.getInstance().getItemById("w006"));
+        Game.getInstance().saveGame();
+        ToGameSelect();
+        PickSlot(0);
+        Tap("UIGameSelect.myTex_MapSelect");
         EngineLoop.RunFrames(3);
-        // The chest's weapons, picked up and equipped from the bag by drag.
-        Inventory bag = MainCharStat.getInstance().myInventory;
-        bag.addItem(ItemRes.getInstance().getItemById("w001"));
-        bag.addItem(ItemRes.getInstance().getItemById("w006"));
+        Tap("UIStageSelect.myTex_itemFrame[1]");
+        EngineLoop.RunFrame();
+        Tap("btn_start_on");
+        WaitStage();
+        Dismiss();
+        Assert.Equal(2, Game.getInstance().myGameStage);
         OpenMenu();
         Do("drag 1467 422 1030 500 10", "frames 2", "drag 1467 422 1030 500 10", "frames 2");
         CloseMenu();
+        Assert.Equal("w001", stat.getEqList()[UIInventory.UI_MELEE].itemID);
+        Assert.Equal("w006", stat.getEqList()[UIInventory.UI_RANGE].itemID);
         return MainChar.getInstance();
     }
 
@@ -150,15 +182,89 @@ public static class Play
     public static void OpenMenu()
     {
         Tap(142, 115);
+        Game g = Game.getInstance();
+        Assert.True(Until(() => g.myGameStatus == Game.STATUS_MENU, 60), "menu not open: status " + g.myGameStatus + " timeScale " + Time.timeScale
+            + " isInTutorial " + g.isInTutorial + " camera " + MainCamera.getInstance().myStatus + "\n" + Screen());
         EngineLoop.RunFrames(3);
-        Assert.Equal(Game.STATUS_MENU, Game.getInstance().myGameStatus);
+    }
+
+    /// <summary>Shows a page of the main menu by its tab: 0 inventory, 1 skills, 2 quests, 3 settings.</summary>
+    public static void Page(int tab)
+    {
+        if (Has("UICharStatus.tex_Tag_OFF[" + tab + "]")) Tap("UICharStatus.tex_Tag_OFF[" + tab + "]");
+        EngineLoop.RunFrames(3);
+        Assert.True(Has("UICharStatus.tex_Tag_ON[" + tab + "]"), "menu page " + tab + " not shown:\n" + Screen());
     }
 
     public static void CloseMenu()
     {
         Tap("UICharStatus.myTex_Exit");
-        Until(() => Game.getInstance().myGameStatus == Game.STATUS_NORMAL, 200);
+        Game g = Game.getInstance();
+        Assert.True(Until(() => g.myGameStatus == Game.STATUS_NORMAL, 200), "the menu's exit did not close it: enableTouch=" + g.enableTouch
+            + " isInTutorial=" + g.isInTutorial + " isNeedSaveFlag=" + g.isNeedSaveFlag + " status=" + g.myGameStatus + "\n" + Screen());
+        Settle();
+    }
+
+    /// <summary>At least n credits, bought the only way a test may: the billing stand-in delivers packs of 8000.</summary>
+    public static void Credits(int n)
+    {
+        while (Game.getInstance().myCoin < n) OnePF.OpenIAB.StandInDeliverPurchase(UIAppPurchase.myProductList[5]);
+    }
+
+    /// <summary>Opens the shop of the check point at the stage's start.</summary>
+    public static void OpenShop()
+    {
+        MainChar p = MainChar.getInstance();
+        Walk(StageRes.getInstance().getStageInfo(Game.getInstance().myGameStage).myStartPos + new Vector3(1f, 0f, 1f), 0.5f);
+        Do("frames 20");
+        Action();
+        Do("frames 3");
+        Assert.True(Game.getInstance().UICPoint.isShowing(), "the check point did not open");
+        Tap(872 + 250, 800 + 50);
+        Do("frames 5");
+        Assert.True(Has("btn_buy_on"), "no shop:\n" + Screen());
+    }
+
+    /// <summary>The centre of the bag place (first page, all items) that holds an item of this id.</summary>
+    public static Vector2 BagPlace(string itemID)
+    {
+        Inventory bag = MainCharStat.getInstance().myInventory;
+        for (int i = 0; i < bag.myBagList.Count; i++)
+            if (bag.getItemByUID((int)bag.myBagList[i]).itemID == itemID) return new Vector2(1467 + 65 * (i % 4), 422 + 65 * (i / 4));
+        Assert.Fail("no " + itemID + " in the bag");
+        return Vector2.zero;
+    }
+
+    /// <summary>How many of this item the bag lists.</summary>
+    public static int InBag(string itemID)
+    {
+        Inventory bag = MainCharStat.getInstance().myInventory;
+        int n = 0;
+        foreach (object uid in bag.myBagList) if (bag.getItemByUID((int)uid).itemID == itemID) n++;
+        return n;
+    }
+
+    /// <summary>Taps the confirm button of the open dialog (the last one drawn: dialogs draw over their page).</summary>
+    public static void Confirm()
+    {
+        GUI.StandInItem b = GUI.StandInLastFrame.LastOrDefault(i => i.Kind == "Button" && i.Texture.EndsWith("/btn_confirm"));
+        Assert.True(b != null, "no dialog to confirm:\n" + Screen());
+        Tap(b.Rect.center.x, b.Rect.center.y);
+        EngineLoop.RunFrames(2);
+    }
+
+    /// <summary>Taps through the subtitles and notices that pause the stage.</summary>
+    public static void Dismiss()
+    {
+        for (int i = 0; i < 30 && Game.getInstance().myGameStatus == Game.STATUS_PAUSE; i++) Tap(1024, 768);
+        Settle();
+    }
+
+    /// <summary>Runs until the camera has stopped moving (its pans hold the player's controls).</summary>
+    public static void Settle()
+    {
         EngineLoop.RunFrames(3);
+        Until(() => MainCamera.getInstance() == null || MainCamera.getInstance().myStatus != MainCamera.STATUS_MOVING, 300);
     }
 
     /// <summary>Walks the player with the left stick towards target until within reach (at most max drags of 10 frames).</summary>
@@ -191,17 +297,17 @@ public static class Play
             c.x, c.y, c.x + 100f * Mathf.Cos(a), c.y - 100f * Mathf.Sin(a), frames));
     }
 
-    /// <summary>Taps the action button (attack, or the action of the area the player stands in).</summary>
-    public static void Action() { Vector2 c = GlobalRes.BUTTON1_POS.center; Tap(c.x, c.y); }
+    /// <summary>Presses the action button for a few frames (attack, or the action of the area the player stands in).</summary>
+    public static void Action()
+    {
+        Vector2 c = GlobalRes.BUTTON1_POS.center;
+        Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {0} {1} 3", c.x, c.y));
+    }
 
-    /// <summary>In a stage with the player (a new game on slot 0 unless one runs already).</summary>
+    /// <summary>A fresh stage 2 with the player armed (see Veteran).</summary>
     public static MainChar InStage()
     {
         CloseDialogs();
-        if (MainChar.getInstance() != null && GameTest.getInstance() != null && Application.loadedLevel >= 1 && Application.loadedLevel <= 9
-            && Game.getInstance().myGameStatus == Game.STATUS_NORMAL && Time.timeScale > 0f)
-            return MainChar.getInstance();
-        NewGame(0);
         return Veteran();
     }
 }

@@ -1,0 +1,380 @@
+// Jobs 14-25 and 36-39 of the jobs list: play in a stage, its end states and the credit purchase.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using PP = PreviewLabs.PlayerPrefs;
+
+[Collection("game")]
+public class StageJobs
+{
+    static Enemy FirstEnemy() { return Object.FindObjectsOfType<Enemy>().FirstOrDefault(); }
+
+    /// <summary>Fights the stage's first enemy with the ranged weapon until it dies (at most max rounds).</summary>
+    static bool KillFirstEnemy(int max = 60)
+    {
+        Enemy e = FirstEnemy();
+        for (int i = 0; i < max && e; i++)
+        {
+            MainChar p = MainChar.getInstance();
+            if (Vector3.Distance(e.transform.position, p.transform.position) > 6f) Play.Walk(e.transform.position, 5f, 3);
+            else Play.Fire(e.transform.position, 15);
+        }
+        Play.Do("frames 30");
+        return !e;
+    }
+
+    /// <summary>Fights the stage's enemies, the spawn point's and the quest's target, until the target's kill
+    /// shows the script line.</summary>
+    static bool KillTargetUntil(string line)
+    {
+        for (int i = 0; i < 4; i++)
+        {
+            if (!KillFirstEnemy()) return false;
+            if (Play.Until(() => Play.Screen().Contains(line), 60)) return true;
+        }
+        return false;
+    }
+
+    [Fact]
+    public void Job14_StageSetupPlacesThePlayerAndStartsTheManagers()
+    {
+        int errors = EngineLoop.Errors.Count;
+        MainChar p = Play.NewGame(0);
+        Assert.Empty(Play.NewErrors(errors));
+        Assert.Equal("pc-male01(Clone)", p.gameObject.name);
+        Assert.Equal(StageRes.getInstance().getStageInfo(1).myStartPos, p.transform.position);
+        MainCharStat stat = MainCharStat.getInstance();
+        Assert.Equal(stat.myMaxHP, stat.myCurrHP);
+        Assert.Equal(stat.myMaxPP, stat.myCurrPP);
+        Assert.True(stat.isUnlockStage[0]);
+        Assert.NotNull(SpawnPointManager.getInstance());
+        Assert.NotNull(QuestManager.getInstance());
+        // Stage 1 starts the tutorial: weapons away, menu locked.
+        Assert.True(stat.getIsUnequip());
+        Assert.Equal(0, stat.tutorialCount);
+    }
+
+    [Fact]
+    public void Job15_LeftStickMovesThePlayer()
+    {
+        MainChar p = Play.InStage();
+        Assert.True(Play.Walk(new Vector3(15f, 0f, -10f), 1f));      // open ground
+        Vector3 start = p.transform.position;
+        Vector2 c = GlobalRes.JOYSTICK_POS.center;
+        Play.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {2} {1} 30", c.x, c.y, c.x - 150f));
+        // A second of stick: at least the 5 units a second of the speed floor, at most the cap of 12.
+        Vector3 way = p.transform.position - start;
+        float moved = way.magnitude;
+        Assert.InRange(moved, 4f, 13f);
+        // The player turns to run the way the stick points (the model's front is its local -x: MainChar turns it by
+        // a quarter turn more than the heading, and shots leave at the rotation less 90 degrees).
+        Assert.True(Vector3.Dot(-p.transform.right, way.normalized) > 0.9f, "the player faces " + p.transform.eulerAngles + " while running " + way);
+        Vector3 there = p.transform.position;
+        Play.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {2} {1} 30", c.x, c.y, c.x + 150f));
+        Assert.True(Vector3.Distance(start, p.transform.position) < moved / 2f, "the opposite stick did not bring the player back");
+        Assert.True(Vector3.Distance(there, p.transform.position) > moved / 2f);
+    }
+
+    [Fact]
+    public void Job16_AttackMeleeAndRangedAndSwitchWeapon()
+    {
+        MainChar p = Play.InStage();
+        Assert.True(Play.Walk(new Vector3(9f, 0f, 9f), 1f));
+        Assert.Equal(ItemRes.ITEM_RANGE, p.myWeapon.myCategory);
+        Weapon gun = (Weapon)MainCharStat.getInstance().getEqList()[UIInventory.UI_RANGE];
+        float en = gun.myGunEN;
+        int errors = EngineLoop.Errors.Count;
+        Play.Fire(p.transform.position + new Vector3(0f, 0f, 10f), 20);
+        Assert.True(gun.myGunEN < en - 1f, "holding the button fired no shot");
+        Play.Do("frames 30");
+        Play.Tap(180, 687);                                    // the weapon frame
+        Play.Do("frames 30");
+        Assert.Equal(ItemRes.ITEM_MELEE, p.myWeapon.myCategory);
+        Play.Action();
+        Assert.Equal(AnimRes.ANIM_ATTACK_MELEE, p.myCurrAnimID);
+        Assert.Empty(Play.NewErrors(errors));
+    }
+
+    [Fact]
+    public void Job17_UseAnEquippedSkill()
+    {
+        Play.InStage();
+        MainCharStat stat = MainCharStat.getInstance();
+        Skill charge = SkillManager.getInstance().getSkillByID(0);
+        charge.levelUp();                                      // as UISkill's confirm does
+        stat.equipSkill(0, 0);                                 // as UISkill's assign does
+        int pp = stat.myCurrPP;
+        Play.Do("frames 2");
+        Play.Tap(1871 + 38, 430 + 38);                         // skill button 1
+        Assert.True(charge.isSkillCoolDown());
+        Assert.Equal(pp - charge.getPP(charge.getLevel()), stat.myCurrPP);
+        int after = stat.myCurrPP;
+        Play.Tap(1871 + 38, 430 + 38);                         // in cooldown: nothing
+        Assert.Equal(after, stat.myCurrPP);
+    }
+
+    [Fact]
+    public void Job18_UseTheQuickConsumable()
+    {
+        Play.InStage();
+        MainCharStat stat = MainCharStat.getInstance();
+        Item potion = ItemRes.getInstance().getItemById("m001");
+        stat.myInventory.addItem(potion);
+        stat.myInventory.addItem(ItemRes.getInstance().getItemById("m001"));
+        Play.OpenMenu();
+        Play.Do("drag 1467 422 1030 500 10", "frames 2");     // bag -> character: the quick slot
+        Play.CloseMenu();
+        Consumable quick = stat.getEqList()[UIInventory.UI_CONSUM] as Consumable;
+        Assert.Equal("m001", quick.itemID);
+        stat.myCurrHP = 1;
+        Assert.Equal(2, quick.myQuantity);
+        Play.Tap(1871 + 38, 620 + 38);                         // item button
+        Assert.True(stat.myCurrHP > 1);
+        Assert.Equal(1, quick.myQuantity);
+    }
+
+    [Fact]
+    public void Job19_FightAnEnemyForExpKillsAndLoot()
+    {
+        Play.InStage();
+        MainCharStat stat = MainCharStat.getInstance();
+        int exp = stat.myExp, level = stat.myLevel;
+        float kills = stat.numEnKill;
+        int errors = EngineLoop.Errors.Count;
+        Assert.True(KillFirstEnemy(), "the enemy did not die");
+        Assert.True(stat.myExp > exp || stat.myLevel > level);
+        Assert.Equal(kills + 1, stat.numEnKill);
+        Assert.True(Game.getInstance().getComboCount() > 0 || stat.highCombo > 0);
+        Assert.Empty(Play.NewErrors(errors));
+    }
+
+    [Fact]
+    public void Job20_PickUpDroppedCoinsAndItems()
+    {
+        Play.InStage();
+        Assert.True(KillFirstEnemy(), "the enemy did not die");
+        int coins = Game.getInstance().myCoin;
+        int items = MainCharStat.getInstance().myInventory.myBagList.Count;
+        DropItem[] drops = Object.FindObjectsOfType<DropItem>();
+        Assert.NotEmpty(drops);
+        foreach (DropItem d in drops) if (d) Play.Walk(d.transform.position, 0.3f);
+        Play.Do("frames 30");
+        Assert.True(Game.getInstance().myCoin > coins || MainCharStat.getInstance().myInventory.myBagList.Count > items);
+    }
+
+    [Fact]
+    public void Job21_ChestsDoorsPropsAndObstacles()
+    {
+        MainChar p = Play.InStage();
+        Vector3 start = StageRes.getInstance().getStageInfo(1).myStartPos;
+        int errors = EngineLoop.Errors.Count;
+        // The chest of the generator: open it with the action button, once.
+        ChestNormal chest = Object.FindObjectOfType<ChestNormal>();
+        Assert.True(chest != null, "the chest generator made no chest");
+        Play.Walk(chest.transform.position + new Vector3(0f, 0f, -3f), 1f);
+        for (int i = 0; i < 10 && chest; i++) Play.Fire(chest.transform.position, 15);
+        Play.Do("frames 60");
+        Assert.True(Object.FindObjectsOfType<DropItem>().Length > 0 || Game.getInstance().myCoin > 0, "the chest gave nothing");
+        // The barrel breaks under fire.
+        GameObject barrel = GameObject.FindWithTag(GlobalRes.TAG_PROPS);
+        Play.Walk(start + new Vector3(4f, 0f, 1f), 1f);
+        for (int i = 0; i < 10 && barrel; i++) Play.Fire(barrel.transform.position, 15);
+        Play.Do("frames 30");
+        Assert.False(barrel, "the barrel still stands");
+        // The door switch opens its door.
+        Door sw = Object.FindObjectOfType<Door>();
+        Play.Walk(sw.transform.position, 1f);
+        Play.Action();
+        Play.Do("frames 60");
+        Assert.True(sw.isActionFinsihed);
+        Assert.Empty(Play.NewErrors(errors));
+    }
+
+    [Fact]
+    public void Job22_QuestEventsAndScripts()
+    {
+        Play.InStage();
+        QuestManager quests = QuestManager.getInstance();
+        MainCharStat stat = MainCharStat.getInstance();
+        Assert.True(stat.myQuestActive[1]);
+        // Event 2's actions: the target's kill plays the script and starts event 3 (reach the marked point).
+        Assert.True(KillTargetUntil("Target down. Move on to the marked point."), "the target's kill showed no script");
+        for (int i = 0; i < 20 && Game.getInstance().myGameStatus != Game.STATUS_NORMAL; i++) Play.Tap(1024, 768);
+        Play.Settle();
+        int exp = stat.myExp, coins = Game.getInstance().myCoin, level = stat.myLevel;
+        GameObject trigger = GameObject.FindWithTag(TriggerManager.TAG_TRIGGER);
+        Play.Walk(trigger.transform.position, 1f);
+        Play.Do("frames 30");
+        Assert.True(stat.myQuestFinish[1]);
+        Assert.True(stat.myQuestActive[2]);
+        Assert.True(Game.getInstance().myCoin > coins);
+        Assert.True(stat.myExp > exp || stat.myLevel > level);
+    }
+
+    [Fact]
+    public void Job23_CheckPointOpensTheShopAndSaves()
+    {
+        MainChar p = Play.InStage();
+        Play.Walk(p.transform.position + new Vector3(1f, 0f, 1f), 0.3f);
+        Play.Action();
+        Play.Do("frames 3");
+        Assert.True(Game.getInstance().UICPoint.isShowing());
+        Assert.True(Game.getInstance().isInCheckPoint);
+        Play.Tap(872 + 250, 800 + 50);                          // shop
+        Play.Do("frames 5");
+        Assert.True(Play.Has("btn_buy_on"), Play.Screen());
+        Play.CloseMenu();
+        Play.Do("frames 20");
+        string before = "area " + p.inActionArea + ", can attack " + p.canAttack() + ", in check point " + Game.getInstance().isInCheckPoint;
+        Play.Action();
+        Play.Do("frames 3");
+        Assert.True(Game.getInstance().UICPoint.isShowing(), "the point does not open a second time (" + before + ")");
+        Play.Tap(872 + 250, 660 + 50);                          // save
+        Play.Do("frames 90");
+        PP.StandInRestart();
+        PP.myPlayerPrefsPath(0);
+        Assert.Equal(p.transform.position.x, PP.GetFloat(GlobalRes.KEY_CHAR + 0 + "CharPosX", 0f), 2);
+        Assert.True(MainCharStat.getInstance().tutorialCount >= GlobalRes.TUTOR_SAVE);
+    }
+
+    [Fact]
+    public void Job24_MiniMapFoldsAndOpensAgain()
+    {
+        Play.InStage();
+        Assert.Contains("UIMiniMap.myTex_characterPoint", Play.Screen());
+        Assert.Contains("UIMiniMap.myTex_ChekcPoint", Play.Screen());
+        Play.Tap(1924 + 32, 1427 + 32);                          // fold
+        Play.Do("frames 30");
+        Assert.DoesNotContain("UIMiniMap.myTex_characterPoint", Play.Screen());
+        Play.Tap(1924 + 32, 1427 + 32);
+        Play.Do("frames 30");
+        Assert.Contains("UIMiniMap.myTex_characterPoint", Play.Screen());
+    }
+
+    /// <summary>Taps through the tutorial's overlays and the subtitles (their buttons, else the screen's centre).</summary>
+    static void CloseTutorial()
+    {
+        Game g = Game.getInstance();
+        for (int i = 0; i < 20 && (g.isInTutorial || g.myGameStatus == Game.STATUS_PAUSE); i++)
+        {
+            GUI.StandInItem b = GUI.StandInLastFrame.FirstOrDefault(x => x.Kind == "Button" && x.Rect.x != 1924);
+            if (b != null) Play.Tap(b.Rect.center.x, b.Rect.center.y); else Play.Tap(1024, 768);
+            Play.Do("frames 5");
+        }
+        Play.Settle();
+    }
+
+    [Fact]
+    public void Job25_TutorialStepsFromLandingToTheSupplyChest()
+    {
+        MainChar p = Play.NewGame(0);
+        MainCharStat stat = MainCharStat.getInstance();
+        try
+        {
+            Assert.True(stat.getIsUnequip());
+            Play.Dismiss();                                      // HQ's welcome
+            Assert.True(Play.Until(() => stat.tutorialCount >= GlobalRes.TUTOR_MOVE, 60));
+            TutorChest chest = Object.FindObjectOfType<TutorChest>();
+            Play.Walk(chest.transform.position, 0.5f);
+            Assert.True(Play.Until(() => stat.tutorialCount >= GlobalRes.TUTOR_BATTLE, 30), "reaching the chest did not move the tutorial on");
+            CloseTutorial();
+            Play.Action();
+            Play.Do("frames 30");
+            Assert.True(stat.getSecretFlag(1), "the chest did not open");
+            Assert.False(stat.getIsUnequip());
+            CloseTutorial();
+            Assert.True(Play.Until(() => stat.myQuestFinish[1] && stat.tutorialCount >= GlobalRes.TUTOR_EQUIP, 120));
+            // The chest's starter weapon lies on the ground or was picked up already.
+            Assert.True(Object.FindObjectsOfType<DropItem>().Length + Play.InBag("w001") + Play.InBag("w006") > 0, "the chest dropped no weapon");
+        }
+        finally
+        {
+            CloseTutorial();
+            // Game keeps these across scenes: leave them as the tutorial's last step does (UITutorial.cs:668),
+            // so the tests after this one start with working menus.
+            Game.getInstance().enableTouch = true;
+            Game.getInstance().isInTutorial = false;
+        }
+    }
+
+    [Fact]
+    public void Job36_GameOverThenContinueFromTheLastSave()
+    {
+        MainChar p = Play.InStage();
+        Vector3 saved = p.transform.position;
+        Game.getInstance().savePosition(0);
+        Game.getInstance().saveGame();
+        Play.Walk(saved + new Vector3(0f, 0f, 6f), 1f);
+        MainCharStat.getInstance().myCurrHP = 1;
+        Enemy e = FirstEnemy();
+        for (int i = 0; i < 60 && Game.getInstance().myGameStatus == Game.STATUS_NORMAL; i++)
+        {
+            Play.Walk(e.transform.position, 1f, 2);
+            Play.Do("frames 10");
+        }
+        Assert.True(Play.Until(() => Game.getInstance().myGameStatus == Game.STATUS_GAMEOVER, 300), "no game over");
+        Play.Do("frames 120");
+        Play.Tap(1024, 768);
+        Assert.Equal(GlobalRes.SCENE_STATUS_CONTINUE, Game.getInstance().myLoadSceneStatus);
+        p = Play.WaitStage();
+        Assert.Equal(saved, p.transform.position);
+        Assert.Equal(MainCharStat.getInstance().myMaxHP, MainCharStat.getInstance().myCurrHP);
+    }
+
+    [Fact]
+    public void Job37_StageClearThenTheNextStage()
+    {
+        Play.InStage();
+        Assert.True(KillTargetUntil("Target down."), "the target's kill showed no script");
+        for (int i = 0; i < 20 && Game.getInstance().myGameStatus != Game.STATUS_NORMAL; i++) Play.Tap(1024, 768);
+        Play.Settle();
+        Play.Walk(GameObject.FindWithTag(TriggerManager.TAG_TRIGGER).transform.position, 1f);
+        for (int i = 0; i < 20 && Game.getInstance().myGameStatus != Game.STATUS_NORMAL; i++) Play.Tap(1024, 768);
+        Assert.True(Play.Until(() => Game.getInstance().myGameStatus == Game.STATUS_GAMECLEAR, 400), "no stage clear");
+        Play.Do("frames 120");
+        Play.Tap(1024, 768);
+        Assert.Equal(GlobalRes.SCENE_STATUS_LEVEL, Game.getInstance().myLoadSceneStatus);
+        Play.WaitStage();
+        MainCharStat stat = MainCharStat.getInstance();
+        Assert.Equal(2, Game.getInstance().myGameStage);
+        Assert.True(stat.isStageClear[0]);
+        Assert.True(stat.isUnlockStage[1]);
+    }
+
+    [Fact]
+    public void Job38_EndingAThenBackToTheTitle()
+    {
+        Play.InStage();
+        Game.getInstance().playEndA();                          // event action 21
+        Assert.True(MainCharStat.getInstance().myFinishGameCharSlot[0]);
+        Assert.True(Play.Until(() => Application.loadedLevel == SceneManager.SCENE_ENDING_A, 60));
+        Play.Do("frames 60");
+        Play.Tap(1024, 768);
+        Assert.True(Play.Until(() => Application.loadedLevel == SceneManager.SCENE_GAME_TITLE && Object.FindObjectOfType<UITitleScreen>() != null, 600));
+        Play.Do("frames 60");
+        Play.Tap(1024, 768);
+        Assert.True(Play.Until(() => Application.loadedLevel == 10), "the title no longer answers a tap");
+    }
+
+    [Fact]
+    public void Job39_BuyingCreditsEndsUnpaidUnlessTheStoreDelivers()
+    {
+        Play.InStage();
+        int coins = Game.getInstance().myCoin;
+        Play.Tap(982 + 32, 12);                                 // the HUD credit icon
+        Play.Do("frames 3");
+        Assert.True(Game.getInstance().isOpenIAP, Play.Screen());
+        // The pack of 8000 credits: the button above its price.
+        Vector2 price = GUI.StandInLastFrame.First(i => i.Kind == "Label" && i.Text == "8000").Rect.center;
+        Vector2 pack = GUI.StandInLastFrame.Where(i => i.Kind == "Button").OrderBy(i => (i.Rect.center - price).sqrMagnitude).First().Rect.center;
+        string log = Play.Log(() => Play.Tap(pack.x, pack.y));
+        Assert.Contains("purchase failed: " + UIAppPurchase.myProductList[5], log);
+        Play.Do("frames 10");
+        Assert.Equal(coins, Game.getInstance().myCoin);
+        OnePF.OpenIAB.StandInDeliverPurchase(UIAppPurchase.myProductList[5]);
+        Assert.Equal(coins + 8000, Game.getInstance().myCoin);
+        PP.StandInRestart();
+        Game.getInstance().loadGame();
+        Assert.Equal(coins + 8000, Game.getInstance().myCoin);
+    }
+}
