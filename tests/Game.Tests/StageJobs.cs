@@ -7,20 +7,30 @@ using PP = PreviewLabs.PlayerPrefs;
 [Collection("game")]
 public class StageJobs
 {
-    static Enemy FirstEnemy() { return Object.FindObjectsOfType<Enemy>().FirstOrDefault(); }
+    /// <summary>The stage's first living enemy (a dead one stays until its fade is over, longer while a script pauses).</summary>
+    static Enemy FirstEnemy() { return Object.FindObjectsOfType<Enemy>().FirstOrDefault(x => !x.getIsDie()); }
 
-    /// <summary>Fights the stage's first enemy with the ranged weapon until it dies (at most max rounds).</summary>
+    /// <summary>Fights the stage's first enemy with the ranged weapon until it dies (at most max rounds), and no
+    /// longer: a touch that begins while a script shows turns its line (UISubTitle.touchEvent).</summary>
     static bool KillFirstEnemy(int max = 60)
     {
         Enemy e = FirstEnemy();
-        for (int i = 0; i < max && e; i++)
+        if (!e) return false;
+        for (int i = 0; i < max && e && !e.getIsDie(); i++)
         {
             MainChar p = MainChar.getInstance();
             if (Vector3.Distance(e.transform.position, p.transform.position) > 6f) Play.Walk(e.transform.position, 5f, 3);
             else Play.Fire(e.transform.position, 15);
         }
         Play.Do("frames 30");
-        return !e;
+        return !e || e.getIsDie();
+    }
+
+    /// <summary>Runs until the end screen's fade is over and its continue prompt shows: the fade grows by one an OnGUI
+    /// call (UIMainGame.drawGameOverScreen), and only then does the full-screen tap count.</summary>
+    static void WaitContinuePrompt()
+    {
+        Assert.True(Play.Until(() => Play.Screen().Contains("UIMainGame.myTex_continue"), 400), "no continue prompt:\n" + Play.Screen());
     }
 
     /// <summary>Fights the stage's enemies, the spawn point's and the quest's target, until the target's kill
@@ -152,7 +162,10 @@ public class StageJobs
     public void Job20_PickUpDroppedCoinsAndItems()
     {
         Play.InStage();
+        // The stage's enemies are Rollers (xml/enemy id 1): their gold and item chances add up to 100, so a kill
+        // drops one thing (Enemy.dropItem rolls 1 to 99).
         Assert.True(KillFirstEnemy(), "the enemy did not die");
+        Play.Dismiss();                                         // the quest target's kill shows a script
         int coins = Game.getInstance().myCoin;
         int items = MainCharStat.getInstance().myInventory.myBagList.Count;
         DropItem[] drops = Object.FindObjectsOfType<DropItem>();
@@ -313,7 +326,7 @@ public class StageJobs
             Play.Do("frames 10");
         }
         Assert.True(Play.Until(() => Game.getInstance().myGameStatus == Game.STATUS_GAMEOVER, 300), "no game over");
-        Play.Do("frames 120");
+        WaitContinuePrompt();
         Play.Tap(1024, 768);
         Assert.Equal(GlobalRes.SCENE_STATUS_CONTINUE, Game.getInstance().myLoadSceneStatus);
         p = Play.WaitStage();
@@ -331,14 +344,15 @@ public class StageJobs
         Play.Walk(GameObject.FindWithTag(TriggerManager.TAG_TRIGGER).transform.position, 1f);
         for (int i = 0; i < 20 && Game.getInstance().myGameStatus != Game.STATUS_NORMAL; i++) Play.Tap(1024, 768);
         Assert.True(Play.Until(() => Game.getInstance().myGameStatus == Game.STATUS_GAMECLEAR, 400), "no stage clear");
-        Play.Do("frames 120");
+        WaitContinuePrompt();
         Play.Tap(1024, 768);
         Assert.Equal(GlobalRes.SCENE_STATUS_LEVEL, Game.getInstance().myLoadSceneStatus);
         Play.WaitStage();
         MainCharStat stat = MainCharStat.getInstance();
-        Assert.Equal(2, Game.getInstance().myGameStage);
-        Assert.True(stat.isStageClear[0]);
-        Assert.True(stat.isUnlockStage[1]);
+        // Stage 2 cleared: stage 3 plays and is unlocked (Game.PassStage; isStageClear is 0-based).
+        Assert.Equal(3, Game.getInstance().myGameStage);
+        Assert.True(stat.isStageClear[1]);
+        Assert.True(stat.isUnlockStage[2]);
     }
 
     [Fact]
