@@ -1,6 +1,7 @@
 // Stand-in for the Unity player of this game: boots scene 0 (the object holding s_bootstrap and the title screen)
 // and runs the engine stand-in's frame loop, taking commands from the arguments or, with none, one a line from
-// standard input: frames N, tap X Y, drag X1 Y1 X2 Y2 N, type TEXT, alert BUTTON|cancel, screen, quit.
+// standard input: frames N, tap X Y, drag X1 Y1 X2 Y2 N, type TEXT, alert BUTTON|cancel, screen, quit ('#' starts a
+// comment line).
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -41,7 +42,7 @@ public static class StandInPlayer
     public static bool Run(string command)
     {
         string[] p = command.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        if (p.Length == 0) return true;
+        if (p.Length == 0 || p[0].StartsWith("#")) return true;
         try
         {
             switch (p[0])
