@@ -167,6 +167,19 @@ public class PageJobs
         Play.Tap(slot.Rect.center.x, slot.Rect.center.y);
         Assert.Contains(0, new[] { stat.getEqSkill(0), stat.getEqSkill(1), stat.getEqSkill(2) });
         Play.CloseMenu();
+        // A passive skill takes effect where the game reads it: Butterfly Effect's factor on the enemies' knock-back.
+        stat.addExp(stat.getExpNeed(stat.myLevel));
+        Play.Do("frames 120");
+        Play.Dismiss();
+        Play.OpenMenu();
+        Play.Page(1);
+        Play.Tap(278 + 32, 365 + 32);                             // Butterfly Effect
+        Play.Tap("UISkill.myTex_Plu[1]");
+        Play.Tap("btn_confirm");
+        Play.Confirm();
+        Assert.Equal(1, SkillManager.getInstance().getSkillByID(1).getLevel());
+        Assert.Equal(1f + SkillRes.getInstance().getSkillInfo(1).myLevelInfo[1, 0] / 100f, stat.skillButterflyEffect, 3);
+        Play.CloseMenu();
     }
 
     [Fact]
