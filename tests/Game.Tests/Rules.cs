@@ -273,6 +273,13 @@ public class Rules
         Assert.Contains("slow", Play.Screen());
         Play.Do("frames 120");
         Assert.False(status.isStatusActivate(1));
+        // Poison takes a share of the maximum HP every half second while it lasts.
+        MainCharStat stat = MainCharStat.getInstance();
+        int hp = (int)stat.myCurrHP;
+        p.addStatus(StatusRes.STATUS_POIS1);
+        Assert.True(status.isStatusActivate(GlobalRes.STAT_POIS));
+        Play.Do("frames 40");
+        Assert.True(stat.myCurrHP < hp, "poison took no HP");
     }
 
     [Fact]

@@ -164,13 +164,12 @@ public class StageJobs
         Play.InStage();
         // The stage's enemies are Rollers (xml/enemy id 1): their gold and item chances add up to 100, so a kill
         // drops one thing (Enemy.dropItem rolls 1 to 99).
-        Assert.True(KillFirstEnemy(), "the enemy did not die");
-        Play.Dismiss();                                         // the quest target's kill shows a script
         int coins = Game.getInstance().myCoin;
         int items = MainCharStat.getInstance().myInventory.myBagList.Count;
-        DropItem[] drops = Object.FindObjectsOfType<DropItem>();
-        Assert.NotEmpty(drops);
-        foreach (DropItem d in drops) if (d) Play.Walk(d.transform.position, 0.3f);
+        Assert.True(KillFirstEnemy(), "the enemy did not die");
+        Play.Dismiss();                                         // the quest target's kill shows a script
+        // The drop lies where the enemy fell, unless the player already stands on it and has picked it up.
+        foreach (DropItem d in Object.FindObjectsOfType<DropItem>()) if (d) Play.Walk(d.transform.position, 0.3f);
         Play.Do("frames 30");
         Assert.True(Game.getInstance().myCoin > coins || MainCharStat.getInstance().myInventory.myBagList.Count > items);
     }
