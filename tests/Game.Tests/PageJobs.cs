@@ -207,7 +207,7 @@ public class PageJobs
         Play.Confirm();
         Assert.Equal(str, stat.myBasicAttri[0]);
         Assert.Equal(points, stat.myRemainAttributePoints);
-        Assert.True(Game.getInstance().myCoin < coins);
+        Assert.Equal(coins - otherSettingRes.getInstance().getOtherSettingInfo(1).myResetAttCoin, Game.getInstance().myCoin);
         Play.Tap(90 + 107, 1350 + 30);                            // detail: the play record
         Play.Do("frames 3");
         Assert.True(Play.Has("UIPlayerRecord.myTex_Return"));

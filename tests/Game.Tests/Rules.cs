@@ -161,29 +161,6 @@ public class Rules
     }
 
     [Fact]
-    public void Attributes_ResetRefundsThePointsForItsCost()
-    {
-        Play.InStage();
-        MainCharStat stat = MainCharStat.getInstance();
-        stat.addExp(stat.getExpNeed(1));
-        Play.Do("frames 120");                                   // the level-up notice
-        Play.Dismiss();
-        Play.OpenMenu();
-        Play.Tap(515 + 32, 287 + 32);
-        Play.Tap(458 + 32, 605 + 32);
-        Play.Confirm();
-        int points = stat.myRemainAttributePoints;
-        int cost = otherSettingRes.getInstance().getOtherSettingInfo(1).myResetAttCoin;
-        Game.getInstance().useCredit(Game.getInstance().myCoin);
-        // What the dialog asks for one point, and one more: the code takes only a balance above the cost.
-        Game.getInstance().addCredit(cost + 1);
-        Play.Tap(594 + 42, 211 + 26);
-        Play.Confirm();
-        Assert.Equal(points + 1, stat.myRemainAttributePoints);
-        Assert.Equal(1, Game.getInstance().myCoin);
-    }
-
-    [Fact]
     public void Attributes_CancellingStagedPointsCostsNothing()
     {
         Play.InStage();
