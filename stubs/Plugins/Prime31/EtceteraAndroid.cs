@@ -30,18 +30,12 @@ public static class EtceteraAndroid
     /// button's text; a web view closes and raises webViewCancelledEvent.</summary>
     public static void StandInAnswer(string button)
     {
-        if (StandInOpenDialog == null)
-        {
-            Console.WriteLine("EtceteraAndroid: no dialog is open");
-            return;
-        }
-        bool webView = myIsWebView;
-        Close();
-        if (webView)
+        bool? webView = Close();
+        if (webView == true)
         {
             EtceteraAndroidManager.RaiseWebViewCancelled();
         }
-        else
+        else if (webView == false)
         {
             EtceteraAndroidManager.RaiseAlertButtonClicked(button);
         }
@@ -51,14 +45,7 @@ public static class EtceteraAndroid
     /// webViewCancelledEvent.</summary>
     public static void StandInCancel()
     {
-        if (StandInOpenDialog == null)
-        {
-            Console.WriteLine("EtceteraAndroid: no dialog is open");
-            return;
-        }
-        bool webView = myIsWebView;
-        Close();
-        if (webView)
+        if (Close() == true)
         {
             EtceteraAndroidManager.RaiseWebViewCancelled();
         }
@@ -71,10 +58,18 @@ public static class EtceteraAndroid
         Console.WriteLine("EtceteraAndroid: " + text);
     }
 
-    private static void Close()
+    // Closes the open dialog and tells whether it was a web view; null when none is open.
+    private static bool? Close()
     {
+        if (StandInOpenDialog == null)
+        {
+            Console.WriteLine("EtceteraAndroid: no dialog is open");
+            return null;
+        }
+        bool webView = myIsWebView;
         Console.WriteLine("EtceteraAndroid: closed " + StandInOpenDialog);
         StandInOpenDialog = null;
         myIsWebView = false;
+        return webView;
     }
 }
