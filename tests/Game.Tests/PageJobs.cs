@@ -168,9 +168,7 @@ public class PageJobs
         Assert.Contains(0, new[] { stat.getEqSkill(0), stat.getEqSkill(1), stat.getEqSkill(2) });
         Play.CloseMenu();
         // A passive skill takes effect where the game reads it: Butterfly Effect's factor on the enemies' knock-back.
-        stat.addExp(stat.getExpNeed(stat.myLevel));
-        Play.Do("frames 120");
-        Play.Dismiss();
+        Play.LevelUp();
         Play.OpenMenu();
         Play.Page(1);
         Play.Tap(278 + 32, 365 + 32);                             // Butterfly Effect
@@ -187,9 +185,7 @@ public class PageJobs
     {
         Play.InStage();
         MainCharStat stat = MainCharStat.getInstance();
-        stat.addExp(stat.getExpNeed(1));
-        Play.Do("frames 120");                                   // the level-up notice
-        Play.Dismiss();
+        Play.LevelUp();
         int points = stat.myRemainAttributePoints, str = stat.myBasicAttri[0], hp = stat.myMaxHP;
         Assert.True(points > 0);
         Play.OpenMenu();

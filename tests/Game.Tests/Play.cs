@@ -253,6 +253,15 @@ public static class Play
         EngineLoop.RunFrames(2);
     }
 
+    /// <summary>Gives the experience of one level through the game's own addExp, then closes its notice.</summary>
+    public static void LevelUp()
+    {
+        MainCharStat stat = MainCharStat.getInstance();
+        stat.addExp(stat.getExpNeed(stat.myLevel));
+        Do("frames 120");                                       // the level-up notice
+        Dismiss();
+    }
+
     /// <summary>Taps through the subtitles and notices that pause the stage.</summary>
     public static void Dismiss()
     {

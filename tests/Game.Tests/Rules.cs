@@ -165,9 +165,7 @@ public class Rules
     {
         Play.InStage();
         MainCharStat stat = MainCharStat.getInstance();
-        stat.addExp(stat.getExpNeed(1));
-        Play.Do("frames 120");                                   // the level-up notice
-        Play.Dismiss();
+        Play.LevelUp();
         Play.Credits(1000);
         int coins = Game.getInstance().myCoin, points = stat.myRemainAttributePoints;
         Play.OpenMenu();
@@ -192,9 +190,7 @@ public class Rules
         Skill charge = SkillManager.getInstance().getSkillByID(0);
         for (int i = 0; i < 7; i++) charge.levelUp();            // UISkill's confirm, a point each
         Assert.Equal(5, charge.getLevel());
-        stat.addExp(stat.getExpNeed(1));
-        Play.Do("frames 120");
-        Play.Dismiss();
+        Play.LevelUp();
         Assert.Equal(1, stat.getSkillPoint());
         Play.OpenMenu();
         Play.Page(1);
