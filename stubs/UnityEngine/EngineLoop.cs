@@ -18,7 +18,7 @@ namespace UnityEngine
         static int s_pendingScene = -1;
         static AsyncOperation s_pendingOp;
         static float s_fixedAccumulator;
-        static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> s_methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
 
         /// <summary>The player's scene table: builds the root objects of a scene index.</summary>
@@ -376,7 +376,7 @@ namespace UnityEngine
 
         static MethodInfo FindMethod(Type type, string name)
         {
-            string key = type.FullName + "::" + name;
+            (Type, string) key = (type, name);
             MethodInfo m;
             if (s_methods.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
