@@ -15,6 +15,14 @@ public static class StandInStageScenes
     const int SPAWN_ID = 1;
     const int TRIGGER_ID = 1;
 
+    /// <summary>The second spawn point of each stage, away from the start, and the enemies it holds: the stage's share
+    /// of enemies 2-29 in id order, stage 2-3's boss (Stage06PropsManager.bossEnemyID, 19) among them.</summary>
+    const int SECOND_SPAWN_ID = 2;
+    static readonly int[][] SECOND_SPAWN_ENEMIES = {
+        new int[] { 2, 3, 4 }, new int[] { 5, 6, 7 }, new int[] { 8, 9, 10 },
+        new int[] { 11, 12, 13 }, new int[] { 14, 15, 16 }, new int[] { 17, 18, 19 },
+        new int[] { 20, 21, 22, 23 }, new int[] { 24, 25, 26 }, new int[] { 27, 28, 29 } };
+
     /// <summary>Builds the stage scene of this index; false when no stage uses it.</summary>
     public static bool Build(int index)
     {
@@ -210,6 +218,18 @@ public static class StandInStageScenes
             spawn.myRadius = 0f;
         }
 
+        // The second spawn point lies away from the start, the check point and the quest path: its enemies come when
+        // the player walks there.
+        GameObject sp2 = Area(SECOND_SPAWN_ID.ToString(), GlobalRes.TAG_RESPAWN, p + new Vector3(30f, 0f, 0f), 12f);
+        SpawnPoint spawn2 = sp2.AddComponent<SpawnPoint>();
+        int[] ids = SECOND_SPAWN_ENEMIES[info.myID - 1];
+        spawn2.SpwanID = SECOND_SPAWN_ID;
+        spawn2.enemy = new GameObject[ids.Length];
+        for (int i = 0; i < ids.Length; i++) spawn2.enemy[i] = EnemyPrefab(ids[i]);
+        spawn2.myRadius = 3f;
+        spawn2.mySpawnDuration = 3f;
+        spawn2.numOfEnemy = ids.Length;
+
         Area("Trigger" + TRIGGER_ID, TriggerManager.TAG_TRIGGER, p + new Vector3(0f, 0f, -12f), 3f)
             .AddComponent<Trigger>().myTriggerID = TRIGGER_ID;
 
@@ -298,7 +318,7 @@ public static class StandInStageScenes
     {
         GameObject go = new GameObject("Stage06PropsManager");
         go.transform.position = p;
-        go.AddComponent<Stage06PropsManager>().bossSpawnPointID = SPAWN_ID;
+        go.AddComponent<Stage06PropsManager>().bossSpawnPointID = SECOND_SPAWN_ID;
         GameObject crystal = Solid("Crystal", "Obstacle", p + new Vector3(0f, 0f, -8f), new Vector3(2f, 3f, 2f));
         crystal.AddComponent<Animation>();
         crystal.AddComponent<Stage2_3_Boss_crystal>().myStagePropsManager = go;
