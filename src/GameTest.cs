@@ -196,6 +196,7 @@ public class GameTest : MonoBehaviour
 		}
 
 		EffectManager.getInstance ().process ();
+		MainCharStat.getInstance ().mySkillManager.process ();
 
 		mySpawnManager.process ();
 		myPropsManager.process ();

@@ -370,17 +370,15 @@ public class GlobalRes  {
 	}
 	
 	/// <summary>
-	/// Upper anchors measure y from the bottom edge and right anchors measure x from the right
+	/// Lower anchors measure y from the bottom edge and right anchors measure x from the right
 	/// edge. Center and middle anchors ignore the given offset and center the rect on that axis.
 	/// </summary>
 	public static Rect scaleByPhone(Rect inRect, TextAnchor align)
 	{
 		Rect rt = scaleByPhone(inRect);
-		// Upper alignment flips y, so an offset of 0 places the rect flush with the bottom of the
-		// screen.
-		if(align == TextAnchor.UpperCenter || 
-			align == TextAnchor.UpperLeft || 
-			align == TextAnchor.UpperRight)
+		if(align == TextAnchor.LowerCenter || 
+			align == TextAnchor.LowerLeft || 
+			align == TextAnchor.LowerRight)
 			rt.y = Screen.height-rt.y-rt.height;
 		if(align == TextAnchor.UpperRight || 
 			align == TextAnchor.MiddleRight || 
@@ -416,9 +414,9 @@ public class GlobalRes  {
 	public static Rect scaleByPhoneiPad2(Rect inRect, TextAnchor align)
 	{
 		Rect rt = scaleByPhoneiPad2(inRect);
-		if(align == TextAnchor.UpperCenter || 
-			align == TextAnchor.UpperLeft || 
-			align == TextAnchor.UpperRight)
+		if(align == TextAnchor.LowerCenter || 
+			align == TextAnchor.LowerLeft || 
+			align == TextAnchor.LowerRight)
 			rt.y = Screen.height-rt.y-rt.height;
 		if(align == TextAnchor.UpperRight || 
 			align == TextAnchor.MiddleRight || 

@@ -82,7 +82,10 @@ namespace UnityEngine
                 t.m_bytes = File.ReadAllBytes(file);
                 return t;
             }
-            return Placeholder(path, type);
+            // A blank art file: a placeholder named after the file, as the engine names an asset.
+            Object art = Placeholder(path, type);
+            if (art != null) art.name = Path.GetFileNameWithoutExtension(file);
+            return art;
         }
 
         static readonly string[] ArtFolders = { "texture", "sound", "bgm", "materials", "armormaterials", "font", "animation" };
@@ -125,7 +128,8 @@ namespace UnityEngine
                 string file = Index[k];
                 bool prefab = file.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase);
                 if (type != null && prefab && !typeof(GameObject).IsAssignableFrom(type)) continue;
-                if (type != null && !prefab && !type.IsAssignableFrom(typeof(TextAsset))) continue;
+                bool text = Array.IndexOf(TextExt, Path.GetExtension(file).ToLowerInvariant()) >= 0;
+                if (type != null && text && !type.IsAssignableFrom(typeof(TextAsset))) continue;
                 string rel = Path.GetRelativePath(StandInRoot, file).Replace('\\', '/');
                 Object o = Load(rel.Substring(0, rel.Length - Path.GetExtension(rel).Length), type);
                 if (o != null) list.Add(o);

@@ -22,6 +22,7 @@ public class MenuJobs
         Assert.NotNull(EnemyRes.getInstance().getEnemyInfo(1));
         Assert.NotNull(ClassRes.getInstance().getClassInfoByID(GlobalRes.CLASS_SURVIVOR_ID));
         Assert.NotNull(SkillRes.getInstance());
+        Assert.DoesNotContain("No Clip Found", GameFixture.BootLog);
         // The title's full-screen button is what scene 0 shows.
         Assert.Contains(GameFixture.BootScreen, l => l.StartsWith("Button       [0,0,2048,1536]"));
     }

@@ -62,6 +62,8 @@ public class StageJobs
         // Stage 1 starts the tutorial: weapons away, menu locked.
         Assert.True(stat.getIsUnequip());
         Assert.Equal(0, stat.tutorialCount);
+        BGMManager bgm = BGMManager.getInstance();
+        Assert.True(bgm.myCurrentClip != null && bgm.myCurrentClip.name == "Snowland_b" && bgm.GetComponent<AudioSource>().isPlaying);
     }
 
     [Fact]
@@ -69,12 +71,16 @@ public class StageJobs
     {
         MainChar p = Play.InStage();
         Assert.True(Play.Walk(new Vector3(15f, 0f, -10f), 1f));      // open ground
+        Play.OpenMenu();                                              // the portrait's tap is not the stick's
+        Play.CloseMenu();
         Vector3 start = p.transform.position;
         Vector2 c = GlobalRes.JOYSTICK_POS.center;
         Play.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {2} {1} 30", c.x, c.y, c.x - 150f));
         // A second of stick: at least the 5 units a second of the speed floor, at most the cap of 12.
         Vector3 way = p.transform.position - start;
         float moved = way.magnitude;
+        // CharacterControl turns the stick's screen angle a into the world angle a - 3/4 pi: left is +x +z.
+        Assert.True(way.x > 0f && way.z > 0f, "the stick's left moved the player by " + way);
         Assert.InRange(moved, 4f, 13f);
         // The player turns to run the way the stick points (the model's front is its local -x: MainChar turns it by
         // a quarter turn more than the heading, and shots leave at the rotation less 90 degrees).
@@ -97,7 +103,7 @@ public class StageJobs
         Play.Fire(p.transform.position + new Vector3(0f, 0f, 10f), 20);
         Assert.True(gun.myGunEN < en - 1f, "holding the button fired no shot");
         Play.Do("frames 30");
-        Play.Tap(180, 687);                                    // the weapon frame
+        Play.Tap(180, 849);                                    // the weapon frame
         Play.Do("frames 30");
         Assert.Equal(ItemRes.ITEM_MELEE, p.myWeapon.myCategory);
         Play.Action();
@@ -115,12 +121,19 @@ public class StageJobs
         stat.equipSkill(0, 0);                                 // as UISkill's assign does
         int pp = stat.myCurrPP;
         Play.Do("frames 2");
-        Play.Tap(1871 + 38, 430 + 38);                         // skill button 1
+        Play.Tap(1871 + 38, 1029 + 38);                        // skill button 1
         Assert.True(charge.isSkillCoolDown());
         Assert.Equal(pp - charge.getPP(charge.getLevel()), stat.myCurrPP);
         int after = stat.myCurrPP;
-        Play.Tap(1871 + 38, 430 + 38);                         // in cooldown: nothing
+        Play.Tap(1871 + 38, 1029 + 38);                        // in cooldown: nothing
         Assert.Equal(after, stat.myCurrPP);
+        // Past its cooldown the skill can be used again.
+        Play.Do("frames " + (int)(charge.getCDTime(charge.getLevel()) * 30f + 30f));
+        Assert.False(charge.isSkillCoolDown(), "the skill's cooldown never ended");
+        after = stat.myCurrPP;
+        Play.Tap(1871 + 38, 1029 + 38);
+        Assert.True(charge.isSkillCoolDown());
+        Assert.True(stat.myCurrPP < after, "the second use took no PP");
     }
 
     [Fact]
@@ -138,7 +151,7 @@ public class StageJobs
         Assert.Equal("m001", quick.itemID);
         stat.myCurrHP = 1;
         Assert.Equal(2, quick.myQuantity);
-        Play.Tap(1871 + 38, 620 + 38);                         // item button
+        Play.Tap(1871 + 38, 839 + 38);                         // item button
         Assert.True(stat.myCurrHP > 1);
         Assert.Equal(1, quick.myQuantity);
     }
@@ -255,10 +268,10 @@ public class StageJobs
         Play.InStage();
         Assert.Contains("UIMiniMap.myTex_characterPoint", Play.Screen());
         Assert.Contains("UIMiniMap.myTex_ChekcPoint", Play.Screen());
-        Play.Tap(1924 + 32, 1427 + 32);                          // fold
+        Play.Tap(1924 + 32, 45 + 32);                            // fold
         Play.Do("frames 30");
         Assert.DoesNotContain("UIMiniMap.myTex_characterPoint", Play.Screen());
-        Play.Tap(1924 + 32, 1427 + 32);
+        Play.Tap(1924 + 32, 45 + 32);
         Play.Do("frames 30");
         Assert.Contains("UIMiniMap.myTex_characterPoint", Play.Screen());
     }
