@@ -844,17 +844,7 @@ public class MainCharStat
     }
 
     // Flags are kept as a string of 0 and 1; a missing tail reads as false.
-    private static string flagsToString(bool[] flags)
-    {
-        string s = string.Empty;
-        foreach (bool flag in flags)
-        {
-            s += flag ? "1" : "0";
-        }
-        return s;
-    }
-
-    private static string flagsToString(bool[,] flags)
+    private static string flagsToString(Array flags)
     {
         string s = string.Empty;
         foreach (bool flag in flags)

@@ -1,10 +1,8 @@
-// Stand-in for the Unity engine: what only shows. Renderer, Material, Shader, textures (Texture2D keeps its pixels and
-// writes a real PNG), Font, Light, Camera (main, and a simple perspective projection), ParticleSystem, TextMesh,
+// Stand-in for the Unity engine: what only shows. Renderer, Material, Shader, textures (Texture2D keeps its pixels; its PNG
+// is empty), Font, Light, Camera (main, and a simple perspective projection), ParticleSystem, TextMesh,
 // GUIText, RenderSettings and Gizmos: plain fields and no-ops.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 
 namespace UnityEngine
 {
@@ -70,51 +68,7 @@ namespace UnityEngine
             return true;
         }
 
-        public byte[] EncodeToPNG()
-        {
-            int w = Math.Max(1, m_width), h = Math.Max(1, m_height);
-            MemoryStream raw = new MemoryStream();
-            for (int y = h - 1; y >= 0; y--)
-            {
-                raw.WriteByte(0);
-                for (int x = 0; x < w; x++)
-                {
-                    Color32 c = x < m_width && y < m_height ? (Color32)GetPixel(x, y) : new Color32(0, 0, 0, 0);
-                    raw.WriteByte(c.r); raw.WriteByte(c.g); raw.WriteByte(c.b); raw.WriteByte(c.a);
-                }
-            }
-            MemoryStream z = new MemoryStream();
-            using (ZLibStream zs = new ZLibStream(z, CompressionLevel.Fastest, true)) raw.WriteTo(zs);
-            MemoryStream png = new MemoryStream();
-            png.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
-            byte[] ihdr = new byte[13];
-            Be(ihdr, 0, w); Be(ihdr, 4, h);
-            ihdr[8] = 8; ihdr[9] = 6;
-            Chunk(png, "IHDR", ihdr);
-            Chunk(png, "IDAT", z.ToArray());
-            Chunk(png, "IEND", new byte[0]);
-            return png.ToArray();
-        }
-
-        static void Be(byte[] b, int at, int v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
-
-        static void Chunk(Stream s, string type, byte[] data)
-        {
-            byte[] head = new byte[8];
-            Be(head, 0, data.Length);
-            for (int i = 0; i < 4; i++) head[4 + i] = (byte)type[i];
-            s.Write(head, 0, 8);
-            s.Write(data, 0, data.Length);
-            uint crc = 0xFFFFFFFF;
-            for (int i = 4; i < 8 + data.Length; i++)
-            {
-                crc ^= i < 8 ? head[i] : data[i - 8];
-                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
-            }
-            byte[] c = new byte[4];
-            Be(c, 0, (int)~crc);
-            s.Write(c, 0, 4);
-        }
+        public byte[] EncodeToPNG() { return new byte[0]; }
     }
 
     public class Font : Object

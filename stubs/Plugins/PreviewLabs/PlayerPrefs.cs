@@ -58,23 +58,12 @@ namespace PreviewLabs
 
         // --- values ------------------------------------------------------------------------
 
-        public static bool HasKey(string key)
-        {
-            return Current().ContainsKey(key);
-        }
-
         public static void DeleteKey(string key)
         {
             if (Current().Remove(key))
             {
                 myChanged.Add(CurrentPath());
             }
-        }
-
-        public static void DeleteAll()
-        {
-            Current().Clear();
-            myChanged.Add(CurrentPath());
         }
 
         public static void Flush()
