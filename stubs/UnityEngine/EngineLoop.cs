@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the player loop. Life cycle (Awake/OnEnable, Start, FixedUpdate, Update, coroutines,
-// Invoke, LateUpdate, OnGUI, Destroy at the end of the frame, OnDestroy), scene switching through the player's
+// LateUpdate, OnGUI, Destroy at the end of the frame, OnDestroy), scene switching through the player's
 // scene table, cloning of GameObjects for Instantiate, and reflection dispatch of Unity messages.
 using System;
 using System.Collections;
@@ -34,7 +34,6 @@ namespace UnityEngine
                 if (!go.m_destroyed && go.transform.m_parent == null && !go.m_keepOnLoad) DestroyNow(go);
             s_destroyQueue.RemoveAll(p => !Object.StandInIsAlive(p.Key));
             Application.s_loadedLevel = index;
-            Time.s_levelLoadTime = Time.time;
             s_deferAwake++;
             try
             {
@@ -79,7 +78,6 @@ namespace UnityEngine
             if (steps == 3) s_fixedAccumulator = 0f;
             Broadcast("Update");
             ResumeCoroutines(null);
-            RunInvokes();
             Animation.StandInStep();
             RunStarts();
             Broadcast("LateUpdate");
@@ -127,20 +125,6 @@ namespace UnityEngine
                     if (r is IEnumerator) b.StartCoroutine((IEnumerator)r);
                 }
                 if (!any) return;
-            }
-        }
-
-        static void RunInvokes()
-        {
-            foreach (MonoBehaviour b in s_behaviours.ToArray())
-            {
-                if (b.m_invokes.Count == 0 || b.m_destroyed || !b.m_go.activeInHierarchy) continue;
-                foreach (MonoBehaviour.InvokeEntry e in b.m_invokes.ToArray())
-                {
-                    if (Time.time + 1e-5f < e.at) continue;
-                    if (e.rate > 0f) e.at += e.rate; else b.m_invokes.Remove(e);
-                    CallMethod(b, e.method, null);
-                }
             }
         }
 
@@ -309,7 +293,7 @@ namespace UnityEngine
                 if (mb.m_onEnabled) { mb.m_onEnabled = false; CallMessage(mb, "OnDisable"); }
                 CallMessage(mb, "OnDestroy");
             }
-            if (mb != null) { mb.m_coroutines.Clear(); mb.m_invokes.Clear(); }
+            if (mb != null) { mb.m_coroutines.Clear(); }
             c.m_destroyed = true;
         }
 
@@ -394,12 +378,6 @@ namespace UnityEngine
             MethodInfo m = FindMethod(b.GetType(), name);
             if (m == null) return null;
             return Call(b, m, null);
-        }
-
-        internal static object CallMethod(Component c, string name, object value)
-        {
-            MethodInfo m = FindMethod(c.GetType(), name);
-            return m == null ? null : Call(c, m, value);
         }
 
         internal static bool InvokeMessage(Component c, string name, object value, bool catchErrors)

@@ -4,18 +4,14 @@ namespace UnityEngine
     public static class Time
     {
         public const float FrameLength = 1f / 30f;
-        internal static float s_deltaTime, s_time, s_realtime, s_levelLoadTime;
+        internal static float s_deltaTime, s_time, s_realtime;
         internal static int s_frameCount;
         public static float timeScale = 1f;
         public static float deltaTime { get { return s_deltaTime; } }
-        public static float smoothDeltaTime { get { return s_deltaTime; } }
         public static float time { get { return s_time; } }
-        public static float fixedTime { get { return s_time; } }
-        public static float timeSinceLevelLoad { get { return s_time - s_levelLoadTime; } }
         public static float realtimeSinceStartup { get { return s_realtime; } }
         public static int frameCount { get { return s_frameCount; } }
         public static float fixedDeltaTime { get; set; } = FrameLength;
-        public static float maximumDeltaTime { get; set; } = 1f / 3f;
 
         internal static void BeginFrame()
         {
