@@ -20,14 +20,9 @@ namespace UnityEngine
             Console.WriteLine("[Java] " + m_class + " " + call + "(" + a + ")");
         }
 
-        public void Call(string methodName, params object[] args) { Print(methodName, args); }
         public T Call<T>(string methodName, params object[] args) { Print(methodName, args); return default(T); }
         public void CallStatic(string methodName, params object[] args) { Print(methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { Print(methodName, args); return default(T); }
-        public T Get<T>(string fieldName) { Print("get " + fieldName, null); return default(T); }
-        public void Set<T>(string fieldName, T value) { Print("set " + fieldName, new object[] { value }); }
         public T GetStatic<T>(string fieldName) { Print("get " + fieldName, null); return default(T); }
-        public void SetStatic<T>(string fieldName, T value) { Print("set " + fieldName, new object[] { value }); }
         public void Dispose() { }
     }
 

@@ -11,13 +11,10 @@ namespace UnityEngine
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
     public enum AnimationPlayMode { Stop = 0, Queue = 1, Mix = 2 }
-    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
     public class AnimationClip : Object
     {
         public float length = 1f;
-        public float frameRate = 30f;
         public WrapMode wrapMode;
         // Animation events (time, method[, string argument]), read from a clip file under Resources/.
         internal readonly List<string[]> m_events = new List<string[]>();
@@ -50,22 +47,14 @@ namespace UnityEngine
         public float weight = 1f;
         public int layer;
         public WrapMode wrapMode;
-        public AnimationBlendMode blendMode;
 
-        public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
         public float length { get { return clip != null ? clip.length : 1f; } }
         public float normalizedTime
         {
             get { return length > 0f ? time / length : 0f; }
             set { time = value * length; }
         }
-        public float normalizedSpeed
-        {
-            get { return length > 0f ? speed / length : 0f; }
-            set { speed = value * length; }
-        }
         public void AddMixingTransform(Transform mix) { }
-        public void AddMixingTransform(Transform mix, bool recursive) { }
         public void RemoveMixingTransform(Transform mix) { }
 
         internal WrapMode Wrap
@@ -116,7 +105,6 @@ namespace UnityEngine
         public AnimationClip[] clips;
         public bool playAutomatically = true;
         public WrapMode wrapMode;
-        public bool animatePhysics;
 
         [NonSerialized] List<AnimationState> m_states;
         [NonSerialized] bool m_autoPlayed;
@@ -165,28 +153,13 @@ namespace UnityEngine
         }
 
         public IEnumerator GetEnumerator() { return States.ToArray().GetEnumerator(); }
-        public int GetClipCount() { return States.Count; }
-        public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s.clip; }
-        public void AddClip(AnimationClip c, string newName)
-        {
-            List<AnimationState> l = States;
-            AnimationState s = Find(newName);
-            if (s != null) s.clip = c; else AddState(c, newName);
-        }
-        public void RemoveClip(string name) { List<AnimationState> l = States; l.RemoveAll(s => s.name == name); }
 
-        public bool isPlaying
-        {
-            get { foreach (AnimationState s in States) if (s.m_enabled) return true; return false; }
-        }
         public bool IsPlaying(string name)
         {
             foreach (AnimationState s in States) if (s.name == name) return s.m_enabled;
             return false;
         }
 
-        public bool Play() { return clip != null && Play(clip.name, PlayMode.StopSameLayer); }
-        public bool Play(PlayMode mode) { return clip != null && Play(clip.name, mode); }
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
         public bool Play(string animation, AnimationPlayMode mode) { return Play(animation, PlayMode.StopSameLayer); }
         public bool Play(string animation, PlayMode mode)
@@ -203,28 +176,9 @@ namespace UnityEngine
 
         // Cross fading is immediate: the target plays at once and the others stop.
         public void CrossFade(string animation) { Play(animation, PlayMode.StopSameLayer); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation, PlayMode.StopSameLayer); }
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
-        public void Blend(string animation) { Blend(animation, 1f); }
-        public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
-        public void Blend(string animation, float targetWeight, float fadeLength)
-        {
-            AnimationState s = this[animation];
-            s.m_enabled = true;
-            s.weight = targetWeight;
-        }
-        public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers); }
-        public AnimationState PlayQueued(string animation, QueueMode queue)
-        {
-            if (queue == QueueMode.PlayNow || !isPlaying) Play(animation);
-            return this[animation];
-        }
 
         public void Stop() { foreach (AnimationState s in States) s.Stop(); }
         public void Stop(string name) { AnimationState s = this[name]; s.Stop(); }
-        public void Rewind() { foreach (AnimationState s in States) s.time = 0f; }
-        public void Rewind(string name) { this[name].time = 0f; }
-        public void Sample() { }
 
         internal void Step(float dt)
         {

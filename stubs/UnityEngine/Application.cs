@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: Application. Platform Android, language English, persistentDataPath from the
-// GAME_SAVE_DIR environment variable (else save/ beside the program); LoadLevel hands the scene index to the
-// player's scene table at the end of the frame; OpenURL and Quit only print.
+// GAME_SAVE_DIR environment variable (else save/ beside the program); LoadLevelAsync hands the scene index to the
+// player's scene table at the end of the frame; OpenURL only prints.
 using System;
 using System.IO;
 
@@ -24,13 +24,8 @@ namespace UnityEngine
         internal static int s_loadedLevel = -1;
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; }
         public static int loadedLevel { get { return s_loadedLevel; } }
-        public static string loadedLevelName { get { return "scene" + s_loadedLevel; } }
-        public static bool isLoadingLevel { get; internal set; }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string persistentDataPath
         {
             get
@@ -41,9 +36,7 @@ namespace UnityEngine
                 return dir;
             }
         }
-        public static void LoadLevel(int index) { EngineLoop.RequestScene(index); }
         public static AsyncOperation LoadLevelAsync(int index) { return EngineLoop.RequestScene(index); }
         public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
-        public static void Quit() { Console.WriteLine("Application.Quit"); }
     }
 }

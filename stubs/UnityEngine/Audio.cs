@@ -5,9 +5,6 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public float length = 1f;
-        public int samples = 44100;
-        public int channels = 1;
-        public int frequency = 44100;
         public bool isReadyToPlay { get { return true; } }
     }
 
@@ -15,12 +12,9 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
         public bool mute;
         public bool playOnAwake = true;
-        public float minDistance = 1f, maxDistance = 500f;
-        public int priority = 128;
         bool m_playing, m_paused;
         float m_start, m_pausedAt;
 
@@ -54,7 +48,6 @@ namespace UnityEngine
             m_playing = clip != null;
             m_paused = false;
         }
-        public void Play(ulong delay) { Play(); }
         public void Stop() { m_playing = false; m_paused = false; }
         public void Pause()
         {
@@ -63,8 +56,5 @@ namespace UnityEngine
             m_paused = true;
         }
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 }

@@ -95,33 +95,17 @@ namespace UnityEngine
     {
         public string text = "";
         public Texture image;
-        public string tooltip = "";
 
-        public GUIContent() { }
         public GUIContent(string text) { this.text = text; }
-        public GUIContent(Texture image) { this.image = image; }
-        public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
-        public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
-        public GUIContent(GUIContent src) { text = src.text; image = src.image; tooltip = src.tooltip; }
 
         public static GUIContent none { get { return new GUIContent(""); } }
     }
 
     public class GUISkin : Object
     {
-        public Font font;
-        public GUIStyle box = new GUIStyle { name = "box" }, button = new GUIStyle { name = "button" },
-            label = new GUIStyle { name = "label", wordWrap = true }, textField = new GUIStyle { name = "textfield" },
-            textArea = new GUIStyle { name = "textarea", wordWrap = true }, toggle = new GUIStyle { name = "toggle" },
-            window = new GUIStyle { name = "window" },
+        public GUIStyle box = new GUIStyle { name = "box" }, textField = new GUIStyle { name = "textfield" },
             horizontalSlider = new GUIStyle { name = "horizontalslider" },
-            horizontalSliderThumb = new GUIStyle { name = "horizontalsliderthumb" },
-            verticalSlider = new GUIStyle { name = "verticalslider" },
-            verticalSliderThumb = new GUIStyle { name = "verticalsliderthumb" },
-            horizontalScrollbar = new GUIStyle { name = "horizontalscrollbar" },
-            verticalScrollbar = new GUIStyle { name = "verticalscrollbar" },
-            scrollView = new GUIStyle { name = "scrollview" };
-        public GUIStyle[] customStyles = new GUIStyle[0];
+            horizontalSliderThumb = new GUIStyle { name = "horizontalsliderthumb" };
     }
 
     public static class GUI
@@ -316,8 +300,6 @@ namespace UnityEngine
 
         // ---- drawing ----
         public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill, true, 0f); }
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image, scaleMode, true, 0f); }
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image, scaleMode, alphaBlend, 0f); }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect)
         {
             if (image == null) return;
@@ -330,22 +312,14 @@ namespace UnityEngine
             Record("Texture", position, "", NameOf(image));
         }
 
-        public static void Label(Rect position, string text) { Label(position, new GUIContent(text), skin.label); }
-        public static void Label(Rect position, Texture image) { Label(position, new GUIContent(image), skin.label); }
-        public static void Label(Rect position, GUIContent content) { Label(position, content, skin.label); }
         public static void Label(Rect position, string text, GUIStyle style) { Label(position, new GUIContent(text), style); }
-        public static void Label(Rect position, Texture image, GUIStyle style) { Label(position, new GUIContent(image), style); }
         public static void Label(Rect position, GUIContent content, GUIStyle style)
         {
             content = content ?? GUIContent.none;
             if (!string.IsNullOrEmpty(content.text) || content.image != null) Record("Label", position, content.text, NameOf(content.image));
         }
 
-        public static void Box(Rect position, string text) { Box(position, new GUIContent(text), skin.box); }
-        public static void Box(Rect position, Texture image) { Box(position, new GUIContent(image), skin.box); }
         public static void Box(Rect position, GUIContent content) { Box(position, content, skin.box); }
-        public static void Box(Rect position, string text, GUIStyle style) { Box(position, new GUIContent(text), style); }
-        public static void Box(Rect position, Texture image, GUIStyle style) { Box(position, new GUIContent(image), style); }
         public static void Box(Rect position, GUIContent content, GUIStyle style)
         {
             content = content ?? GUIContent.none;
@@ -353,11 +327,7 @@ namespace UnityEngine
             if (!string.IsNullOrEmpty(content.text) || tex != "") Record("Box", position, content.text, tex);
         }
 
-        public static bool Button(Rect position, string text) { return Button(position, new GUIContent(text), skin.button); }
-        public static bool Button(Rect position, Texture image) { return Button(position, new GUIContent(image), skin.button); }
-        public static bool Button(Rect position, GUIContent content) { return Button(position, content, skin.button); }
         public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, new GUIContent(text), style); }
-        public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, new GUIContent(image), style); }
         public static bool Button(Rect position, GUIContent content, GUIStyle style)
         {
             RecordButton("Button", position, content, style);
@@ -365,11 +335,7 @@ namespace UnityEngine
             return Press(position, out phase, out now) && phase == TouchPhase.Ended;
         }
 
-        public static bool RepeatButton(Rect position, string text) { return RepeatButton(position, new GUIContent(text), skin.button); }
-        public static bool RepeatButton(Rect position, Texture image) { return RepeatButton(position, new GUIContent(image), skin.button); }
-        public static bool RepeatButton(Rect position, GUIContent content) { return RepeatButton(position, content, skin.button); }
         public static bool RepeatButton(Rect position, string text, GUIStyle style) { return RepeatButton(position, new GUIContent(text), style); }
-        public static bool RepeatButton(Rect position, Texture image, GUIStyle style) { return RepeatButton(position, new GUIContent(image), style); }
         public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style)
         {
             RecordButton("RepeatButton", position, content, style);
@@ -410,12 +376,6 @@ namespace UnityEngine
 
         // ---- groups and scroll views ----
         public static void BeginGroup(Rect position) { BeginGroup(position, GUIContent.none, GUIStyle.none); }
-        public static void BeginGroup(Rect position, string text) { BeginGroup(position, new GUIContent(text), GUIStyle.none); }
-        public static void BeginGroup(Rect position, Texture image) { BeginGroup(position, new GUIContent(image), GUIStyle.none); }
-        public static void BeginGroup(Rect position, GUIContent content) { BeginGroup(position, content, GUIStyle.none); }
-        public static void BeginGroup(Rect position, GUIStyle style) { BeginGroup(position, GUIContent.none, style); }
-        public static void BeginGroup(Rect position, string text, GUIStyle style) { BeginGroup(position, new GUIContent(text), style); }
-        public static void BeginGroup(Rect position, Texture image, GUIStyle style) { BeginGroup(position, new GUIContent(image), style); }
         public static void BeginGroup(Rect position, GUIContent content, GUIStyle style)
         {
             content = content ?? GUIContent.none;
@@ -435,14 +395,6 @@ namespace UnityEngine
         }
         static void Pop() { if (s_clips.Count > 0) s_clips.RemoveAt(s_clips.Count - 1); }
 
-        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
-        {
-            return BeginScrollView(position, scrollPosition, viewRect, false, false, skin.horizontalScrollbar, skin.verticalScrollbar);
-        }
-        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
-        {
-            return BeginScrollView(position, scrollPosition, viewRect, alwaysShowHorizontal, alwaysShowVertical, skin.horizontalScrollbar, skin.verticalScrollbar);
-        }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar)
         {
             return BeginScrollView(position, scrollPosition, viewRect, false, false, horizontalScrollbar, verticalScrollbar);
@@ -456,7 +408,6 @@ namespace UnityEngine
             return scrollPosition;
         }
         public static void EndScrollView() { Pop(); }
-        public static void EndScrollView(bool handleScrollWheel) { Pop(); }
     }
 
     public static class GUIUtility

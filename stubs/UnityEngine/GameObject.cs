@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: GameObject (name, tag, layer, active state, components, Find by name or tag,
-// SendMessage/BroadcastMessage by reflection, the Unity 4 component shortcuts).
+// SendMessage by reflection, the Unity 4 component shortcuts).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -26,7 +26,6 @@ namespace UnityEngine
             get { return s_all.ToArray(); }
         }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
         public GameObject(string name, params Type[] components)
         {
@@ -42,7 +41,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return m_transform; } }
         public bool activeSelf { get { return m_activeSelf; } }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public bool activeInHierarchy
         {
             get
@@ -52,7 +50,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -61,8 +58,6 @@ namespace UnityEngine
             m_activeSelf = value;
             if (before != activeInHierarchy && !m_template) EngineLoop.ActivationChanged(this, !before);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(string className)
@@ -123,7 +118,6 @@ namespace UnityEngine
         {
             return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)c);
         }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             List<Component> l = new List<Component>();
@@ -143,10 +137,7 @@ namespace UnityEngine
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public Light light { get { return GetComponent<Light>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -161,14 +152,6 @@ namespace UnityEngine
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            foreach (Component c in GetComponentsInChildren(typeof(MonoBehaviour)))
-                EngineLoop.InvokeMessage(c, methodName, value, true);
         }
 
         public static GameObject Find(string name)

@@ -27,22 +27,9 @@ namespace UnityEngine
         static Vector3 s_mouse;
 
         public static Touch[] touches { get { return (Touch[])s_touches.Clone(); } }
-        public static int touchCount { get { return s_touches.Length; } }
-        public static Touch GetTouch(int index) { return s_touches[index]; }
-        public static bool multiTouchEnabled { get; set; }
         public static Vector3 mousePosition { get { return s_mouse; } }
 
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && s_touches.Length > 0 && s_touches[0].phase != TouchPhase.Ended && s_touches[0].phase != TouchPhase.Canceled;
-        }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase == TouchPhase.Began; }
-        public static bool GetMouseButtonUp(int button)
-        {
-            return button == 0 && s_touches.Length > 0 && (s_touches[0].phase == TouchPhase.Ended || s_touches[0].phase == TouchPhase.Canceled);
-        }
-
-        public static bool StandInPending { get { return s_queue.Count > 0; } }
 
         static Vector2 ToScreen(Vector2 gui) { return new Vector2(gui.x, Screen.height - gui.y); }
 
@@ -100,12 +87,9 @@ namespace UnityEngine
         public string text;
         public bool done;
         public bool active;
-        public bool wasCanceled;
 
         public static bool visible { get { return s_open != null && s_open.active; } }
-        public static TouchScreenKeyboard StandInOpen { get { return visible ? s_open : null; } }
 
-        public static TouchScreenKeyboard Open(string text) { return Open(text, TouchScreenKeyboardType.Default); }
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type)
         {
             s_open = new TouchScreenKeyboard();

@@ -19,8 +19,6 @@ namespace UnityEngine
             set { m_name = value; }
         }
 
-        public int GetInstanceID() { return m_id; }
-
         public static bool StandInIsAlive(Object o) { return !ReferenceEquals(o, null) && !o.m_destroyed; }
 
         public static bool operator ==(Object a, Object b)
@@ -40,7 +38,6 @@ namespace UnityEngine
         {
             return Clone(original, position, rotation);
         }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
 
         static Object Clone(Object original, Vector3? pos, Quaternion? rot)
         {
@@ -67,8 +64,6 @@ namespace UnityEngine
             EngineLoop.QueueDestroy(obj, t);
         }
         public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (StandInIsAlive(obj)) EngineLoop.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object obj)
         {

@@ -24,16 +24,11 @@ namespace UnityEngine
             "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ""
         };
 
-        public int value;
-        public static implicit operator int(LayerMask m) { return m.value; }
-        public static implicit operator LayerMask(int v) { LayerMask m; m.value = v; return m; }
-
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName)) return -1;
             return Array.IndexOf(s_names, layerName);
         }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? s_names[layer] : ""; }
     }
 
     public class Collider : Component
@@ -118,11 +113,7 @@ namespace UnityEngine
         public Vector3 center = Vector3.zero;
         public float radius = 0.5f;
         public float height = 2f;
-        public float slopeLimit = 45f;
-        public float stepOffset = 0.3f;
-        public bool detectCollisions = true;
         public Vector3 velocity;
-        public bool isGrounded { get { return true; } }
         public CollisionFlags collisionFlags;
 
         // Unity's controller is an upright capsule that does not turn with its object.
@@ -159,10 +150,8 @@ namespace UnityEngine
         public Vector3 angularVelocity;
         public float mass = 1f;
         public float drag;
-        public float angularDrag = 0.05f;
         public bool useGravity = true;
         public bool isKinematic;
-        public bool freezeRotation;
         public bool detectCollisions = true;
         bool m_sleeping;
         // Unity's default physic material: the friction of a body sliding on the ground.
@@ -170,11 +159,7 @@ namespace UnityEngine
         // Set by each physics step: the body touches a solid collider below it.
         internal bool m_grounded;
 
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
@@ -189,7 +174,6 @@ namespace UnityEngine
             m_sleeping = false;
         }
         public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force, ForceMode.Force); }
-        public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.rotation * force, mode); }
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
         {
             AddExplosionForce(explosionForce, explosionPosition, explosionRadius, 0f, ForceMode.Force);
@@ -206,13 +190,7 @@ namespace UnityEngine
             float f = explosionRadius > 0f ? explosionForce * (1f - dist / explosionRadius) : explosionForce;
             AddForce((dist > 1e-5f ? d / dist : Vector3.up) * f, mode);
         }
-        public void AddTorque(Vector3 torque) { }
-        public void AddTorque(Vector3 torque, ForceMode mode) { }
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion q) { transform.rotation = q; }
         public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; m_sleeping = true; }
-        public void WakeUp() { m_sleeping = false; }
-        public bool IsSleeping() { return m_sleeping; }
 
         /// <summary>Moves the body by its velocity for one step; returns the move.</summary>
         internal Vector3 StandInIntegrate(float dt)
@@ -248,7 +226,6 @@ namespace UnityEngine
         public Vector3 relativeVelocity;
         public ContactPoint[] contacts = new ContactPoint[0];
         public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public class ControllerColliderHit
@@ -260,8 +237,6 @@ namespace UnityEngine
         public Vector3 moveDirection;
         public float moveLength;
         public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public struct RaycastHit
@@ -271,15 +246,11 @@ namespace UnityEngine
         public float distance;
         Collider m_collider;
         public Collider collider { get { return m_collider; } internal set { m_collider = value; } }
-        public Transform transform { get { return m_collider == null ? null : m_collider.transform; } }
-        public Rigidbody rigidbody { get { return m_collider == null ? null : m_collider.attachedRigidbody; } }
     }
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
         public const int AllLayers = -1;
-        public const int IgnoreRaycastLayer = 1 << 2;
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
         // The layer collision matrix: bit j of s_ignoreLayers[i] is set when layers i and j do not collide.
@@ -363,30 +334,6 @@ namespace UnityEngine
             if (axis >= 0) { normal = Vector3.zero; normal[axis] = d[axis] > 0f ? -1f : 1f; }
             return tmin;
         }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction)
-        {
-            RaycastHit h; return Raycast(origin, direction, out h, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
-        {
-            RaycastHit h; return Raycast(origin, direction, out h, distance, DefaultRaycastLayers);
-        }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask)
-        {
-            RaycastHit h; return Raycast(origin, direction, out h, distance, layerMask);
-        }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-        {
-            return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
-        {
-            return Raycast(origin, direction, out hitInfo, distance, DefaultRaycastLayers);
-        }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray.origin, ray.direction, out hitInfo, distance, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, distance, layerMask); }
 
         /// <summary>The nearest collider in the mask along the ray; colliders that hold the origin are not hit.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         internal byte[] m_bytes = new byte[0];
         public string text { get { return Encoding.UTF8.GetString(m_bytes).TrimStart('\uFEFF'); } }
-        public byte[] bytes { get { return m_bytes; } }
         public override string ToString() { return text; }
     }
 
@@ -43,7 +42,6 @@ namespace UnityEngine
         }
 
         public static Object Load(string path) { return Load(path, null); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
         public static Object Load(string path, Type type)
         {
@@ -111,8 +109,6 @@ namespace UnityEngine
             return o;
         }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, null); }
-        public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
         public static Object[] LoadAll(string path, Type type)
         {
             string prefix = path.Replace('\\', '/').Trim('/').ToLowerInvariant() + "/";
@@ -134,6 +130,5 @@ namespace UnityEngine
         }
 
         public static AsyncOperation UnloadUnusedAssets() { AsyncOperation op = new AsyncOperation(); op.m_done = true; return op; }
-        public static void UnloadAsset(Object o) { }
     }
 }

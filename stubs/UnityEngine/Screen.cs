@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         public static int width { get { return 2048; } }
         public static int height { get { return 1536; } }
-        public static float dpi { get { return 264f; } }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static int sleepTimeout { get; set; }
     }
 }

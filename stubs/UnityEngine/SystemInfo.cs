@@ -5,8 +5,5 @@ namespace UnityEngine
     {
         public static string operatingSystem { get { return "Android OS (stand-in)"; } }
         public static string deviceModel { get { return "Stand-in device"; } }
-        public static string deviceName { get { return "stand-in"; } }
-        public static string deviceUniqueIdentifier { get { return "00000000000000000000000000000000"; } }
-        public static int systemMemorySize { get { return 1024; } }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: WWW and WWWForm. There is no network: a request is done at once with an error
-// text, an empty body and a blank texture, so the caller's own error path runs.
+// Stand-in for the Unity engine: WWW and WWWForm. There is no network: a request is done at once with an empty
+// body and a blank texture, so the caller's own error path runs.
 using System;
 using System.Collections;
 using System.Text;
@@ -8,21 +8,14 @@ namespace UnityEngine
 {
     public class WWW : IDisposable
     {
-        public const string StandInError = "network unreachable";
-
         public string url { get; private set; }
         public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-        public string error { get { return StandInError; } }
         public string text { get { return ""; } }
-        public byte[] bytes { get { return new byte[0]; } }
 
         // Unity gives an 8 x 8 texture when the answer is no image.
         public Texture2D texture { get { Texture2D t = new Texture2D(8, 8); t.name = url; return t; } }
 
         public WWW(string url) { this.url = url; }
-        public WWW(string url, WWWForm form) { this.url = url; }
-        public WWW(string url, byte[] postData) { this.url = url; }
         public WWW(string url, byte[] postData, Hashtable headers) { this.url = url; }
 
         public void LoadImageIntoTexture(Texture2D tex) { if (tex != null) tex.Resize(8, 8); }
@@ -38,7 +31,6 @@ namespace UnityEngine
             if (m_data.Length > 0) m_data.Append('&');
             m_data.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
         }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 
         // A new table each time, as in Unity.
         public Hashtable headers
