@@ -170,7 +170,7 @@ public class UICheckPoint : UIMenu
 			if (GUI.Button(this.myRect_Shop, string.Empty, this.btn))
 			{
 				Game.getInstance().moveToShopMenu();
-				if (Game.getInstance().myTutiral.checkTutorialFlag() == 25)
+				if (Game.getInstance().myTutiral.checkTutorialFlag() == 24)
 				{
 					UITutorial component = Game.getInstance().camUI[1].GetComponent<UITutorial>();
 					component.enabled = true;
