@@ -277,7 +277,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job25_TutorialStepsFromLandingToTheSupplyChest()
+    public void Job25_TutorialStepsFromLandingToTheSupplyChestAndTheShop()
     {
         MainChar p = Play.NewGame(0);
         MainCharStat stat = MainCharStat.getInstance();
@@ -298,6 +298,26 @@ public class StageJobs
             Assert.True(Play.Until(() => stat.myQuestFinish[1] && stat.tutorialCount >= GlobalRes.TUTOR_EQUIP, 120));
             // The chest's starter weapon lies on the ground or was picked up already.
             Assert.True(Object.FindObjectsOfType<DropItem>().Length + Play.InBag("w001") + Play.InBag("w006") > 0, "the chest dropped no weapon");
+            // From step 43 (the page the Roller's kill opens): the check point's save closes it, its Shop opens the
+            // shop's pages (step 44), and an item of the shop's list moves them on.
+            Game g = Game.getInstance();
+            g.myUITutorialCourt = UITutorial.TUTORIAL_SKILL_FLAG7;
+            stat.setTutorial(GlobalRes.TUTOR_REBON);
+            Play.Dismiss();                                      // HQ's line
+            Assert.True(Play.Until(() => g.isInTutorial, 30), "step 43's page did not open");
+            Play.Walk(StageRes.getInstance().getStageInfo(1).myStartPos + new Vector3(1f, 0f, 1f), 0.5f);
+            Play.Action();
+            Play.Do("frames 3");
+            Play.Tap(872 + 250, 660 + 50);                      // save
+            Assert.True(Play.Until(() => g.myUITutorialCourt == UITutorial.TUTORIAL_SHOP_FLAG1, 30), "the save did not close step 43");
+            Play.Do("frames 150");
+            Play.Dismiss();
+            Play.OpenShop();
+            Play.Where("UITutorial.Tex_Tut_Shop[0]");
+            GUI.StandInItem item = GUI.StandInLastFrame.First(i => i.Kind == "RepeatButton" && i.Rect.x < 1024);
+            Play.Tap(item.Rect.center.x, item.Rect.center.y);   // the shop's list
+            Assert.True(g.myUITutorialCourt > UITutorial.TUTORIAL_SHOP_FLAG2, "the shop's tutorial stopped at step " + g.myUITutorialCourt);
+            Play.Where("UITutorial.Tex_Tut_Shop[" + (g.myUITutorialCourt - UITutorial.TUTORIAL_SHOP_FLAG1) + "]");
         }
         finally
         {
