@@ -43,16 +43,16 @@ public class Bullet : MonoBehaviour {
 				}
 				enemy.isdmgCritical = isCritical;
 				bool isSucess = enemy.getHit(false, dmg, 2, attacker);
-				// Only a hit that brings HP to zero or below restores PP and applies the poison or
-				// stun statuses.
+				// Only a hit that brings HP to zero or below restores PP; every hit applies the
+				// poison or stun statuses.
 				if (enemy.curHp <= 0) {
 					MainChar.getInstance().restoreMyPP();
-					if (MainChar.getInstance().myCharStat.isPosionAttack()) {
-						enemy.addStatus(6);
-					}
-					if (MainChar.getInstance().myCharStat.isStunAttack()) {
-						enemy.addStatus(5);
-					}
+				}
+				if (MainChar.getInstance().myCharStat.isPosionAttack()) {
+					enemy.addStatus(6);
+				}
+				if (MainChar.getInstance().myCharStat.isStunAttack()) {
+					enemy.addStatus(5);
 				}
 			}
 		}else if (collision.gameObject.tag == "Obstacle") {

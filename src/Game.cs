@@ -448,6 +448,8 @@ public class Game : MonoBehaviour
 	
     public void SaveSettings() {
 
+        // Written to the shared file, where LoadSettings reads them at boot.
+        PlayerPrefs.myPlayerPrefsPath(-1);
         this.mySettingtype = GameSave.GetSaveDataType(1, GlobalRes.MYSETTINGSAVE);
 
         PlayerPrefs.SetFloat(GlobalRes.KEY_CHAR + "MasterVol" + mySettingtype, myVal_MasterVol);
@@ -458,6 +460,7 @@ public class Game : MonoBehaviour
         PlayerPrefs.SetBool(GlobalRes.KEY_CHAR + "CombatFlag" + mySettingtype, myVal_CombatFlag);
         PlayerPrefs.SetBool(GlobalRes.KEY_CHAR + "ShowHelmFlag" + mySettingtype, myVal_ShowHelmFlag);
         GameSave.SaveDataType(1, GlobalRes.MYSETTINGSAVE);
+        PlayerPrefs.Flush();
     }
 
     public void LoadSettings() {
@@ -1381,6 +1384,8 @@ public class Game : MonoBehaviour
             myInterstitialCount = 0;
             ShowPlayHavenInterstitial();
         }
+        PlayerPrefs.myPlayerPrefsPath(-1);
         PlayerPrefs.SetInt("KEY_ADS_INTER_COUNT", myInterstitialCount);
+        PlayerPrefs.Flush();
     }
 }

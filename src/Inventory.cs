@@ -534,11 +534,10 @@ public class Inventory
     // --------------------------------------
     public void ForceAddItem(Item item)
     {
-        // When the bag is full, the first item in myItemArray is dropped to make room. That item
-        // may not be the first slot in bag order.
+        // When the bag is full, the item in the first bag slot is dropped to make room.
         if (isFull())
         {
-            removeItem((Item)myItemArray[0]);
+            removeItem(getItemByUID((int)myBagList[0]));
         }
         
         addItem(item);
@@ -816,8 +815,6 @@ public class Inventory
     //remove items in quit list
     public void RemoveAllItemByItemID(string itemID)
     {
-        // Despite the name, the break stops after the last matching item, so only one stack is
-        // removed per call.
         for (int i = myItemArray.Count - 1; i >= 0; i--)
         {
             Item item = (Item)myItemArray[i];
@@ -828,7 +825,6 @@ public class Inventory
                 myItemArray.RemoveAt(i);
 				RemoveFromBag(item.myUniqueID);
                 refleshList();
-                break;
             }
         }
     }

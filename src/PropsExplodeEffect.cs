@@ -117,7 +117,7 @@ public class PropsExplodeEffect : MonoBehaviour {
 	protected virtual int calDmg(GameObject hitObject){
 		MainChar mainChar = hitObject.GetComponent<MainChar>();
 		// A share of the player's max HP. For example, 0.2 of 500 gives 100.
-		return (int)(mainChar.myAttrMaxHp * myDmgPercentage);
+		return (int)(mainChar.myCharStat.myMaxHP * myDmgPercentage);
 	}
 	
 	protected virtual void enalbeExplode(){

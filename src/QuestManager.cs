@@ -496,9 +496,9 @@ public class QuestManager
                 request.myCurrentKill = MainCharStat.getInstance().myInventory.getQuantityOfItemByItemID(request.itemID);
                 ItemRes.Item_INFO itemInfo = ItemRes.getInstance().getItemInfo(request.itemID);
                 Quest q = getQuestByID(request.myQuestID);
-                // The notice appears only when showNotice is false; the same flag is passed to
+                // The notice appears when showNotice is true; the same flag is passed to
                 // updateQuests, where true skips the refresh.
-                if (q.myIsShow && !showNotice)
+                if (q.myIsShow && showNotice)
                 {
                     
                     Game.getInstance().setNoticeMessage(request.myCurrentKill + " / " + request.myNumOfKill, itemInfo.myName+" get!",true);

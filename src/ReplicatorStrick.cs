@@ -33,10 +33,10 @@ public class ReplicatorStrick : MonoBehaviour {
 			
 			Random.seed= (int)System.DateTime.Now.Ticks;
 			int reducedDmg = (int)(myDmg*Random.Range(0.7f,1.3f));
-			if(m.getHit(Vector3.zero ,reducedDmg, false))
+			if(m.getHit(Vector3.zero ,reducedDmg, false) && radius - currentDistance >= 0)
 			{
 				// Push is 20 at the centre falling to 0 at radius 1.6; e.g. 0.8 away gives 10.
-				// Beyond 1.6 the value becomes negative.
+				// Beyond 1.6 there is no push.
 				m.crushByOther(myCalDir.normalized,(20.0f*(radius-currentDistance))/radius);
 			}
 			// Destroyed on the first player contact.

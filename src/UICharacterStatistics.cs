@@ -418,9 +418,7 @@ public class UICharacterStatistics : UIMenu
 		// Reset cost is all points above default, staged ones included, times the configured
 		// per-point coin price.
 		int num = this.myAddedValue() * otherSettingInfo.myResetAttCoin;
-		// Strict comparison: a player whose coins exactly equal the cost is sent to the no-money
-		// dialog.
-		if (Game.getInstance().myCoin - num > 0)
+		if (Game.getInstance().myCoin - num >= 0)
 		{
 			this.selectedDialog = UICharacterStatistics.Dialog_RESET;
 			if (Game.getInstance().myLanguage == "ja")
@@ -509,9 +507,6 @@ public class UICharacterStatistics : UIMenu
 			num += this.addedValue[i];
 			this.addedValue[i] = 0;
 		}
-		// Undoing staged points also deducts 100 coins per point, a fixed rate separate from the
-		// configured reset price.
-		Game.getInstance().myCoin -= num * 100;
 		MainChar.getInstance().myCharStat.myRemainAttributePoints += num;
 		this.enableConfirm = false;
 	}
@@ -524,9 +519,8 @@ public class UICharacterStatistics : UIMenu
 			MainChar.getInstance().myCharStat.myBasicAttri[i] = MainChar.getInstance().myCharStat.getDefaultAttribute(i);
 			this.addedValue[i] = 0;
 		}
-		// The charge here is a flat 100 per point, whatever cost the reset dialog showed. Every
-		// refunded point returns to the remaining pool.
-		Game.getInstance().myCoin -= num * 100;
+		// The charge is what the reset dialog showed. Every refunded point returns to the remaining pool.
+		Game.getInstance().myCoin -= num * otherSettingRes.getInstance().getOtherSettingInfo(1).myResetAttCoin;
 		MainChar.getInstance().myCharStat.myRemainAttributePoints += num;
 		this.enableConfirm = false;
 	}

@@ -195,9 +195,7 @@ public class UIColorPanel : UIMenu
 		addingNewColor = true;
 		dialogClass.show();
 		int total = Game.getInstance().myCoin-this.addColorCoin;
-		// Only a balance strictly above the price gets the purchase prompt. With 100 coins and a
-		// price of 100, total is 0 and the no-money prompt appears.
-		if (total > 0)
+		if (total >= 0)
 		{
 			selectedDialog = Dialog_COLOR;
 			if (Game.getInstance().myLanguage == "ja")

@@ -305,8 +305,9 @@ public class UIDialog : UIMenu
 	{
 		// controlClass must already be set by setDialogShow. Both buttons call it without a null
 		// check.
-		controlClass.ConfirmEvent();
+		// Reset before the receiver runs, so a dialog it opens in turn can hide the confirm button.
 		CanResetPoint = true;
+		controlClass.ConfirmEvent();
 	}
 	
 	protected void Cancel()

@@ -49,11 +49,7 @@ public class UIPlayerRecord:UIMenu
 								      "Total credits acuminated","Number of secrets found","Deaths","Maximum Damage",
 								      "Miss Times", "Use Item Times", "Prefect Craft" };
 	
-	/// <summary>
-	/// Index 2 here reads as "maximum damage", the same text as index 8, while the English entry at
-	/// index 2 is "Highest combo"; Draw uses index 2 for the combo row.
-	/// </summary>
-	private string[] myDetailDescJa = { "倒した敵の総数","ゲームの終了","最大ダメージ","お気に入りの武器","プレイ時間合計",
+	private string[] myDetailDescJa = { "倒した敵の総数","ゲームの終了","最大コンボ","お気に入りの武器","プレイ時間合計",
 									  "クレジット数累計","秘密発見数","死亡回数","最大ダメージ",
 									  "はずれ回数","アイテム使用回数","完全なクラフト"};
 	

@@ -188,12 +188,12 @@ public class UIQuestMenu : UIMenu {
 			Rect myRect = GlobalRes.scaleByPhone( new Rect(972, 1120, 200, 40));
 			drawText(myRect, selectedQuest.myRewardCredit.ToString(), 28, false, myWhiteColor);
 			myRect = GlobalRes.scaleByPhone( new Rect(1205, 1120, 200, 40));
-			// This writes into the quest itself, not just the display, so once the condition holds
-			// the reward experience of this quest stays 0 even after the stage changes.
+			// Only the display shows 0 here; the quest keeps its reward experience.
+			int rewardExp = selectedQuest.myRewardExp;
 			if( MainCharStat.getInstance().isUnlockStage[0] && Game.getInstance().myGameStage == 1 && selectedQuest.myConditionID == 1){
-				selectedQuest.myRewardExp = 0;
+				rewardExp = 0;
 			}
-			drawText(myRect, selectedQuest.myRewardExp.ToString(), 28, false, myWhiteColor);
+			drawText(myRect, rewardExp.ToString(), 28, false, myWhiteColor);
 			
 			drawRewardMenu();
 			

@@ -535,18 +535,15 @@ public class UIShop : UIMenu
 	{
 		dialogClass.show();
 		dialogClass.FontSize(70);
-		// The no-space case shows the no-credits text, so confirming opens the credit purchase
-		// dialog here too.
-		if (Game.getInstance().myLanguage == "ja")
-			dialogClass.setDialogMessage( "クレジットが足りません。クレジットを購入しますか？" );
-		else
-			dialogClass.setDialogMessage( "You don't have enough credits! Add more credits?" );
+		// A full bag: the text the pick-up shows, and only the way back.
+		dialogClass.CanResetCoin(false);
+		dialogClass.setDialogMessage( "Bag Full!!" );
 		dialogClass.setDialogShow(this);
 	}
 
 	public override void ConfirmEvent ()
 	{
-		// Confirming on either dialog opens the in-app credit purchase dialog, then hides this
+		// Confirming the no-credits dialog opens the in-app credit purchase dialog, then hides this
 		// dialog and refreshes the item bag tags.
 		Game.getInstance().isOpenIAP = true ;
 		Game.getInstance().myUIAppPurchaseInMenu.showMyDialog();

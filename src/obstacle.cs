@@ -60,8 +60,7 @@ public class Obstacle : MyGameObject {
 	}
 
 	void OnCollisionEnter(Collision collision) {
-        // This compares the layer index with the value 512 from the shift.
-        if (collision.gameObject.layer == 1 << 9)
+        if (collision.gameObject.layer == 9)
         {
             return;
         }

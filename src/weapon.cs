@@ -179,9 +179,8 @@ public class Weapon : Item
 
     public virtual int getWeaponDmg()
     {
-        // Random.Next excludes its upper bound, so getMaxDamage is never rolled; equal min and max
-        // return that value.
-        float dmg = GlobalRes.m_rand.Next(getMinDamage(), getMaxDamage());
+        // Random.Next excludes its upper bound, hence the + 1: both min and max can be rolled.
+        float dmg = GlobalRes.m_rand.Next(getMinDamage(), getMaxDamage() + 1);
         return ((int)(dmg));
     }
 

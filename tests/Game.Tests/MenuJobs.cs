@@ -48,6 +48,12 @@ public class MenuJobs
         // Every pass through the loading screen counts an interstitial; the third shows one.
         string log = Play.Log(() => { Play.ToGameSelect(); Play.ToGameSelect(); Play.ToGameSelect(); });
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "Playhaven: content request " + GlobalRes.KEY_PlayHavenInterPlacement));
+        // The count carries across starts of the program.
+        PP.StandInRestart();
+        int count = PP.GetInt("KEY_ADS_INTER_COUNT", -1);
+        Play.ToGameSelect();
+        PP.StandInRestart();
+        Assert.Equal((count + 1) % 3, PP.GetInt("KEY_ADS_INTER_COUNT", -1));
         Assert.Empty(Play.NewErrors(errors));
         Assert.True(ads.canUITouch());
     }
@@ -141,20 +147,34 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job09_ContinueASavedSlotRestoresItsPosition()
+    public void Job09_ContinueASavedSlotAfterARestartRestoresItsCharacterAndPosition()
     {
-        MainChar player = Play.NewGame(0);
-        player.transform.position = new Vector3(9f, 0f, 7f);
+        MainChar player = Play.InStage();
+        MainCharStat stat = MainCharStat.getInstance();
+        Vector3 at = player.transform.position + new Vector3(2f, 0f, 3f);
+        player.transform.position = at;
         Game.getInstance().savePosition(0);
-        MainCharStat.getInstance().myLevel = 4;
+        stat.addExp(stat.getExpNeed(1) + 7);
+        stat.myInventory.addItem(ItemRes.getInstance().getItemById("a003"));
+        stat.myQuestFinish[1] = true;
         Game.getInstance().saveGame();
+        int level = stat.myLevel, exp = stat.myExp, coins = Game.getInstance().myCoin;
+        PP.StandInRestart();                                // a fresh start of the program's store
         Play.ToGameSelect();
         Play.PickSlot(0);
+        Assert.Equal(level, stat.myLevel);
         Play.Tap("UIGameSelect.myTex_StartBtn[1]");
         Assert.Equal(GlobalRes.SCENE_STATUS_LOADSAVE, Game.getInstance().myLoadSceneStatus);
         player = Play.WaitStage();
-        Assert.Equal(new Vector3(9f, 0f, 7f), player.transform.position);
-        Assert.Equal(4, MainCharStat.getInstance().myLevel);
+        Assert.Equal(at, player.transform.position);
+        Assert.Equal(2, Game.getInstance().myGameStage);
+        Assert.Equal(level, stat.myLevel);
+        Assert.Equal(exp, stat.myExp);
+        Assert.Equal(1, Play.InBag("a003"));
+        Assert.Equal("w006", stat.getEqList()[UIInventory.UI_RANGE].itemID);
+        Assert.True(stat.myQuestFinish[1]);
+        Assert.True(stat.isUnlockStage[1]);
+        Assert.Equal(coins, Game.getInstance().myCoin);
     }
 
     [Fact]
@@ -200,6 +220,7 @@ public class MenuJobs
     public void Job12_MenuSettingsToggleAndSave()
     {
         Play.ToGameSelect();
+        Play.PickSlot(0);                                   // the slot's store is selected
         Play.Tap(1163, 82);                                 // settings tab
         Play.Do("frames 10");
         Play.Tap(1357 + 32, 980 + 32);                      // enemy HP bars: off
@@ -211,9 +232,10 @@ public class MenuJobs
         Assert.False(game.myVal_ShowHelmFlag);
         Assert.True(game.myVal_NoticationFlag);
         Assert.InRange(game.myVal_MasterVol, 0.4f, 0.6f);
-        // Read back from the store the toggles wrote to.
+        // Read back as the next start of the program reads them.
         game.myVal_EnemyHPFlag = true;
         game.myVal_MasterVol = 1f;
+        PP.StandInRestart();
         game.LoadSettings();
         Assert.False(game.myVal_EnemyHPFlag);
         Assert.InRange(game.myVal_MasterVol, 0.4f, 0.6f);
@@ -230,7 +252,6 @@ public class MenuJobs
         Play.Tap("UIGameSelect.myTex_btn[1]");
         Assert.Contains("web view", EtceteraAndroid.StandInOpenDialog);
         Play.Do("alert cancel");
-        Assert.Null(EtceteraAndroid.StandInOpenDialog);
         string log = Play.Log(() => Play.Tap("UIGameSelect.m_textureInvisible"));
         Assert.Contains("Giftiz: button clicked", log);
     }

@@ -112,18 +112,17 @@ public class PageJobs
     {
         Play.InStage();
         Play.Credits(20000);
-        Play.OpenShop();
-        Weapon gun = (Weapon)MainCharStat.getInstance().getEqList()[UIInventory.UI_RANGE];
+        Weapon gun = Play.UpgradePageOfTheGun();
         int level = gun.myLevel, coins = Game.getInstance().myCoin;
-        Play.Tap(1287, 312);                                      // the equipped gun
-        Play.Tap(747, 785);                                       // upgrade
+        // The cost: the missing experience times the upgrade coin.
+        int cost = (gun.getExpNeed() - gun.myFamiliarity) * otherSettingRes.getInstance().getOtherSettingInfo(1).myUgradeCoin;
         Play.Do("frames 5");
         Assert.True(Play.Has("btn_levelup_on"), Play.Screen());
         Play.Tap("btn_levelup_on");
         Play.Confirm();
         Play.Do("frames 60");
         Assert.Equal(level + 1, gun.myLevel);
-        Assert.True(Game.getInstance().myCoin < coins);
+        Assert.Equal(coins - cost, Game.getInstance().myCoin);
         Assert.True(Game.getInstance().isNeedSaveFlag);
     }
 
@@ -131,7 +130,7 @@ public class PageJobs
     public void Job31_ColourAnItemAndBuyAColourTab()
     {
         Play.InStage();
-        Play.Credits(otherSettingRes.addColorPrice);
+        Game.getInstance().myCoin = otherSettingRes.addColorPrice;   // exactly the price: enough
         Play.OpenShop();
         int coins = Game.getInstance().myCoin;
         Play.Tap(1287, 312);                                      // the equipped gun
@@ -196,20 +195,19 @@ public class PageJobs
         Assert.Equal(str + 1, stat.myBasicAttri[0]);
         Assert.Equal(points - 1, stat.myRemainAttributePoints);
         Assert.True(stat.myMaxHP > hp);
-        // Reset: the points come back for credits.
-        Play.Credits(1000);
-        int coins = Game.getInstance().myCoin;
+        // Reset: the points come back for the price the dialog shows, a balance of exactly that price is enough.
+        Game.getInstance().myCoin = otherSettingRes.getInstance().getOtherSettingInfo(1).myResetAttCoin;
         Play.Tap(594 + 42, 211 + 26);
         Play.Confirm();
         Assert.Equal(str, stat.myBasicAttri[0]);
         Assert.Equal(points, stat.myRemainAttributePoints);
-        Assert.Equal(coins - otherSettingRes.getInstance().getOtherSettingInfo(1).myResetAttCoin, Game.getInstance().myCoin);
+        Assert.Equal(0, Game.getInstance().myCoin);
         Play.Tap(90 + 107, 1350 + 30);                            // detail: the play record
         Play.Do("frames 3");
         Assert.True(Play.Has("UIPlayerRecord.myTex_Return"));
         Play.Tap("UIPlayerRecord.myTex_Return");
         Play.Do("frames 3");
-        Assert.True(Play.Has("UICharacterStatistics.myTex_Plus[1]") || Play.Screen().Contains("UICharacterStatistics"), "return did not come back to the attributes");
+        Assert.True(Play.Has("UICharacterStatistics.myTex_Plus[1]"), "return did not come back to the attributes");
         Play.CloseMenu();
     }
 

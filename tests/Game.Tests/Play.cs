@@ -225,6 +225,15 @@ public static class Play
         Assert.True(Has("btn_buy_on"), "no shop:\n" + Screen());
     }
 
+    /// <summary>Opens the check point's shop, then the item upgrade page of the equipped gun.</summary>
+    public static Weapon UpgradePageOfTheGun()
+    {
+        OpenShop();
+        Tap(1287, 312);                                          // the equipped gun
+        Tap(747, 785);                                           // upgrade
+        return (Weapon)MainCharStat.getInstance().getEqList()[UIInventory.UI_RANGE];
+    }
+
     /// <summary>The centre of the bag place (first page, all items) that holds an item of this id.</summary>
     public static Vector2 BagPlace(string itemID)
     {

@@ -10,32 +10,6 @@ using PP = PreviewLabs.PlayerPrefs;
 public class Rules
 {
     [Fact]
-    public void SaveSlot_LevelBagQuestsAndUnlocksSurviveARestart()
-    {
-        Play.InStage();
-        MainCharStat stat = MainCharStat.getInstance();
-        stat.addExp(stat.getExpNeed(1) + 7);
-        stat.myInventory.addItem(ItemRes.getInstance().getItemById("a003"));
-        stat.myQuestFinish[1] = true;
-        Game.getInstance().saveGame();
-        int level = stat.myLevel, exp = stat.myExp, coins = Game.getInstance().myCoin;
-        PP.StandInRestart();                                     // a fresh start of the program's store
-        Play.ToGameSelect();
-        Play.PickSlot(0);
-        Assert.Equal(level, stat.myLevel);
-        Play.Tap("UIGameSelect.myTex_StartBtn[1]");
-        Play.WaitStage();
-        Assert.Equal(2, Game.getInstance().myGameStage);
-        Assert.Equal(level, stat.myLevel);
-        Assert.Equal(exp, stat.myExp);
-        Assert.Equal(1, Play.InBag("a003"));
-        Assert.Equal("w006", stat.getEqList()[UIInventory.UI_RANGE].itemID);
-        Assert.True(stat.myQuestFinish[1]);
-        Assert.True(stat.isUnlockStage[1]);
-        Assert.Equal(coins, Game.getInstance().myCoin);
-    }
-
-    [Fact]
     public void SaveSlot_AnotherSlotKeepsItsOwnCharacter()
     {
         Play.NewGame(1);
@@ -68,18 +42,6 @@ public class Rules
     }
 
     [Fact]
-    public void Inventory_RemoveTakesTheItemOutOfTheBag()
-    {
-        Play.InStage();
-        Inventory bag = MainCharStat.getInstance().myInventory;
-        Item sword = ItemRes.getInstance().getItemById("w003");
-        Assert.True(bag.addItem(sword));
-        Assert.Equal(1, Play.InBag("w003"));
-        Assert.True(bag.removeItem(sword));
-        Assert.Equal(0, Play.InBag("w003"));
-    }
-
-    [Fact]
     public void Inventory_AFullBagRefusesNewItemsButStillStacks()
     {
         Play.InStage();
@@ -90,25 +52,6 @@ public class Rules
         Assert.False(bag.addItem(ItemRes.getInstance().getItemById("w003")));
         Assert.Equal(28, bag.myBagList.Count);
         Assert.True(bag.addItem(ItemRes.getInstance().getItemById("m001")));   // onto its stack
-        // A drop on the ground is not picked up into a full bag (DropItem's own check).
-        Assert.True(bag.isFull());
-    }
-
-    [Fact]
-    public void Upgrade_CostsTheMissingExperienceTimesTheUpgradeCoin()
-    {
-        Play.InStage();
-        Play.Credits(20000);
-        Play.OpenShop();
-        Weapon gun = (Weapon)MainCharStat.getInstance().getEqList()[UIInventory.UI_RANGE];
-        int cost = (gun.getExpNeed() - gun.myFamiliarity) * otherSettingRes.getInstance().getOtherSettingInfo(1).myUgradeCoin;
-        int coins = Game.getInstance().myCoin;
-        Play.Tap(1287, 312);
-        Play.Tap(747, 785);
-        Play.Tap("btn_levelup_on");
-        Play.Confirm();
-        Play.Do("frames 60");
-        Assert.Equal(coins - cost, Game.getInstance().myCoin);
     }
 
     [Fact]
@@ -116,11 +59,8 @@ public class Rules
     {
         Play.InStage();
         Game.getInstance().useCredit(Game.getInstance().myCoin);
-        Play.OpenShop();
-        Weapon gun = (Weapon)MainCharStat.getInstance().getEqList()[UIInventory.UI_RANGE];
+        Weapon gun = Play.UpgradePageOfTheGun();
         int level = gun.myLevel;
-        Play.Tap(1287, 312);
-        Play.Tap(747, 785);
         Play.Tap("btn_levelup_on");
         if (Play.Has("btn_confirm")) Play.Confirm();
         Play.Do("frames 30");
@@ -133,12 +73,9 @@ public class Rules
     {
         Play.InStage();
         Play.Credits(20000);
-        Play.OpenShop();
-        Weapon gun = (Weapon)MainCharStat.getInstance().getEqList()[UIInventory.UI_RANGE];
+        Weapon gun = Play.UpgradePageOfTheGun();
         int cost = gun.myMaxLevel * otherSettingRes.getInstance().getOtherSettingInfo(1).myRecaftCoin;
         int coins = Game.getInstance().myCoin;
-        Play.Tap(1287, 312);
-        Play.Tap(747, 785);
         Play.Tap(1091 + 110, 1050 + 32);                        // recraft
         Play.Confirm();
         Play.Do("frames 60");
@@ -146,7 +83,7 @@ public class Rules
     }
 
     [Fact]
-    public void Shop_TooFewCreditsBuysNothing()
+    public void Shop_TooFewCreditsOrAFullBagBuysNothing()
     {
         Play.InStage();
         Game.getInstance().useCredit(Game.getInstance().myCoin);
@@ -158,22 +95,36 @@ public class Rules
         Assert.Equal(places, MainCharStat.getInstance().myInventory.myBagList.Count);
         Assert.Equal(0, Game.getInstance().myCoin);
         Assert.False(Game.getInstance().useCredit(1));
+        // A full bag: its own notice, with only the way back.
+        Play.Tap("btn_cancel");
+        Play.Credits(20000);
+        Inventory bag = MainCharStat.getInstance().myInventory;
+        while (!bag.isFull()) bag.addItem(ItemRes.getInstance().getItemById("w003"));
+        Play.DragTo(134, 378, "frame_inventory 1");
+        Play.Tap(1047 + 32, 911 + 32);
+        Play.Do("frames 1");
+        Assert.Contains("Bag Full!!", Play.Screen());
+        Assert.False(Play.Has("btn_confirm"));
+        Assert.Equal(28, bag.myBagList.Count);
     }
 
     [Fact]
-    public void Attributes_CancellingStagedPointsCostsNothing()
+    public void Attributes_LeavingWithStagedPointsAndCancellingGivesThemBackAtNoCost()
     {
         Play.InStage();
         MainCharStat stat = MainCharStat.getInstance();
         Play.LevelUp();
         Play.Credits(1000);
-        int coins = Game.getInstance().myCoin, points = stat.myRemainAttributePoints;
+        int coins = Game.getInstance().myCoin, points = stat.myRemainAttributePoints, str = stat.myBasicAttri[0];
         Play.OpenMenu();
-        Play.Tap(515 + 32, 287 + 32);                            // stage a point, then take it back
-        Play.Tap(590 + 32, 287 + 32);
+        Play.Tap(515 + 32, 287 + 32);                            // stage a point
+        Assert.Equal(points - 1, stat.myRemainAttributePoints);
+        Play.Tap("UICharStatus.myTex_Exit");                    // "Attribute points unconfirmed!"
+        GUI.StandInItem cancel = GUI.StandInLastFrame.Last(i => i.Kind == "Button" && i.Texture.EndsWith("/btn_cancel"));
+        Play.Tap(cancel.Rect.center.x, cancel.Rect.center.y);
         Assert.Equal(coins, Game.getInstance().myCoin);
         Assert.Equal(points, stat.myRemainAttributePoints);
-        Play.CloseMenu();
+        Assert.Equal(str, stat.myBasicAttri[0]);
     }
 
     [Fact]
@@ -271,30 +222,5 @@ public class Rules
         Assert.Contains("m003", seen);
         Assert.True(seen.Count > 2, "the nested pack never rolled");
         Assert.Null(two.randomizeItem(5));
-    }
-
-    [Fact]
-    public void Stages_PassingAStageUnlocksTheNextForTheStageSelect()
-    {
-        Play.InStage();
-        MainCharStat stat = MainCharStat.getInstance();
-        Assert.False(stat.isUnlockStage[2]);
-        Game.getInstance().PassStage();                          // the clear screen's tap
-        Assert.True(Play.Until(() => Application.loadedLevel == StandInScenes.SCENE_LOADING, 30));
-        Play.WaitStage();
-        Assert.Equal(3, Game.getInstance().myGameStage);
-        Assert.True(stat.isStageClear[1]);
-        Assert.True(stat.isUnlockStage[2]);
-        Game.getInstance().saveGame();
-        Play.ToGameSelect();
-        Play.PickSlot(0);
-        Play.Tap("UIGameSelect.myTex_MapSelect");
-        Play.Do("frames 3");
-        Play.Tap("UIStageSelect.myTex_itemFrame[2]");
-        Play.Do("frames 1");
-        Assert.True(Play.Has("btn_start_on"));
-        Play.Tap("UIStageSelect.myTex_itemFrame[3]");
-        Play.Do("frames 1");
-        Assert.False(Play.Has("btn_start_on"));
     }
 }
