@@ -138,7 +138,9 @@ namespace UnityEngine
 
         public CollisionFlags Move(Vector3 motion)
         {
+            float fromY = transform.position.y;
             transform.position += motion;
+            if (motion.y < 0f) Physics.StandInControllerLand(this, fromY);
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
             collisionFlags = CollisionFlags.Below;
             if (motion != Vector3.zero) Physics.StandInControllerHits(this, motion);
@@ -221,11 +223,12 @@ namespace UnityEngine
             if (drag > 0f) velocity *= Mathf.Clamp01(1f - drag * dt);
             if (m_grounded && useGravity)
             {
-                // Sliding friction: the ground takes friction * g off the speed along it each second, down to rest.
+                // Sliding friction: the ground takes friction * g off the speed along it each second, down to rest. The
+                // ground also holds the body: no speed up or down (there is no gravity to bring a hop back down).
                 Vector3 flat = new Vector3(velocity.x, 0f, velocity.z);
                 float speed = flat.magnitude, slow = GroundFriction * Physics.gravity.magnitude * dt;
                 flat = speed > slow ? flat * (1f - slow / speed) : Vector3.zero;
-                velocity = new Vector3(flat.x, velocity.y, flat.z);
+                velocity = new Vector3(flat.x, 0f, flat.z);
             }
             Vector3 move = velocity * dt;
             if (move != Vector3.zero) transform.position += move;
@@ -593,6 +596,20 @@ namespace UnityEngine
             // Unity sends no exit message for a collider that was destroyed or disabled.
             for (int i = 0; i < ended.Count; i++)
                 if (Live(ended[i].Key) && Live(ended[i].Value)) Dispatch(ended[i].Key, ended[i].Value, endedTrigger[i], "Exit");
+        }
+
+        // CharacterController.Move: a move down stops on the top of a solid collider the controller's position was
+        // above (the ground: a controller stands with its position on it).
+        internal static void StandInControllerLand(CharacterController cc, float fromY)
+        {
+            Vector3 p = cc.transform.position;
+            foreach (Collider c in Colliders())
+            {
+                if (c == cc || c.isTrigger || c.gameObject == cc.gameObject || Ignored(cc, c)) continue;
+                Bounds o = c.bounds;
+                if (p.x >= o.min.x && p.x <= o.max.x && p.z >= o.min.z && p.z <= o.max.z && o.max.y <= fromY && o.max.y > p.y) p.y = o.max.y;
+            }
+            cc.transform.position = p;
         }
 
         // CharacterController.Move: Unity's OnControllerColliderHit for each solid collider the controller now touches.
