@@ -1,4 +1,5 @@
 // Jobs 14-25 and 36-39 of the jobs list: play in a stage, its end states and the credit purchase.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -156,6 +157,81 @@ public class StageJobs
         Assert.Equal(kills + 1, stat.numEnKill);
         Assert.True(Game.getInstance().getComboCount() > 0 || stat.highCombo > 0);
         Assert.Empty(Play.NewErrors(errors));
+    }
+
+    /// <summary>The stages whose second spawn point Job19_EveryEnemyTypeOfTheSecondSpawnPoints visits.</summary>
+    static readonly int[] SecondSpawnStages = { 1, 2, 3, 4, 5 };
+
+    /// <summary>A new game on slot 0 taken to stage n by the stage select, both weapons equipped from the bag by
+    /// drag, the tutorial left behind as Play.Veteran leaves it (stage 1 starts its tutorial again: after its first
+    /// step once more).</summary>
+    static MainChar EnterStage(int n)
+    {
+        Play.NewGame(0);
+        Play.Dismiss();
+        MainCharStat stat = MainCharStat.getInstance();
+        System.Action leaveTutorial = () => { stat.specailTut(); stat.setTutorial(GlobalRes.TUTOR_REBON + 1); Game.getInstance().setMenuEnableClick(true); };
+        leaveTutorial();
+        stat.unlockStage(n);
+        stat.myInventory.addItem(ItemRes.getInstance().getItemById("w001"));
+        stat.myInventory.addItem(ItemRes.getInstance().getItemById("w006"));
+        Game.getInstance().saveGame();
+        Play.ToGameSelect();
+        Play.PickSlot(0);
+        Play.Tap("UIGameSelect.myTex_MapSelect");
+        Play.Do("frames 3");
+        string frame = "UIStageSelect.myTex_itemFrame[" + (n - 1) + "]";
+        for (int i = 0; i < GlobalRes.NUM_STAGE && !Play.Has(frame); i++) { Play.Tap("UIStageSelect.myTex_Arrow[3]"); Play.Do("frames 30"); }
+        Play.Tap(frame);
+        Play.Tap("btn_start_on");
+        Play.WaitStage();
+        Play.Dismiss();
+        Assert.Equal(n, Game.getInstance().myGameStage);
+        Play.Do("frames 30");
+        leaveTutorial();
+        Play.OpenMenu();
+        Play.Do("drag 1467 422 1030 500 10", "frames 2", "drag 1467 422 1030 500 10", "frames 2");
+        Play.CloseMenu();
+        return MainChar.getInstance();
+    }
+
+    [Fact]
+    public void Job19_EveryEnemyTypeOfTheSecondSpawnPoints()
+    {
+        HashSet<DropItem> drops = new HashSet<DropItem>();
+        foreach (int n in SecondSpawnStages)
+        {
+            MainChar p = EnterStage(n);
+            for (int i = 0; i < 10; i++) Play.LevelUp();
+            MainCharStat stat = MainCharStat.getInstance();
+            SpawnPoint spawn = SpawnPointManager.getInstance().getSpawnPointByID(2);
+            HashSet<int> ids = new HashSet<int>(spawn.enemy.Select(x => x.GetComponent<Enemy>().myEnemyID)), killed = new HashSet<int>();
+            HashSet<Enemy> dead = new HashSet<Enemy>();
+            int exp = stat.myExp, level = stat.myLevel, errors = EngineLoop.Errors.Count;
+            float kills = stat.numEnKill;
+            Play.Walk(spawn.transform.position, 6f);
+            for (int round = 0; round < 1500 && !ids.IsSubsetOf(killed); round++)
+            {
+                if (stat.myCurrHP < stat.myMaxHP / 2) stat.myCurrHP = stat.myMaxHP;     // a potion's worth
+                Enemy[] all = Object.FindObjectsOfType<Enemy>();
+                foreach (Enemy x in all) if (x.getIsDie() && dead.Add(x)) killed.Add(x.myEnemyID);
+                drops.UnionWith(Object.FindObjectsOfType<DropItem>());
+                // The spawn point's types not killed yet first, each time the nearest.
+                Enemy e = all.Where(x => !x.getIsDie() && x.myEnemyID != 1)
+                    .OrderBy(x => (killed.Contains(x.myEnemyID) ? 100f : 0f) + Vector3.Distance(x.transform.position, p.transform.position)).FirstOrDefault();
+                Vector3 d = e ? e.transform.position - p.transform.position : Vector3.zero;
+                d.y = 0f;
+                if (!e) { Play.Walk(spawn.transform.position, 3f, 1); Play.Do("frames 10"); }
+                else if (d.magnitude > 6f) Play.Walk(e.transform.position, 5f, 1);
+                else if (d.magnitude < 3f) Play.Walk(p.transform.position - d.normalized * 3f, 0.5f, 1);
+                else Play.Fire(e.transform.position, 15);
+            }
+            Assert.True(ids.IsSubsetOf(killed), "stage " + n + ": killed " + string.Join(",", killed) + " of " + string.Join(",", ids));
+            Assert.True(stat.numEnKill >= kills + ids.Count);
+            Assert.True(stat.myExp > exp || stat.myLevel > level);
+            Assert.Empty(Play.NewErrors(errors));
+        }
+        Assert.NotEmpty(drops);
     }
 
     [Fact]
