@@ -202,7 +202,6 @@ public class StageJobs
         foreach (int n in SecondSpawnStages)
         {
             MainChar p = EnterStage(n);
-            for (int i = 0; i < 10; i++) Play.LevelUp();
             MainCharStat stat = MainCharStat.getInstance();
             SpawnPoint spawn = SpawnPointManager.getInstance().getSpawnPointByID(2);
             HashSet<int> ids = new HashSet<int>(spawn.enemy.Select(x => x.GetComponent<Enemy>().myEnemyID)), killed = new HashSet<int>();
