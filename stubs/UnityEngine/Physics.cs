@@ -138,7 +138,13 @@ namespace UnityEngine
 
         public CollisionFlags Move(Vector3 motion)
         {
+            Vector3 from = transform.position;
             transform.position += motion;
+            // A downward move stops on the ground (the Terrain layer) below the controller's feet.
+            RaycastHit ground;
+            if (motion.y < 0f && Physics.Raycast(from + Vector3.up * 0.1f, Vector3.down, out ground, 0.1f - motion.y, 1 << LayerMask.NameToLayer("Terrain"))
+                && transform.position.y < ground.point.y)
+                transform.position = new Vector3(transform.position.x, ground.point.y, transform.position.z);
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
             collisionFlags = CollisionFlags.Below;
             if (motion != Vector3.zero) Physics.StandInControllerHits(this, motion);
