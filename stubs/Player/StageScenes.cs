@@ -313,8 +313,9 @@ public static class StandInStageScenes
         manager.door = new GameObject[] { door };
     }
 
-    /// <summary>Stage 2-3's boss crystals report to this manager; one crystal links it. Its broken crystals give the
-    /// boss the rage status (xml/StatusAttack id 73), in which alone the boss can die.</summary>
+    /// <summary>Stage 2-3's boss crystals report to this manager; one crystal links it, beside the boss's spawn point
+    /// (within the boss's home range). Its broken crystals give the boss the rage status (xml/StatusAttack id 73), in
+    /// which alone the boss can die.</summary>
     static void BuildStage06PropsManager(Vector3 p)
     {
         GameObject go = new GameObject("Stage06PropsManager");
@@ -322,7 +323,7 @@ public static class StandInStageScenes
         Stage06PropsManager manager = go.AddComponent<Stage06PropsManager>();
         manager.bossSpawnPointID = SECOND_SPAWN_ID;
         manager.myStatusID = 73;
-        GameObject crystal = Solid("Crystal", "Obstacle", p + new Vector3(0f, 0f, -8f), new Vector3(2f, 3f, 2f));
+        GameObject crystal = Solid("Crystal", "Obstacle", p + new Vector3(30f, 0f, -8f), new Vector3(2f, 3f, 2f));
         crystal.AddComponent<Animation>();
         crystal.AddComponent<Stage2_3_Boss_crystal>().myStagePropsManager = go;
     }
