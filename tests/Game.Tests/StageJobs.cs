@@ -173,7 +173,7 @@ public class StageJobs
     }
 
     /// <summary>The stages whose second spawn point Job19_EveryEnemyTypeOfTheSecondSpawnPoints visits.</summary>
-    static readonly int[] SecondSpawnStages = { 1, 2, 3, 4, 5 };
+    static readonly int[] SecondSpawnStages = { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
 
     /// <summary>A new game on slot 0 taken to stage n by the stage select, both weapons equipped from the bag by
     /// drag, the tutorial left behind as Play.Veteran leaves it (stage 1 starts its tutorial again: after its first
@@ -214,32 +214,53 @@ public class StageJobs
         HashSet<DropItem> drops = new HashSet<DropItem>();
         foreach (int n in SecondSpawnStages)
         {
-            MainChar p = EnterStage(n);
+            EnterStage(n);
+            // The same rolls each run: spawns and enemy decisions from a seed of the stage's own.
+            GlobalRes.m_rand = new System.Random(n);
+            Random.seed = n;
             MainCharStat stat = MainCharStat.getInstance();
-            SpawnPoint spawn = SpawnPointManager.getInstance().getSpawnPointByID(2);
-            HashSet<int> ids = new HashSet<int>(spawn.enemy.Select(x => x.GetComponent<Enemy>().myEnemyID)), killed = new HashSet<int>();
-            HashSet<Enemy> dead = new HashSet<Enemy>();
+            SpawnPoint sp = SpawnPointManager.getInstance().getSpawnPointByID(2);
+            int[] ids = sp.enemy.Select(x => x.GetComponent<Enemy>().myEnemyID).ToArray();
+            HashSet<int> died = new HashSet<int>();
             int exp = stat.myExp, level = stat.myLevel, errors = EngineLoop.Errors.Count;
-            float kills = stat.numEnKill;
-            Play.Walk(spawn.transform.position, 6f);
-            for (int round = 0; round < 1500 && !ids.IsSubsetOf(killed); round++)
+            float kills = stat.numEnKill, rageUntil = -1f;
+            HashSet<Enemy> raged = null;
+            Play.Walk(sp.transform.position, 4f);
+            for (int round = 0; round < 6000 && !died.IsSupersetOf(ids); round++)
             {
-                if (stat.myCurrHP < stat.myMaxHP / 2) stat.myCurrHP = stat.myMaxHP;     // a potion's worth
-                Enemy[] all = Object.FindObjectsOfType<Enemy>();
-                foreach (Enemy x in all) if (x.getIsDie() && dead.Add(x)) killed.Add(x.myEnemyID);
+                stat.myCurrHP = stat.myMaxHP;                         // the stages' enemies outlevel the new player
                 drops.UnionWith(Object.FindObjectsOfType<DropItem>());
-                // The spawn point's types not killed yet first, each time the nearest.
-                Enemy e = all.Where(x => !x.getIsDie() && x.myEnemyID != 1)
-                    .OrderBy(x => (killed.Contains(x.myEnemyID) ? 100f : 0f) + Vector3.Distance(x.transform.position, p.transform.position)).FirstOrDefault();
-                Vector3 d = e ? e.transform.position - p.transform.position : Vector3.zero;
-                d.y = 0f;
-                if (!e) { Play.Walk(spawn.transform.position, 3f, 1); Play.Do("frames 10"); }
-                else if (d.magnitude > 6f) Play.Walk(e.transform.position, 5f, 1);
-                else if (d.magnitude < 3f) Play.Walk(p.transform.position - d.normalized * 3f, 0.5f, 1);
-                else Play.Fire(e.transform.position, 15);
+                // Stage 2-3 (6): its boss (19) dies only in the rage (xml/StatusAttack 73, 180 s) that breaking the
+                // crystal gives the bosses there, and the point may bring more bosses: the other types first, the crystal
+                // once a boss is worn down (its HP stops at 1); all raging bosses then, to free the point; bosses out of
+                // rage (or come later) left alone. Never the stage's quest target (1).
+                Stage2_3_Boss_crystal crystal = Object.FindObjectOfType<Stage2_3_Boss_crystal>();
+                bool broken = crystal && crystal.checkIsReborn();
+                if (broken && rageUntil < 0f)
+                {
+                    rageUntil = Time.time + 180f;
+                    raged = new HashSet<Enemy>(Object.FindObjectsOfType<Enemy>().Where(x => x.myEnemyID == 19));
+                }
+                Enemy[] alive = Object.FindObjectsOfType<Enemy>().Where(x => !x.getIsDie() && ids.Contains(x.myEnemyID)
+                    && (x.myEnemyID != 19 || !broken || raged.Contains(x) && Time.time < rageUntil)).ToArray();
+                bool bossTurn = ids.All(i => i == 19 || died.Contains(i)) || alive.Length > 0 && alive.All(x => x.myEnemyID == 19);
+                Vector3 me = MainChar.getInstance().transform.position;
+                Enemy e = alive.OrderBy(x => x.myEnemyID == 19 ? (bossTurn || broken ? 0 : 2) : died.Contains(x.myEnemyID) ? 1 : 0)
+                    .ThenBy(x => Vector3.Distance(x.transform.position, me)).FirstOrDefault();
+                bool toCrystal = bossTurn && crystal && !broken && alive.Any(x => x.myEnemyID == 19 && x.curHp < 30);
+                Vector3 at = toCrystal ? crystal.transform.position : e ? e.transform.position : sp.transform.position;
+                at.y = me.y;
+                float d = Vector3.Distance(at, me);
+                // Out of the check point (the action button opens it); shots need some room, so close targets are backed off.
+                if (Game.getInstance().isInCheckPoint) Play.Walk(sp.transform.position, 4f, 1);
+                else if (toCrystal) Play.Walk(at - new Vector3(0f, 0f, 4f), 1f, 2);
+                else if (d > 6f) Play.Walk(at, 4f, 2);
+                else if (d < 2.5f) Play.Walk(at + (me - at).normalized * 4f + new Vector3(0.1f, 0f, 0.1f), 1f, 2);
+                if (MainChar.getInstance().transform.position == me && !Game.getInstance().isInCheckPoint) Play.Fire(at, 15);
+                foreach (Enemy x in Object.FindObjectsOfType<Enemy>()) if (x.getIsDie()) died.Add(x.myEnemyID);
             }
-            Assert.True(ids.IsSubsetOf(killed), "stage " + n + ": killed " + string.Join(",", killed) + " of " + string.Join(",", ids));
-            Assert.True(stat.numEnKill >= kills + ids.Count);
+            Assert.True(died.IsSupersetOf(ids), "stage " + n + ": died " + string.Join(",", died) + " of " + string.Join(",", ids));
+            Assert.True(stat.numEnKill >= kills + ids.Length);
             Assert.True(stat.myExp > exp || stat.myLevel > level);
             Assert.Empty(Play.NewErrors(errors));
         }
