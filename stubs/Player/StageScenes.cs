@@ -3,7 +3,8 @@
 // near the stage's start position one of each scene object the stage's jobs act on: a check point with a shop, the
 // spawn point and the trigger the stage's event table names (xml/<stage>-<level>/Event: SpawnID 1, TriggerID 1),
 // a chest generator, a door switch and its door, a breakable prop, an obstacle; stage 1 adds its tutorial's supply
-// chest and triggers 2 and 12 (xml/1-1/Event). GameTest comes first.
+// chest and triggers 2 and 12 (xml/1-1/Event). Away from the start, a second spawn point holds the stage's share of
+// enemies 2-29. GameTest comes first.
 using UnityEngine;
 
 public static class StandInStageScenes
@@ -16,11 +17,11 @@ public static class StandInStageScenes
     const int TRIGGER_ID = 1;
 
     /// <summary>The second spawn point of each stage, away from the start, and the enemies it holds: the stage's share
-    /// of enemies 2-29 in id order, stage 2-3's boss (Stage06PropsManager.bossEnemyID, 19) among them.</summary>
+    /// of enemies 2-29 in id order; stage 2-3's boss (Stage06PropsManager.bossEnemyID, 19) alone on its stage's point.</summary>
     const int SECOND_SPAWN_ID = 2;
     static readonly int[][] SECOND_SPAWN_ENEMIES = {
         new int[] { 2, 3, 4 }, new int[] { 5, 6, 7 }, new int[] { 8, 9, 10 },
-        new int[] { 11, 12, 13 }, new int[] { 14, 15, 16 }, new int[] { 17, 18, 19 },
+        new int[] { 11, 12, 13 }, new int[] { 14, 15, 16, 17, 18 }, new int[] { 19 },
         new int[] { 20, 21, 22, 23 }, new int[] { 24, 25, 26 }, new int[] { 27, 28, 29 } };
 
     /// <summary>Builds the stage scene of this index; false when no stage uses it.</summary>

@@ -157,21 +157,6 @@ public class StageJobs
         Assert.Equal(1, quick.myQuantity);
     }
 
-    [Fact]
-    public void Job19_FightAnEnemyForExpKillsAndLoot()
-    {
-        Play.InStage();
-        MainCharStat stat = MainCharStat.getInstance();
-        int exp = stat.myExp, level = stat.myLevel;
-        float kills = stat.numEnKill;
-        int errors = EngineLoop.Errors.Count;
-        Assert.True(KillFirstEnemy(), "the enemy did not die");
-        Assert.True(stat.myExp > exp || stat.myLevel > level);
-        Assert.Equal(kills + 1, stat.numEnKill);
-        Assert.True(Game.getInstance().getComboCount() > 0 || stat.highCombo > 0);
-        Assert.Empty(Play.NewErrors(errors));
-    }
-
     /// <summary>The stages whose second spawn point Job19_EveryEnemyTypeOfTheSecondSpawnPoints visits.</summary>
     static readonly int[] SecondSpawnStages = { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
 
@@ -223,31 +208,19 @@ public class StageJobs
             int[] ids = sp.enemy.Select(x => x.GetComponent<Enemy>().myEnemyID).ToArray();
             HashSet<int> died = new HashSet<int>();
             int exp = stat.myExp, level = stat.myLevel, errors = EngineLoop.Errors.Count;
-            float kills = stat.numEnKill, rageUntil = -1f;
-            HashSet<Enemy> raged = null;
+            float kills = stat.numEnKill;
             Play.Walk(sp.transform.position, 4f);
             for (int round = 0; round < 6000 && !died.IsSupersetOf(ids); round++)
             {
                 stat.myCurrHP = stat.myMaxHP;                         // the stages' enemies outlevel the new player
                 drops.UnionWith(Object.FindObjectsOfType<DropItem>());
-                // Stage 2-3 (6): its boss (19) dies only in the rage (xml/StatusAttack 73, 180 s) that breaking the
-                // crystal gives the bosses there, and the point may bring more bosses: the other types first, the crystal
-                // once a boss is worn down (its HP stops at 1); all raging bosses then, to free the point; bosses out of
-                // rage (or come later) left alone. Never the stage's quest target (1).
-                Stage2_3_Boss_crystal crystal = Object.FindObjectOfType<Stage2_3_Boss_crystal>();
-                bool broken = crystal && crystal.checkIsReborn();
-                if (broken && rageUntil < 0f)
-                {
-                    rageUntil = Time.time + 180f;
-                    raged = new HashSet<Enemy>(Object.FindObjectsOfType<Enemy>().Where(x => x.myEnemyID == 19));
-                }
-                Enemy[] alive = Object.FindObjectsOfType<Enemy>().Where(x => !x.getIsDie() && ids.Contains(x.myEnemyID)
-                    && (x.myEnemyID != 19 || !broken || raged.Contains(x) && Time.time < rageUntil)).ToArray();
-                bool bossTurn = ids.All(i => i == 19 || died.Contains(i)) || alive.Length > 0 && alive.All(x => x.myEnemyID == 19);
                 Vector3 me = MainChar.getInstance().transform.position;
-                Enemy e = alive.OrderBy(x => x.myEnemyID == 19 ? (bossTurn || broken ? 0 : 2) : died.Contains(x.myEnemyID) ? 1 : 0)
-                    .ThenBy(x => Vector3.Distance(x.transform.position, me)).FirstOrDefault();
-                bool toCrystal = bossTurn && crystal && !broken && alive.Any(x => x.myEnemyID == 19 && x.curHp < 30);
+                Enemy e = Object.FindObjectsOfType<Enemy>().Where(x => !x.getIsDie() && ids.Contains(x.myEnemyID))
+                    .OrderBy(x => died.Contains(x.myEnemyID) ? 1 : 0).ThenBy(x => Vector3.Distance(x.transform.position, me)).FirstOrDefault();
+                // Stage 2-3's boss (19) dies only in the rage (xml/StatusAttack 73) that breaking the crystal gives it:
+                // the crystal once the boss is worn down (its HP stops at 1).
+                Stage2_3_Boss_crystal crystal = Object.FindObjectOfType<Stage2_3_Boss_crystal>();
+                bool toCrystal = e && e.myEnemyID == 19 && e.curHp < 30 && crystal && !crystal.checkIsReborn();
                 Vector3 at = toCrystal ? crystal.transform.position : e ? e.transform.position : sp.transform.position;
                 at.y = me.y;
                 float d = Vector3.Distance(at, me);
@@ -262,6 +235,7 @@ public class StageJobs
             Assert.True(died.IsSupersetOf(ids), "stage " + n + ": died " + string.Join(",", died) + " of " + string.Join(",", ids));
             Assert.True(stat.numEnKill >= kills + ids.Length);
             Assert.True(stat.myExp > exp || stat.myLevel > level);
+            Assert.True(Game.getInstance().getComboCount() > 0 || stat.highCombo > 0);
             Assert.Empty(Play.NewErrors(errors));
         }
         Assert.NotEmpty(drops);
