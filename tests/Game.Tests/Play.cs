@@ -146,17 +146,18 @@ public static class Play
         return MainChar.getInstance();
     }
 
-    /// <summary>A new game on slot 0 taken to stage 2 by the stage select, with stage 1 left behind as its tutorial
-    /// and clear leave the game (the event table's tutorial count, the chest's flag, the unlock, the starter weapons
-    /// picked up), then both weapons equipped from the bag by drag.</summary>
-    public static MainChar Veteran()
+    /// <summary>A new game on slot 0 taken to a stage (2 unless told) by the stage select, with stage 1 left behind as
+    /// its tutorial and clear leave the game (the event table's tutorial count, the chest's flag, the unlock, the starter
+    /// weapons picked up), then both weapons equipped from the bag by drag. Stage 1 starts its tutorial again: it is
+    /// left once more after its first step.</summary>
+    public static MainChar Veteran(int stage = 2)
     {
         NewGame(0);
         Dismiss();
         MainCharStat stat = MainCharStat.getInstance();
         stat.specailTut();
         stat.setTutorial(GlobalRes.TUTOR_REBON + 1);
-        stat.unlockStage(2);
+        stat.unlockStage(stage);
         stat.myInventory.addItem(ItemRes.getInstance().getItemById("w001"));
         stat.myInventory.addItem(ItemRes.getInstance().getItemById("w006"));
         Game.getInstance().saveGame();
@@ -164,12 +165,21 @@ public static class Play
         PickSlot(0);
         Tap("UIGameSelect.myTex_MapSelect");
         EngineLoop.RunFrames(3);
-        Tap("UIStageSelect.myTex_itemFrame[1]");
+        string frame = "UIStageSelect.myTex_itemFrame[" + (stage - 1) + "]";
+        for (int i = 0; i < GlobalRes.NUM_STAGE && !Has(frame); i++) { Tap("UIStageSelect.myTex_Arrow[3]"); EngineLoop.RunFrames(30); }
+        Tap(frame);
         EngineLoop.RunFrame();
         Tap("btn_start_on");
         WaitStage();
         Dismiss();
-        Assert.Equal(2, Game.getInstance().myGameStage);
+        Assert.Equal(stage, Game.getInstance().myGameStage);
+        if (stage == 1)
+        {
+            EngineLoop.RunFrames(30);
+            stat.specailTut();
+            stat.setTutorial(GlobalRes.TUTOR_REBON + 1);
+            Game.getInstance().setMenuEnableClick(true);
+        }
         OpenMenu();
         Do("drag 1467 422 1030 500 10", "frames 2", "drag 1467 422 1030 500 10", "frames 2");
         CloseMenu();

@@ -160,39 +160,6 @@ public class StageJobs
     /// <summary>The stages whose second spawn point Job19_EveryEnemyTypeOfTheSecondSpawnPoints visits.</summary>
     static readonly int[] SecondSpawnStages = { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
 
-    /// <summary>A new game on slot 0 taken to stage n by the stage select, both weapons equipped from the bag by
-    /// drag, the tutorial left behind as Play.Veteran leaves it (stage 1 starts its tutorial again: after its first
-    /// step once more).</summary>
-    static MainChar EnterStage(int n)
-    {
-        Play.NewGame(0);
-        Play.Dismiss();
-        MainCharStat stat = MainCharStat.getInstance();
-        System.Action leaveTutorial = () => { stat.specailTut(); stat.setTutorial(GlobalRes.TUTOR_REBON + 1); Game.getInstance().setMenuEnableClick(true); };
-        leaveTutorial();
-        stat.unlockStage(n);
-        stat.myInventory.addItem(ItemRes.getInstance().getItemById("w001"));
-        stat.myInventory.addItem(ItemRes.getInstance().getItemById("w006"));
-        Game.getInstance().saveGame();
-        Play.ToGameSelect();
-        Play.PickSlot(0);
-        Play.Tap("UIGameSelect.myTex_MapSelect");
-        Play.Do("frames 3");
-        string frame = "UIStageSelect.myTex_itemFrame[" + (n - 1) + "]";
-        for (int i = 0; i < GlobalRes.NUM_STAGE && !Play.Has(frame); i++) { Play.Tap("UIStageSelect.myTex_Arrow[3]"); Play.Do("frames 30"); }
-        Play.Tap(frame);
-        Play.Tap("btn_start_on");
-        Play.WaitStage();
-        Play.Dismiss();
-        Assert.Equal(n, Game.getInstance().myGameStage);
-        Play.Do("frames 30");
-        leaveTutorial();
-        Play.OpenMenu();
-        Play.Do("drag 1467 422 1030 500 10", "frames 2", "drag 1467 422 1030 500 10", "frames 2");
-        Play.CloseMenu();
-        return MainChar.getInstance();
-    }
-
     [Fact]
     public void Job19_EveryEnemyTypeOfTheSecondSpawnPoints()
     {
@@ -210,7 +177,7 @@ public class StageJobs
     /// <summary>Enters stage n and kills each enemy type of its second spawn point; null, or what went wrong.</summary>
     static string FightTheSecondSpawnPoint(int n, HashSet<DropItem> drops)
     {
-        EnterStage(n);
+        Play.Veteran(n);
         // Spawns and enemy decisions from a seed of the stage's own, whatever ran before.
         GlobalRes.m_rand = new System.Random(n);
         Random.seed = n;
