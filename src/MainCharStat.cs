@@ -707,6 +707,7 @@ public class MainCharStat
         PlayerPrefs.SetString(key + "EqSkill" + type, string.Join(",", myEqSkill));
         PlayerPrefs.SetBool(key + "WeaponType" + type, myInventory.myWeaponType);
         PlayerPrefs.SetInt(key + "TutorialCount" + type, tutorialCount);
+        PlayerPrefs.SetInt(key + "TutorialCourt" + type, Game.getInstance().myUITutorialCourt);
         PlayerPrefs.SetBool(key + "FinishGame" + type, myFinishGameCharSlot[slot]);
         PlayerPrefs.SetString(key + "UnlockStage" + type, flagsToString(isUnlockStage));
         PlayerPrefs.SetString(key + "StageClear" + type, flagsToString(isStageClear));
@@ -786,6 +787,7 @@ public class MainCharStat
         stringToList(PlayerPrefs.GetString(key + "EqSkill" + type, "-1,-1,-1"), myEqSkill);
         myInventory.myWeaponType = PlayerPrefs.GetBool(key + "WeaponType" + type, true);
         tutorialCount = PlayerPrefs.GetInt(key + "TutorialCount" + type, 0);
+        Game.getInstance().myUITutorialCourt = PlayerPrefs.GetInt(key + "TutorialCourt" + type, 0);
         myFinishGameCharSlot[slot] = PlayerPrefs.GetBool(key + "FinishGame" + type, false);
         stringToFlags(PlayerPrefs.GetString(key + "UnlockStage" + type, "1"), isUnlockStage);
         stringToFlags(PlayerPrefs.GetString(key + "StageClear" + type, string.Empty), isStageClear);

@@ -4,7 +4,7 @@
 // spawn point and the trigger the stage's event table names (xml/<stage>-<level>/Event: SpawnID 1, TriggerID 1),
 // a chest generator, a door switch and its door, a breakable prop, an obstacle; stage 1 adds its tutorial's supply
 // chest and triggers 2 and 12 (xml/1-1/Event). Away from the start, a second spawn point holds the stage's share of
-// enemies 2-29. GameTest comes first.
+// enemies 2-29 (stage 1's side quest counts the kills of its enemy 2 there: SpawnID 2). GameTest comes first.
 using UnityEngine;
 
 public static class StandInStageScenes

@@ -178,17 +178,31 @@ public class StageJobs
     static string FightTheSecondSpawnPoint(int n, HashSet<DropItem> drops)
     {
         Play.Veteran(n);
-        // Spawns and enemy decisions from a seed of the stage's own, whatever ran before.
-        GlobalRes.m_rand = new System.Random(n);
-        Random.seed = n;
         MainCharStat stat = MainCharStat.getInstance();
         SpawnPoint sp = SpawnPointManager.getInstance().getSpawnPointByID(2);
         int[] ids = sp.enemy.Select(x => x.GetComponent<Enemy>().myEnemyID).ToArray();
         HashSet<int> died = new HashSet<int>();
         int exp = stat.myExp, level = stat.myLevel, errors = EngineLoop.Errors.Count;
         float kills = stat.numEnKill;
+        FightAt(n, ids, died, drops, () => died.IsSupersetOf(ids));
+        if (!died.IsSupersetOf(ids)) return "stage " + n + ": died " + string.Join(",", died) + " of " + string.Join(",", ids);
+        if (stat.numEnKill < kills + ids.Length || stat.myExp <= exp && stat.myLevel <= level) return "stage " + n + ": no kills or exp";
+        if (Game.getInstance().getComboCount() == 0 && stat.highCombo == 0) return "stage " + n + ": no combo";
+        List<string> logged = Play.NewErrors(errors);
+        return logged.Count == 0 ? null : "stage " + n + ": " + string.Join("\n", logged);
+    }
+
+    /// <summary>Fights at the second spawn point, the nearest living enemy of ids first (of a type not yet dead before
+    /// the others), until done holds; died gathers the types that died, drops what they dropped.</summary>
+    static void FightAt(int seed, int[] ids, HashSet<int> died, HashSet<DropItem> drops, System.Func<bool> done)
+    {
+        // Spawns and enemy decisions from a seed of the caller's, whatever ran before.
+        GlobalRes.m_rand = new System.Random(seed);
+        Random.seed = seed;
+        MainCharStat stat = MainCharStat.getInstance();
+        SpawnPoint sp = SpawnPointManager.getInstance().getSpawnPointByID(2);
         Play.Walk(sp.transform.position, 4f);
-        for (int round = 0; round < 6000 && !died.IsSupersetOf(ids); round++)
+        for (int round = 0; round < 6000 && !done(); round++)
         {
             stat.myCurrHP = stat.myMaxHP;                         // the stages' enemies outlevel the new player
             drops.UnionWith(Object.FindObjectsOfType<DropItem>());
@@ -210,11 +224,6 @@ public class StageJobs
             if (MainChar.getInstance().transform.position == me && !Game.getInstance().isInCheckPoint) Play.Fire(at, 15);
             foreach (Enemy x in Object.FindObjectsOfType<Enemy>()) if (x.getIsDie()) died.Add(x.myEnemyID);
         }
-        if (!died.IsSupersetOf(ids)) return "stage " + n + ": died " + string.Join(",", died) + " of " + string.Join(",", ids);
-        if (stat.numEnKill < kills + ids.Length || stat.myExp <= exp && stat.myLevel <= level) return "stage " + n + ": no kills or exp";
-        if (Game.getInstance().getComboCount() == 0 && stat.highCombo == 0) return "stage " + n + ": no combo";
-        List<string> logged = Play.NewErrors(errors);
-        return logged.Count == 0 ? null : "stage " + n + ": " + string.Join("\n", logged);
     }
 
     [Fact]
@@ -280,6 +289,47 @@ public class StageJobs
         Assert.True(stat.myQuestActive[2]);
         Assert.True(Game.getInstance().myCoin > coins);
         Assert.True(stat.myExp > exp || stat.myLevel > level);
+    }
+
+    [Fact]
+    public void Job22_AGameContinuedAfterTheWalkthroughHasNoTutorialAndItsSaveStartsCleanSweep()
+    {
+        // README's example from slot 0's new-game page: stage 1's tutorial to its end, saved at the check point.
+        Play.EmptySlot(0);
+        GlobalRes.m_rand = new System.Random(1);                // the same rolls for the walk, whatever ran before
+        Random.seed = 1;
+        string dir = System.AppContext.BaseDirectory;
+        while (!System.IO.File.Exists(System.IO.Path.Combine(dir, "walkthrough.txt"))) dir = System.IO.Path.GetDirectoryName(dir);
+        foreach (string line in System.IO.File.ReadLines(System.IO.Path.Combine(dir, "walkthrough.txt")).SkipWhile(l => l != "tap 1480 1372"))
+            Play.Do(line);
+        Play.PickSlot(0);
+        Play.Tap("UIGameSelect.myTex_StartBtn[1]");
+        Play.WaitStage();
+        // HQ's line, replayed by the quest's restore: nothing follows it.
+        Assert.True(Play.Until(() => Play.Screen().Contains("Target down."), 120));
+        Play.Do("frames 30", "tap 1024 768", "frames 23");
+        Assert.DoesNotContain("UITutorial", Play.Screen());
+        Play.OpenMenu();
+        Play.CloseMenu();
+        Play.Dismiss();
+        // The save starts the side quest: 5 kills of the second spawn point's Giant Rolling Things (xml/1-1 Event 10).
+        MainCharStat stat = MainCharStat.getInstance();
+        int errors = EngineLoop.Errors.Count, coins = 0;
+        Play.Walk(StageRes.getInstance().getStageInfo(1).myStartPos + new Vector3(1f, 0f, 1f), 0.5f);
+        Play.Action();
+        Play.Do("frames 3");
+        Play.Tap(872 + 250, 660 + 50);                          // save
+        Play.Do("frames 160");
+        Play.Dismiss();
+        Assert.True(stat.myQuestActive[3] && !stat.myQuestFinish[3]);
+        FightAt(1, new[] { 2 }, new HashSet<int>(), new HashSet<DropItem>(), () =>
+        {
+            if (!stat.myQuestFinish[3]) coins = Game.getInstance().myCoin;
+            return stat.myQuestFinish[3];
+        });
+        Assert.True(stat.myQuestFinish[3], "Clean Sweep not accomplished");
+        Assert.True(Game.getInstance().myCoin - coins >= 100);
+        Assert.Empty(Play.NewErrors(errors));
     }
 
     [Fact]
