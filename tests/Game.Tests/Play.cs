@@ -235,6 +235,15 @@ public static class Play
         Assert.True(Has("btn_buy_on"), "no shop:\n" + Screen());
     }
 
+    /// <summary>Opens the check point at the stage's start and taps its Save.</summary>
+    public static void SaveAtTheCheckPoint()
+    {
+        Walk(StageRes.getInstance().getStageInfo(Game.getInstance().myGameStage).myStartPos + new Vector3(1f, 0f, 1f), 0.5f);
+        Action();
+        Do("frames 3");
+        Tap(872 + 250, 660 + 50);
+    }
+
     /// <summary>Opens the check point's shop, then the item upgrade page of the equipped gun.</summary>
     public static Weapon UpgradePageOfTheGun()
     {

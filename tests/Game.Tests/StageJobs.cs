@@ -315,10 +315,7 @@ public class StageJobs
         // The save starts the side quest: 5 kills of the second spawn point's Giant Rolling Things (xml/1-1 Event 10).
         MainCharStat stat = MainCharStat.getInstance();
         int errors = EngineLoop.Errors.Count, coins = 0;
-        Play.Walk(StageRes.getInstance().getStageInfo(1).myStartPos + new Vector3(1f, 0f, 1f), 0.5f);
-        Play.Action();
-        Play.Do("frames 3");
-        Play.Tap(872 + 250, 660 + 50);                          // save
+        Play.SaveAtTheCheckPoint();
         Play.Do("frames 160");
         Play.Dismiss();
         Assert.True(stat.myQuestActive[3] && !stat.myQuestFinish[3]);
@@ -414,10 +411,7 @@ public class StageJobs
             stat.setTutorial(GlobalRes.TUTOR_REBON);
             Play.Dismiss();                                      // HQ's line
             Assert.True(Play.Until(() => g.isInTutorial, 30), "step 43's page did not open");
-            Play.Walk(StageRes.getInstance().getStageInfo(1).myStartPos + new Vector3(1f, 0f, 1f), 0.5f);
-            Play.Action();
-            Play.Do("frames 3");
-            Play.Tap(872 + 250, 660 + 50);                      // save
+            Play.SaveAtTheCheckPoint();
             Assert.True(Play.Until(() => g.myUITutorialCourt == UITutorial.TUTORIAL_SHOP_FLAG1, 30), "the save did not close step 43");
             Play.Do("frames 150");
             Play.Dismiss();
