@@ -4,7 +4,8 @@
 // spawn point and the trigger the stage's event table names (xml/<stage>-<level>/Event: SpawnID 1, TriggerID 1),
 // a chest generator, a door switch and its door, a breakable prop, an obstacle; stage 1 adds its tutorial's supply
 // chest and triggers 2 and 12 (xml/1-1/Event). Away from the start, a second spawn point holds the stage's share of
-// enemies 2-29 (stage 1's side quest counts the kills of its enemy 2 there: SpawnID 2). GameTest comes first.
+// enemies 2-29 (stage 1's side quest counts the kills of its enemy 2 there: SpawnID 2); stage 3-3's enemy 28 has a
+// third spawn point of its own, 35 m south of the start (SpawnID 3). GameTest comes first.
 using UnityEngine;
 
 public static class StandInStageScenes
@@ -17,12 +18,20 @@ public static class StandInStageScenes
     const int TRIGGER_ID = 1;
 
     /// <summary>The second spawn point of each stage, away from the start, and the enemies it holds: the stage's share
-    /// of enemies 2-29 in id order; stage 2-3's boss (Stage06PropsManager.bossEnemyID, 19) alone on its stage's point.</summary>
+    /// of enemies 2-29 in id order; stage 2-3's boss (Stage06PropsManager.bossEnemyID, 19) alone on its stage's point,
+    /// stage 3-3's 28 on a point of its own (below).</summary>
     const int SECOND_SPAWN_ID = 2;
     static readonly int[][] SECOND_SPAWN_ENEMIES = {
         new int[] { 2, 3, 4 }, new int[] { 5, 6, 7 }, new int[] { 8, 9, 10 },
         new int[] { 11, 12, 13 }, new int[] { 14, 15, 16, 17, 18 }, new int[] { 19 },
-        new int[] { 20, 21, 22, 23 }, new int[] { 24, 25, 26 }, new int[] { 27, 28, 29 } };
+        new int[] { 20, 21, 22, 23 }, new int[] { 24, 25, 26 }, new int[] { 27, 29 } };
+
+    /// <summary>Stage 3-3's third spawn point, 35 m south of the start, away from the other enemies, holds Agent (28)
+    /// alone: its charge, made from that point (e028.prefab's SpAttack3Pos is the point's place), hurts any enemy it
+    /// touches.</summary>
+    const int AGENT_STAGE = 9;
+    const int AGENT_SPAWN_ID = 3;
+    static readonly Vector3 AGENT_SPAWN_OFFSET = new Vector3(0f, 0f, -35f);
 
     /// <summary>Builds the stage scene of this index; false when no stage uses it.</summary>
     public static bool Build(int index)
@@ -221,15 +230,8 @@ public static class StandInStageScenes
 
         // The second spawn point lies away from the start, the check point and the quest path: its enemies come when
         // the player walks there.
-        GameObject sp2 = Area(SECOND_SPAWN_ID.ToString(), GlobalRes.TAG_RESPAWN, p + new Vector3(30f, 0f, 0f), 12f);
-        SpawnPoint spawn2 = sp2.AddComponent<SpawnPoint>();
-        int[] ids = SECOND_SPAWN_ENEMIES[info.myID - 1];
-        spawn2.SpwanID = SECOND_SPAWN_ID;
-        spawn2.enemy = new GameObject[ids.Length];
-        for (int i = 0; i < ids.Length; i++) spawn2.enemy[i] = EnemyPrefab(ids[i]);
-        spawn2.myRadius = 3f;
-        spawn2.mySpawnDuration = 3f;
-        spawn2.numOfEnemy = ids.Length;
+        EnemySpawnPoint(SECOND_SPAWN_ID, p + new Vector3(30f, 0f, 0f), SECOND_SPAWN_ENEMIES[info.myID - 1]);
+        if (info.myID == AGENT_STAGE) EnemySpawnPoint(AGENT_SPAWN_ID, p + AGENT_SPAWN_OFFSET, new int[] { 28 });
 
         Area("Trigger" + TRIGGER_ID, TriggerManager.TAG_TRIGGER, p + new Vector3(0f, 0f, -12f), 3f)
             .AddComponent<Trigger>().myTriggerID = TRIGGER_ID;
@@ -289,6 +291,18 @@ public static class StandInStageScenes
 
         Area("Trigger2", TriggerManager.TAG_TRIGGER, at, 3f).AddComponent<Trigger>().myTriggerID = 2;
         Area("Trigger12", TriggerManager.TAG_TRIGGER, p, 3f).AddComponent<Trigger>().myTriggerID = 12;
+    }
+
+    /// <summary>A spawn point of these enemies, one of each, that come when the player walks into its area.</summary>
+    static void EnemySpawnPoint(int id, Vector3 at, int[] ids)
+    {
+        SpawnPoint spawn = Area(id.ToString(), GlobalRes.TAG_RESPAWN, at, 12f).AddComponent<SpawnPoint>();
+        spawn.SpwanID = id;
+        spawn.enemy = new GameObject[ids.Length];
+        for (int i = 0; i < ids.Length; i++) spawn.enemy[i] = EnemyPrefab(ids[i]);
+        spawn.myRadius = 3f;
+        spawn.mySpawnDuration = 3f;
+        spawn.numOfEnemy = ids.Length;
     }
 
     static GameObject EnemyPrefab(int enemyID)

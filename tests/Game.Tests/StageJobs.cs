@@ -179,28 +179,31 @@ public class StageJobs
     {
         Play.Veteran(n);
         MainCharStat stat = MainCharStat.getInstance();
-        SpawnPoint sp = SpawnPointManager.getInstance().getSpawnPointByID(2);
-        int[] ids = sp.enemy.Select(x => x.GetComponent<Enemy>().myEnemyID).ToArray();
         HashSet<int> died = new HashSet<int>();
         int exp = stat.myExp, level = stat.myLevel, errors = EngineLoop.Errors.Count;
         float kills = stat.numEnKill;
-        FightAt(n, ids, died, drops, () => died.IsSupersetOf(ids));
-        if (!died.IsSupersetOf(ids)) return "stage " + n + ": died " + string.Join(",", died) + " of " + string.Join(",", ids);
-        if (stat.numEnKill < kills + ids.Length || stat.myExp <= exp && stat.myLevel <= level) return "stage " + n + ": no kills or exp";
+        // Stage 3-3's 28 comes at a third spawn point of its own.
+        for (int spawnID = 2; SpawnPointManager.getInstance().getSpawnPointByID(spawnID).SpwanID == spawnID; spawnID++)
+        {
+            int[] ids = SpawnPointManager.getInstance().getSpawnPointByID(spawnID).enemy.Select(x => x.GetComponent<Enemy>().myEnemyID).ToArray();
+            FightAt(n, ids, died, drops, () => died.IsSupersetOf(ids), spawnID);
+            if (!died.IsSupersetOf(ids)) return "stage " + n + ": died " + string.Join(",", died) + " of " + string.Join(",", ids);
+            if (stat.numEnKill < kills + died.Count || stat.myExp <= exp && stat.myLevel <= level) return "stage " + n + ": no kills or exp";
+        }
         if (Game.getInstance().getComboCount() == 0 && stat.highCombo == 0) return "stage " + n + ": no combo";
         List<string> logged = Play.NewErrors(errors);
         return logged.Count == 0 ? null : "stage " + n + ": " + string.Join("\n", logged);
     }
 
-    /// <summary>Fights at the second spawn point, the nearest living enemy of ids first (of a type not yet dead before
-    /// the others), until done holds; died gathers the types that died, drops what they dropped.</summary>
-    static void FightAt(int seed, int[] ids, HashSet<int> died, HashSet<DropItem> drops, System.Func<bool> done)
+    /// <summary>Fights at the spawn point (the second unless told), the nearest living enemy of ids first (of a type not
+    /// yet dead before the others), until done holds; died gathers the types that died, drops what they dropped.</summary>
+    static void FightAt(int seed, int[] ids, HashSet<int> died, HashSet<DropItem> drops, System.Func<bool> done, int spawnID = 2)
     {
         // Spawns and enemy decisions from a seed of the caller's, whatever ran before.
         GlobalRes.m_rand = new System.Random(seed);
         Random.seed = seed;
         MainCharStat stat = MainCharStat.getInstance();
-        SpawnPoint sp = SpawnPointManager.getInstance().getSpawnPointByID(2);
+        SpawnPoint sp = SpawnPointManager.getInstance().getSpawnPointByID(spawnID);
         Play.Walk(sp.transform.position, 4f);
         for (int round = 0; round < 6000 && !done(); round++)
         {
@@ -224,6 +227,68 @@ public class StageJobs
             if (MainChar.getInstance().transform.position == me && !Game.getInstance().isInCheckPoint) Play.Fire(at, 15);
             foreach (Enemy x in Object.FindObjectsOfType<Enemy>()) if (x.getIsDie()) died.Add(x.myEnemyID);
         }
+    }
+
+    /// <summary>Walks the player to stand off the spawn point's place and runs frames, the player's HP kept full and the
+    /// action button left alone, until done holds or max frames have run.</summary>
+    static void StandOff(int stage, int spawnID, Vector3 off, System.Func<bool> done, int max)
+    {
+        GlobalRes.m_rand = new System.Random(stage);
+        Random.seed = stage;
+        Vector3 at = SpawnPointManager.getInstance().getSpawnPointByID(spawnID).transform.position + off;
+        for (int f = 0; f < max && !done(); f++)
+        {
+            MainCharStat.getInstance().myCurrHP = MainCharStat.getInstance().myMaxHP;
+            // Back to the place when a hit has thrown the player off it.
+            if (Vector3.Distance(MainChar.getInstance().transform.position, at) > 2f) Play.Walk(at, 1f, 1);
+            else EngineLoop.RunFrame();
+        }
+    }
+
+    [Fact]
+    public void Job19_ACamperThatHasShotShootsAgainWithoutBeingHit()
+    {
+        // Stage 2-2's second spawn point holds the Campers 17 and 18; their ranged attack ends with its clip.
+        Play.Veteran(5);
+        int errors = EngineLoop.Errors.Count;
+        HashSet<EnemyBullet> seen = new HashSet<EnemyBullet>();
+        Dictionary<Camper, int> shots = new Dictionary<Camper, int>();
+        StandOff(5, 2, new Vector3(0f, 0f, -4f), () =>
+        {
+            foreach (EnemyBullet b in Object.FindObjectsOfType<EnemyBullet>().Where(seen.Add))
+            {
+                Camper c = Object.FindObjectsOfType<Camper>().OrderBy(x => Vector3.Distance(x.transform.position, b.transform.position)).FirstOrDefault();
+                if (c && Vector3.Distance(c.transform.position, b.transform.position) < 4f) shots[c] = shots.TryGetValue(c, out int n) ? n + 1 : 1;
+            }
+            return shots.Values.Any(n => n >= 2);
+        }, 1800);
+        Assert.True(shots.Values.Any(n => n >= 2), "shots: " + string.Join(",", shots.Select(x => x.Key.myEnemyID + "x" + x.Value)));
+        Assert.Empty(Play.NewErrors(errors));
+    }
+
+    [Fact]
+    public void Job19_AgentChargesFromItsSpawnPointAndEndsTheCharge()
+    {
+        // Stage 3-3's 28 walks home to its own spawn point (its SpAttack3Pos) and charges at the player from there.
+        Play.Veteran(9);
+        int errors = EngineLoop.Errors.Count;
+        Agent agent = null;
+        bool looped = false, pushed = false, ended = false;
+        StandOff(9, 3, new Vector3(0f, 0f, 6f), () =>
+        {
+            agent = agent ? agent : Object.FindObjectOfType<Agent>();
+            if (!agent) return false;
+            if (agent.Status == D.ESTATUS_SP_ATTACK)
+            {
+                looped |= agent.animation.IsPlaying("e016-attack03-loop");
+                pushed |= looped && agent.rigidbody.velocity.magnitude > 1f;
+            }
+            else ended = looped;
+            return ended;
+        }, 3600);
+        Assert.True(agent, "28 did not come");
+        Assert.True(looped && pushed && ended, "loop " + looped + " push " + pushed + " end " + ended);
+        Assert.Empty(Play.NewErrors(errors));
     }
 
     [Fact]
