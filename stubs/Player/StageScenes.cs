@@ -293,7 +293,8 @@ public static class StandInStageScenes
         Area("Trigger12", TriggerManager.TAG_TRIGGER, p, 3f).AddComponent<Trigger>().myTriggerID = 12;
     }
 
-    /// <summary>A spawn point of these enemies, one of each, that come when the player walks into its area.</summary>
+    /// <summary>A spawn point of these enemies (picked at random, as many at once as there are ids) that come when the
+    /// player walks into its area.</summary>
     static void EnemySpawnPoint(int id, Vector3 at, int[] ids)
     {
         SpawnPoint spawn = Area(id.ToString(), GlobalRes.TAG_RESPAWN, at, 12f).AddComponent<SpawnPoint>();

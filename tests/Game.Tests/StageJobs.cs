@@ -183,9 +183,11 @@ public class StageJobs
         int exp = stat.myExp, level = stat.myLevel, errors = EngineLoop.Errors.Count;
         float kills = stat.numEnKill;
         // Stage 3-3's 28 comes at a third spawn point of its own.
-        for (int spawnID = 2; SpawnPointManager.getInstance().getSpawnPointByID(spawnID).SpwanID == spawnID; spawnID++)
+        for (int spawnID = 2; ; spawnID++)
         {
-            int[] ids = SpawnPointManager.getInstance().getSpawnPointByID(spawnID).enemy.Select(x => x.GetComponent<Enemy>().myEnemyID).ToArray();
+            SpawnPoint sp = SpawnPointManager.getInstance().getSpawnPointByID(spawnID);
+            if (sp.SpwanID != spawnID) break;                    // no such point: a blank one comes back
+            int[] ids = sp.enemy.Select(x => x.GetComponent<Enemy>().myEnemyID).ToArray();
             FightAt(n, ids, died, drops, () => died.IsSupersetOf(ids), spawnID);
             if (!died.IsSupersetOf(ids)) return "stage " + n + ": died " + string.Join(",", died) + " of " + string.Join(",", ids);
             if (stat.numEnKill < kills + died.Count || stat.myExp <= exp && stat.myLevel <= level) return "stage " + n + ": no kills or exp";
