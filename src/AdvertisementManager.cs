@@ -464,6 +464,7 @@ public class AdvertisementManager : MonoBehaviour {
 						randomRotateAds();
 						myLastShowHouseAdsTime = DateTime.Now;
 						setShowHouseAds(false);
+						GUI.EndGroup();
 						return;
 					}
 					if(GUI.Button(buttonPos, string.Empty, GUIStyle.none))
