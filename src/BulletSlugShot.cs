@@ -25,9 +25,9 @@ public class BulletSlugShot : Bullet {
 		if(collision.gameObject.tag == "Enemy"){
 			Enemy en = collision.gameObject.GetComponent<Enemy>();
 			if(en != null){
-				// The force source sits one unit ahead of the slug, so enemies are pushed along
+				// The force source sits one unit behind the slug, so enemies are pushed along
 				// the shot direction, even ones already dead.
-				en.gameObject.rigidbody.AddExplosionForce(100000 , this.transform.position + this.transform.forward*1.0f , 20);
+				en.gameObject.rigidbody.AddExplosionForce(100000 , this.transform.position - this.transform.forward*1.0f , 20);
 				if(!en.getIsDie()){
 					en.isdmgCritical = this.isCritical;
 					
