@@ -114,7 +114,7 @@ public class CharacterControl
 				// finger and no other button sees that touch.
 				if(MainChar.getInstance().Status == GlobalRes.E_USE_SKILL5 && mySkill5Point ==-1)
 				{
-					skill5TouchBeganEvent(Input.mousePosition);
+					skill5TouchBeganEvent(tt.position);
 					mySkill5Point = tt.fingerId;
 					continue;
 				}
@@ -297,7 +297,8 @@ public class CharacterControl
 				
 				if(MainChar.getInstance().Status == GlobalRes.E_USE_SKILL5&&isSkill5Set)
 				{
-					skill5TouchMoving(Input.mousePosition);
+					if(tt.fingerId==mySkill5Point)
+						skill5TouchMoving(tt.position);
 					
 					continue;
 				}
