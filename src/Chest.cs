@@ -107,7 +107,7 @@ public class Chest : SceneObject {
 			
 		}
 		
-		if(itemID.Length <= 0){			
+		if(type == DropItemManager.DROP_ITEM_TYPE_ITEM && itemID.Length <= 0){			
 			return;
 		}
 		DropItem item = DropItemManager.getInstance().createDropItem(type,transform.position,itemID);		
