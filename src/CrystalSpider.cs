@@ -39,9 +39,9 @@ public class CrystalSpider : Enemy {
 	
 	public Vector3 calOffset(){
 		if(myQueen != null){
-			// The offset is from this spider to the queen, so resetStartPos reconstructs the
+			// The offset is from the queen to this spider, so resetStartPos reconstructs the
 			// spider's spawn point relative to her.
-			myQueenPosOffset = myQueen.gameObject.transform.position - gameObject.transform.position;
+			myQueenPosOffset = gameObject.transform.position - myQueen.gameObject.transform.position;
 		}
 		return myQueenPosOffset;
 	}
