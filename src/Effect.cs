@@ -84,7 +84,7 @@ public class Effect : MonoBehaviour {
 		}
 		else
 		{
-			bullet.transform.Rotate(new Vector3(bulletClass.transform.rotation.x,angle+rocketShake,90));
+			bullet.transform.Rotate(new Vector3(bullet.transform.rotation.x,angle+rocketShake,90));
 		}
 		
 		
