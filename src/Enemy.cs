@@ -483,7 +483,8 @@ public class Enemy : MyGameObject
 						SoundManager.getInstance().PlaySoundEffect("Melee07",transform.position);
 						
 						// Experience is only granted if this hit brought curHp to 0 or below.
-						playerGainExp(enemyClass.gameObject.transform.position);
+						if(!isDie)
+							playerGainExp(enemyClass.gameObject.transform.position);
 					}
 				}
 			}
@@ -2345,8 +2346,11 @@ public class Enemy : MyGameObject
 			if(status.process() == false)
 			{	
 				myStatusManager.myActiveStatusList.RemoveAt(i);
-				// Zeroing the value before updateSpeed or updateMaxHP makes those recompute
-				// without the expired status.
+				// updateMaxHP divides by the value, so it runs before the value is zeroed.
+				if(status.myType == 9)//hulk
+					updateMaxHP(false);
+				// Zeroing the value before updateSpeed makes it recompute without the expired
+				// status.
 				myStatusValue[status.myType-1] = 0;
 				if(status.myType == 6 || status.myType == 1)//slow || speed
 				{
@@ -2356,7 +2360,6 @@ public class Enemy : MyGameObject
 				else if(status.myType == 9)//hulk
 				{
 					status.clearStatus();
-					updateMaxHP(false);
 				}
 				else
 				{
