@@ -192,6 +192,10 @@ public class EventCondition {
 			
 			case CONDITION_OBJ_DESTORY: {
 				
+				if (obj_Pointer != null) {
+					PropsManager.getInstance().myPropsArray.Remove(obj_Pointer.GetComponent<Props>());
+				}//if
+				destoryPointer();
 				prepareForDestoryObject();
 				
 			}break;	
@@ -212,6 +216,9 @@ public class EventCondition {
 			case 10: {
 				// prepareItemCollect returns early while req is set, so repeated resets never add
 				// a second request.
+				if (req != null && req.isFinish) {
+					req = null;
+				}//if
 				prepareItemCollect(false);
 			}break;			
 		
@@ -356,9 +363,8 @@ public class EventCondition {
 						
 						if (obj_Pointer) {
 							QuestManager.getInstance().myPointer.setTarget(obj_Pointer);
+							vt = obj_Pointer.transform.position;
 						}
-						
-						vt = obj_Pointer.transform.position;
 					}
 				}//if
 				
@@ -386,7 +392,9 @@ public class EventCondition {
 			
 			case CONDITION_OBJ_DESTORY: {
 				
-				vt = obj_Pointer.transform.position;
+				if (obj_Pointer) {
+					vt = obj_Pointer.transform.position;
+				}
 				
 			}break;
 			
@@ -685,6 +693,10 @@ public class EventCondition {
 		
 		// Example: with myNumOfKill 5 the goal finishes on the fifth counted kill. The request is
 		// removed at once, and later calls never reach here because the result is latched.
+		if (req == null) {
+			return true;
+		}//if
+		
 		if (req.myCurrentKill >= req.myNumOfKill) {
 			req.isFinish = true;
 			QuestManager.getInstance().removeRequest(req);
