@@ -279,7 +279,7 @@ public class GlowingDeath : Camper
 				if (!isEneableTeleport) {
 						return;
 				}
-				if (target == null) {
+				if (target == null && !isRetreat) {
 						return;
 				}
 				// A teleport during retreat removes the boss from its spawn point and destroys it.
