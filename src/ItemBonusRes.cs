@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 /// <summary>
 /// Singleton is set by init rather than a constructor, so getInstance returns null until init runs.
 /// </summary>
@@ -123,9 +124,9 @@ public class ItemBonusRes  {
                     		// Value holds three comma-separated floats: basic value, per-level
                     		// rate and level-5 bonus; fewer than three fields throws.
                     		string[] myInfo = node2.InnerText.Split(delimiterChar);
-                    		newInfo.myBasicValue = float.Parse(myInfo[0]);
-                    		newInfo.myLvUpRate = float.Parse(myInfo[1]);
-                    		newInfo.myLv5Bouns = float.Parse(myInfo[2]);
+                    		newInfo.myBasicValue = float.Parse(myInfo[0], CultureInfo.InvariantCulture);
+                    		newInfo.myLvUpRate = float.Parse(myInfo[1], CultureInfo.InvariantCulture);
+                    		newInfo.myLv5Bouns = float.Parse(myInfo[2], CultureInfo.InvariantCulture);
                     	}
                     }
                     
