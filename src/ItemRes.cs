@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Xml;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Singleton holding the item catalogue; itemList is filled in file order (weapons, armour,
@@ -353,8 +354,8 @@ public class ItemRes : MonoBehaviour {
 		}
 		/// <summary>
 		/// Copies one child element of an &lt;item&gt; into the record; unknown element names are
-		/// ignored. Numbers go through float.Parse and int.Parse with the current culture, and
-		/// malformed text throws.
+		/// ignored. Decimal numbers are parsed with the invariant culture, whole numbers with the
+		/// current culture, and malformed text throws.
 		/// </summary>
 		public void loadItemInfo(Item_INFO item,XmlNode tmpNode,string lang)
 		{
@@ -373,17 +374,17 @@ public class ItemRes : MonoBehaviour {
 				}
             else if(tmpNode.Name.CompareTo("minRange") == 0)
          {
-							item.myMinRange = float.Parse(tmpNode.InnerText);
+							item.myMinRange = float.Parse(tmpNode.InnerText, CultureInfo.InvariantCulture);
 							
 				}
             else if(tmpNode.Name.CompareTo("maxRange") == 0)
          {
-							item.myMaxRange = float.Parse(tmpNode.InnerText);
+							item.myMaxRange = float.Parse(tmpNode.InnerText, CultureInfo.InvariantCulture);
 							
 				}
             else if(tmpNode.Name.CompareTo("speed") == 0)
          {
-							item.mySpeed = float.Parse(tmpNode.InnerText);
+							item.mySpeed = float.Parse(tmpNode.InnerText, CultureInfo.InvariantCulture);
 							
 				}
             else if(tmpNode.Name.CompareTo("KBPwr") == 0)
@@ -434,7 +435,7 @@ public class ItemRes : MonoBehaviour {
 									
             else if(tmpNode.Name.CompareTo("BulletRange") == 0)
          {
-							item.BulletRange = float.Parse(tmpNode.InnerText);
+							item.BulletRange = float.Parse(tmpNode.InnerText, CultureInfo.InvariantCulture);
 							
 					}
 									
@@ -458,10 +459,10 @@ public class ItemRes : MonoBehaviour {
 							// "255,128,0,255" gives r 1, g about 0.5, b 0, a 1.
 							if(tmpStr.Length >= 4)
 							{
-								item.color[0].r = float.Parse(tmpStr[0])/255;
-								item.color[0].g = float.Parse(tmpStr[1])/255;
-								item.color[0].b = float.Parse(tmpStr[2])/255;
-								item.color[0].a = float.Parse(tmpStr[3])/255;
+								item.color[0].r = float.Parse(tmpStr[0], CultureInfo.InvariantCulture)/255;
+								item.color[0].g = float.Parse(tmpStr[1], CultureInfo.InvariantCulture)/255;
+								item.color[0].b = float.Parse(tmpStr[2], CultureInfo.InvariantCulture)/255;
+								item.color[0].a = float.Parse(tmpStr[3], CultureInfo.InvariantCulture)/255;
 							}
 							
 					}
@@ -472,10 +473,10 @@ public class ItemRes : MonoBehaviour {
 							
 							if(tmpStr.Length >= 4)
 							{
-								item.color[1].r = float.Parse(tmpStr[0])/255;
-								item.color[1].g = float.Parse(tmpStr[1])/255;
-								item.color[1].b = float.Parse(tmpStr[2])/255;
-								item.color[1].a = float.Parse(tmpStr[3])/255;
+								item.color[1].r = float.Parse(tmpStr[0], CultureInfo.InvariantCulture)/255;
+								item.color[1].g = float.Parse(tmpStr[1], CultureInfo.InvariantCulture)/255;
+								item.color[1].b = float.Parse(tmpStr[2], CultureInfo.InvariantCulture)/255;
+								item.color[1].a = float.Parse(tmpStr[3], CultureInfo.InvariantCulture)/255;
 							}
 							
 					}
@@ -485,10 +486,10 @@ public class ItemRes : MonoBehaviour {
 							
 							if(tmpStr.Length >= 4)
 							{
-								item.color[2].r = float.Parse(tmpStr[0])/255;
-								item.color[2].g = float.Parse(tmpStr[1])/255;
-								item.color[2].b = float.Parse(tmpStr[2])/255;
-								item.color[2].a = float.Parse(tmpStr[3])/255;
+								item.color[2].r = float.Parse(tmpStr[0], CultureInfo.InvariantCulture)/255;
+								item.color[2].g = float.Parse(tmpStr[1], CultureInfo.InvariantCulture)/255;
+								item.color[2].b = float.Parse(tmpStr[2], CultureInfo.InvariantCulture)/255;
+								item.color[2].a = float.Parse(tmpStr[3], CultureInfo.InvariantCulture)/255;
 							}
 							
 					}
@@ -508,8 +509,8 @@ public class ItemRes : MonoBehaviour {
 							
 							if(tmpResistStr.Length >= 2)
 							{
-								item.myResist[0] = float.Parse(tmpResistStr[0]);
-								item.myResist[1] = float.Parse(tmpResistStr[1]);
+								item.myResist[0] = float.Parse(tmpResistStr[0], CultureInfo.InvariantCulture);
+								item.myResist[1] = float.Parse(tmpResistStr[1], CultureInfo.InvariantCulture);
 							}
 
 					}
@@ -526,7 +527,7 @@ public class ItemRes : MonoBehaviour {
 					}
 					else if(tmpNode.Name.CompareTo("ENcon") == 0)
          {
-							item.myGunEnCon =   float.Parse(tmpNode.InnerText);
+							item.myGunEnCon =   float.Parse(tmpNode.InnerText, CultureInfo.InvariantCulture);
 					}
             else if(tmpNode.Name.CompareTo("bullet") == 0)
          {
@@ -570,7 +571,7 @@ public class ItemRes : MonoBehaviour {
 					}
 					else if(tmpNode.Name.CompareTo("cd") == 0)
          {
-							item.myCoolDown = float.Parse(tmpNode.InnerText);
+							item.myCoolDown = float.Parse(tmpNode.InnerText, CultureInfo.InvariantCulture);
 
 					}
 					else if(tmpNode.Name.CompareTo("ENreg") == 0)
@@ -579,8 +580,8 @@ public class ItemRes : MonoBehaviour {
 							
 							if(tmpENreg.Length >= 2)
 							{
-								item.myGunEN[0] = float.Parse(tmpENreg[0]);
-								item.myGunEN[1] = float.Parse(tmpENreg[1]);
+								item.myGunEN[0] = float.Parse(tmpENreg[0], CultureInfo.InvariantCulture);
+								item.myGunEN[1] = float.Parse(tmpENreg[1], CultureInfo.InvariantCulture);
 							}
 				 }
 		else if(tmpNode.Name.CompareTo("Pgrowth") == 0)
@@ -589,8 +590,8 @@ public class ItemRes : MonoBehaviour {
 							
 							if(tmpPgrowth.Length >= 2)
 							{
-								item.myPGrowth[0] = float.Parse(tmpPgrowth[0]);
-								item.myPGrowth[1] = float.Parse(tmpPgrowth[1]);
+								item.myPGrowth[0] = float.Parse(tmpPgrowth[0], CultureInfo.InvariantCulture);
+								item.myPGrowth[1] = float.Parse(tmpPgrowth[1], CultureInfo.InvariantCulture);
 							}
 				 }
 		else if(tmpNode.Name.CompareTo("Mgrowth") == 0)
@@ -599,8 +600,8 @@ public class ItemRes : MonoBehaviour {
 							
 							if(tmpMgrowth.Length >= 2)
 							{
-								item.myMGrowth[0] = float.Parse(tmpMgrowth[0]);
-								item.myMGrowth[1] = float.Parse(tmpMgrowth[1]);
+								item.myMGrowth[0] = float.Parse(tmpMgrowth[0], CultureInfo.InvariantCulture);
+								item.myMGrowth[1] = float.Parse(tmpMgrowth[1], CultureInfo.InvariantCulture);
 							}
 				 }
 				
