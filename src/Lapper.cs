@@ -124,7 +124,7 @@ public class Lapper : Enemy {
 			// Outside the heal, attack type 0 deals damage without a hit reaction.
 			if(attackType != 0)
 			{
-				runHitAnimate(willknockBack, reduceDamage);
+				runHitAnimate(isKB, reduceDamage);
 			}
 		}
 		
