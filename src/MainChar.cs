@@ -530,14 +530,14 @@ public class MainChar : MonoBehaviour
             return -1;
         }
 
-        AnimRes.AttackInfo attInfo = AnimRes.attInfoArray [((Weapon)myWeapon).myType - 1, currentAttIndex];
+        AnimRes.AttackInfo attInfo = AnimRes.attInfoArray [((Weapon)myWeapon).myType - 1, currentAttIndex - 1];
         float time = attInfo.attackTime + percentage;
         if (time < 0)
             time = 0;
         else if (time > 1)
             time = 1;
 		
-        return attAnimate [currentAttIndex].length / myWeapon.mySpeed * (1 - time);
+        return attAnimate [currentAttIndex - 1].length / myWeapon.mySpeed * (1 - time);
     }
 
     protected virtual void AttackFunction()
