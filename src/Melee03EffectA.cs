@@ -37,6 +37,7 @@ public class Melee03EffectA : MyGameObject {
 		// hits inside the active window.
 		if(!gameObject.collider.enabled) return;
 		effectAttack(other.gameObject);
+		timer2 = timer2Duration;
 	}
 	
 	void OnTriggerStay(Collider other){
