@@ -79,7 +79,7 @@ public class MeleeRateRes
 						// Exactly three comma-separated rates are read; fewer values throw, and
 						// any beyond the third are ignored.
 						for(int i=0; i<3; i++){
-							info.myRate[i] = float.Parse(st[i]);
+							info.myRate[i] = float.Parse(st[i], System.Globalization.CultureInfo.InvariantCulture);
 						}
 					}
 				}					
