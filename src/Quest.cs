@@ -319,7 +319,7 @@ public class Quest {
 			return null;
 		}
 		
-		return (Item)myRewardItem[index];
+		return ItemRes.getInstance().getItemById(((QuestRes.RewardItem)myRewardItem[index]).ItemID);
 		
 	}//getRewardItemByIndex
 	
