@@ -90,7 +90,7 @@ public class QuestEvent {
 				// While a condition is unfinished, the current quest's pointer is moved to it.
 				// Kill, destroy and clear goals get the target colour. The loop stops at the first
 				// unfinished condition.
-				if (myDesc.Length > 0 && QuestManager.getInstance().myCurrentQuest.myQuestID == myQuestID) {
+				if ((myDesc == null || myDesc.Length > 0) && QuestManager.getInstance().myCurrentQuest.myQuestID == myQuestID) {
 					Vector3 pointPos = ec.createPointer();
 					bool isActivateFlag = pointPos != Vector3.zero;
 					QuestManager.getInstance().myPointer.setActive(isActivateFlag, pointPos, isMainQuest);
