@@ -373,9 +373,8 @@ public class QuestManager
     }
 
     public void updateQuestByID(int QuestID) {
-        // The index is used directly with no -1 offset, so this does not use the 1-based lookup of
-        // getQuestByID.
-        Quest q = (Quest)myQuestArray[QuestID];
+        // The 1-based id is offset by -1 to index the list, matching the lookup of getQuestByID.
+        Quest q = (Quest)myQuestArray[QuestID - 1];
         if (!q.isFinished && q.isActivate) {
             q.updateEventProcess();
 
