@@ -313,10 +313,10 @@ public class SkillManager
     {
         Skill mySkill = mySkillList[skillID] as Skill;
         
-        // Strictly greater: a tier needing 5 points opens only at 6. The tier level is used
+        // Greater or equal: a tier needing 5 points opens at 5. The tier level is used
         // directly as the column, so it must stay within 0..2.
         if(getTotalSkillLevel(mySkill.getMyType()) 
-            > reqOfTeir[mySkill.getMyType(), mySkill.getTeirLevel()])
+            >= reqOfTeir[mySkill.getMyType(), mySkill.getTeirLevel()])
         {
             return mySkill.levelUp();
         }
