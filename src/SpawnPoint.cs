@@ -208,6 +208,10 @@ public class SpawnPoint : MonoBehaviour
             if(spwanEnemy() == false)
             {
                 // cannot generate new enemy
+                if(i > 0)
+                {
+                    myLastSpawnTime = Time.time;
+                }
                 break;
             }
             
@@ -230,10 +234,24 @@ public class SpawnPoint : MonoBehaviour
         GameObject newGameObject = null;
         Enemy newEnemy = null;
         
+        bool hasAssignedEnemy = false;
+        for(int k = 0; k < enemy.Length; k++)
+        {
+            if(enemy[k] != null)
+            {
+                hasAssignedEnemy = true;
+                break;
+            }
+        }
+        if(!hasAssignedEnemy)
+        {
+            return false;
+        }
+        
         while(!endFlag)
         {
             // Slots are picked at random and null slots are retried. An array with only null slots
-            // makes this loop never end.
+            // is turned away before this loop.
             int currentMonsterID = GlobalRes.m_rand.Next() % 
                                     enemy.Length;
             // only create enemy assigned
@@ -448,8 +466,14 @@ public class SpawnPoint : MonoBehaviour
             result.z = result.z + raZ + (dir.y/2.0f);
             
             //raycast 
-            if(Physics.Raycast(result, -Vector3.up, out hit, 
+            if(!Physics.Raycast(result, -Vector3.up, out hit, 
                                100, GlobalRes.LAYER_TERRAIN_ID))
+            {
+                // no terrain below, undo the offset
+                result.x = result.x - raX - (dir.x/2.0f);
+                result.z = result.z - raZ - (dir.y/2.0f);
+            }
+            else
             {
                 // Only ground within 0.5 units of this point's height is accepted; otherwise the
                 // offset is undone and retried. Where no such ground exists, the loop never ends.
