@@ -25,13 +25,13 @@ public class SpawnPointManager
 
         foreach (GameObject currentObj in spawnList)
         {
-            // Objects with the respawn tag but no SpawnPoint add null, and later loops would fail
-            // on it.
+            // Objects with the respawn tag but no SpawnPoint are skipped.
             SpawnPoint currentSpawnPoint 
                 = currentObj.GetComponent("SpawnPoint") 
                                     as SpawnPoint;
                                 
-            mySpawnPointArray.Add(currentSpawnPoint);
+            if (currentSpawnPoint != null)
+                mySpawnPointArray.Add(currentSpawnPoint);
         }
 
         // single -ton
