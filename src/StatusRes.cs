@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Xml;
+using System.Globalization;
 
 public class StatusRes {
 	
@@ -176,10 +177,10 @@ public class StatusRes {
 							info.myLevel = int.Parse(n.InnerText);
 						}
 						if(n.Name.CompareTo("duration") == 0){
-							info.myDuration = float.Parse(n.InnerText);
+							info.myDuration = float.Parse(n.InnerText, CultureInfo.InvariantCulture);
 						}
 						if(n.Name.CompareTo("value") == 0){
-							info.myValue = float.Parse(n.InnerText);
+							info.myValue = float.Parse(n.InnerText, CultureInfo.InvariantCulture);
 						}
 						if(n.Name.CompareTo("icon") == 0){
 							// Icons load from the Status Attack Icon resource folder; a missing
