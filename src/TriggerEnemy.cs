@@ -81,7 +81,7 @@ public class TriggerEnemy : Enemy
 						obj3.transform.Rotate(new Vector3(0f,transform.eulerAngles.y,0f));
 
 
-				Vector3 forceDir = new Vector3(cos,0,sin);
+				Vector3 forceDir = new Vector3(sin,0,cos);
 				float shotPower = 5000.0f;
 				// All three get the same force of 5000, so they fly parallel rather than fanning
 				// out.
