@@ -59,7 +59,7 @@ public class TunnerlarPlayer : Props {
 				mClass.gameObject.transform.position = new Vector3(OtherTunnerler.transform.position.x, 
 				OtherTunnerler.transform.position.y+(1)*OtherTunnerler.transform.localScale.y, OtherTunnerler.transform.position.z)+(Vector3.forward*1);
 				mClass.gameObject.transform.rotation = new Quaternion(0,0,0,0);
-				mClass.gameObject.transform.Rotate(new Vector3(OtherTunnerler.transform.rotation.x, OtherTunnerler.transform.rotation.y-90, OtherTunnerler.transform.rotation.z));
+				mClass.gameObject.transform.Rotate(new Vector3(OtherTunnerler.transform.eulerAngles.x, OtherTunnerler.transform.eulerAngles.y-90, OtherTunnerler.transform.eulerAngles.z));
 				inObjectattive = false;
 				// Clearing mClass lets the tunnel take the player again.
 				mClass = null;
