@@ -65,7 +65,7 @@ public class Tunnerler : Props {
 						eClass[i].gameObject.transform.position = new Vector3(OtherTunnerler.transform.position.x, 
 						OtherTunnerler.transform.position.y+(1)*OtherTunnerler.transform.localScale.y, OtherTunnerler.transform.position.z)+(OtherTunnerler.transform.forward*-1);
 						eClass[i].gameObject.transform.rotation = new Quaternion(0,0,0,0);
-						eClass[i].gameObject.transform.Rotate(new Vector3(OtherTunnerler.transform.rotation.x, OtherTunnerler.transform.rotation.y-90, OtherTunnerler.transform.rotation.z));
+						eClass[i].gameObject.transform.Rotate(new Vector3(OtherTunnerler.transform.eulerAngles.x, OtherTunnerler.transform.eulerAngles.y-90, OtherTunnerler.transform.eulerAngles.z));
 						Debug.Log(OtherTunnerler.transform.forward);
 						// Ejection speed is myExpoloreforce along the exit's backward direction,
 						// for example 10 units/s.
