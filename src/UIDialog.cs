@@ -237,6 +237,7 @@ public class UIDialog : UIMenu
 		drawShopItemDesc();
 		//confirm btn
 		rectTestA = GlobalRes.scaleByPhone(new Rect(1047, 911, myTex_Dialog_Confirm.width, myTex_Dialog_Confirm.height));
+		GUI.DrawTexture(rectTestA, myTex_Dialog_Confirm);
 		if (GUI.Button(rectTestA, "", btn))
 		{
 			Confirm();
@@ -245,6 +246,7 @@ public class UIDialog : UIMenu
 		}
 		//cancel btn
 		rectTestA = GlobalRes.scaleByPhone(new Rect(1270, 911, myTex_Cancel.width, myTex_Cancel.height));
+		GUI.DrawTexture(rectTestA, myTex_Cancel);
 		if (GUI.Button(rectTestA, "", btn))
 		{
 			Cancel();
