@@ -203,7 +203,7 @@ public class UIInterface : MonoBehaviour
 	{
 		Vector2 newPoint;
 		float ptX = point.x - myMenuRect.x;
-		float ptY = ((float)Screen.height) - point.y + myMenuRect.y;
+		float ptY = ((float)Screen.height) - point.y - myMenuRect.y;
 
 		newPoint = new Vector2(ptX, ptY);
 		return newPoint;
