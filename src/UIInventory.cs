@@ -804,7 +804,7 @@ public class UIInventory : UIMenu {
 					return;
 				}
 				
-				if(Game.getInstance().isInCheckPoint){
+				if(Game.getInstance().isInCheckPoint && myModeID == UICharStatus.SHP && isAbleCust){
 					changeToColorPanel();
 				}
 				
@@ -1041,9 +1041,9 @@ public class UIInventory : UIMenu {
 						Item[] tempEqList = MainChar.getInstance().getEqItemList();
 						// The first free accessory slot is used; when both are taken, the item
 						// replaces the one in the first slot.
-						if(tempEqList[UI_ACC_1] == null){
+						if(ItemRes.getInstance().isDefaultItem(tempEqList[UI_ACC_1])){
 							targetUIID = UI_ACC_1;
-						}else if(tempEqList[UI_ACC_2] == null){
+						}else if(ItemRes.getInstance().isDefaultItem(tempEqList[UI_ACC_2])){
 							targetUIID = UI_ACC_2;
 						}else{
 							targetUIID = UI_ACC_1;
