@@ -241,7 +241,7 @@ public class UIQuestMenu : UIMenu {
 		// Touch input has its origin at the bottom-left of the screen and GUI space at the
 		// top-left, so y is flipped against Screen.height; x is shifted into the coordinates of
 		// the group that Draw opens with myInventoryRect.
-		float y = Screen.height - point.y + myInventoryRect.y;
+		float y = Screen.height - point.y - myInventoryRect.y;
 		transformedLocation = new Vector2(x, y);
 		return transformedLocation;
 	}
@@ -296,13 +296,13 @@ public class UIQuestMenu : UIMenu {
 		
 		// The content height reserves one line for each active event below the description, so the
 		// event list can be scrolled into view.
-		rectScrollMenuSize[SCROLLMENU_JOURNAL] = GlobalRes.scaleByPhone( new Rect(0, 0, 1035, addHeight + devideHeight + selectedQuest.getNumOfActiveEvent() * totalFlagLength));
+		rectScrollMenuSize[SCROLLMENU_JOURNAL] = GlobalRes.scaleByPhone( new Rect(0, 0, 1035, addHeight + 10 + selectedQuest.myDesc.Length/2 + devideHeight + selectedQuest.getNumOfActiveEvent() * totalFlagLength));
         
         GUI.BeginScrollView(rectTabMenu[SCROLLMENU_JOURNAL], scrollPosition[SCROLLMENU_JOURNAL], rectScrollMenuSize[SCROLLMENU_JOURNAL], GUIStyle.none, GUIStyle.none);
 		{
             // This extra padding grows with the description length, for example 10 + 200/2 = 110
-            // for 200 characters. It is added only to the label rect, after the scroll content
-            // size is fixed above.
+            // for 200 characters. It is added to the label rect and is also included in the
+            // scroll content size above.
             addHeight += 10 + selectedQuest.myDesc.Length/2;
             rectTxtJournalDesc = GlobalRes.scaleByPhone(new Rect(0, 0, 1023, addHeight));
             
@@ -537,7 +537,7 @@ public class UIQuestMenu : UIMenu {
 	/// <summary>
 	/// The lists are rebuilt before any index is used, because the selected and active indices
 	/// point into them. A finished selection is cleared. A finished active quest falls back to the
-	/// first current quest, so myCurrentList must not be empty at that point. The touch state is
+	/// first current quest, or to none when myCurrentList is empty. The touch state is
 	/// reset so a drag cannot carry over from when the menu was hidden.
 	/// </summary>
 	public override void show() {
@@ -556,10 +556,16 @@ public class UIQuestMenu : UIMenu {
 		}
 		
 		if (ActiveQuestIndex != -1){
-			if (activeQuest.isFinished){
+			if (activeQuest.isFinished && myCurrentList.Count > 0){
                 activeQuest =  new Quest();
                 activeQuest = (Quest) myCurrentList[0];
                 ActiveQuestIndex = 0;
+			}
+			else if (activeQuest.isFinished){
+				ActiveQuestIndex = -1;
+			}
+			else {
+				ActiveQuestIndex = myCurrentList.IndexOf(activeQuest);
 			}
 		}
 		else if (myCurrentList.Count > 0){
@@ -571,9 +577,14 @@ public class UIQuestMenu : UIMenu {
 		touchPoint = Vector2.zero;
 		touchMenu = SCROLLMENU_NONE;	
 		
-		// This is called with ActiveQuestIndex, which can be -1 when there are no current quests;
-		// that index is out of range for myCurrentList.
-		selectActiveQuest(ActiveQuestIndex, SCROLLMENU_CURRENT);
+		// This is called only when ActiveQuestIndex points into myCurrentList; otherwise the
+		// active quest is taken from QuestManager.
+		if (ActiveQuestIndex != -1){
+			selectActiveQuest(ActiveQuestIndex, SCROLLMENU_CURRENT);
+		}
+		else {
+			activeQuest = QuestManager.getInstance().myCurrentQuest;
+		}
         base.show();
     }
 	
