@@ -287,8 +287,8 @@ public class UIStageSelect : UIMenu
 		
 		// The scroll limit uses the description's character count minus 350 as a rough height, not
 		// its measured height.
-		if (autoScrollMapDesc.y >  info.desc.Length-350) {
-			autoScrollMapDesc.y = info.desc.Length-350;
+		if (autoScrollMapDesc.y >  Mathf.Max(0f, info.desc.Length-350)) {
+			autoScrollMapDesc.y = Mathf.Max(0f, info.desc.Length-350);
 			myDescdelayTime = 30f;
 			IsDescMoveToTop = true;
 		}
