@@ -223,7 +223,7 @@ public class UISubTitle : UIMenu
 		
 	}
 	
-	private void FixedUpdate()
+	private void Update()
 	{
 		if (myInitedFlag == false)
 		{ return;}
