@@ -7,6 +7,7 @@ using UnityEngine;
 public class bombBullet : Bullet {
     private float delaytime;
     private float gettime;
+    private bool exploded;
 
     private void Awake() {
 
@@ -38,7 +39,8 @@ public class bombBullet : Bullet {
             // The delay field is never set, so it starts at zero and the explosion happens on the
             // first tick after life ends.
             delaytime -= Time.deltaTime;
-            if (delaytime <= 0) {
+            if (delaytime <= 0 && !exploded) {
+                exploded = true;
                 Destroy(gameObject);
                 GameObject effect = EffectManager.getInstance().createEffectAtPoint("eff-energy-bomb-explode",gameObject.transform.position, 1.3f);
                 PropsExplodeEffect ebom = effect.GetComponent<PropsExplodeEffect>();
@@ -84,9 +86,10 @@ public class bombBullet : Bullet {
             gettime = 0;
         } else if (other.gameObject.tag == "Obstacle") {
             other.gameObject.SendMessage ("getHit");
-        } else if (other.gameObject.tag == "Props") {
+        } else if (other.gameObject.tag == "Props" && !exploded) {
             other.gameObject.SendMessage ("getHit",1);
             // A prop ends the bomb early with the same explosion used at the end of its life.
+            exploded = true;
             Destroy (gameObject);
             GameObject effect = EffectManager.getInstance ().createEffectAtPoint ("eff-energy-bomb-explode", gameObject.transform.position, 1.3f);
             PropsExplodeEffect ebom = effect.GetComponent<PropsExplodeEffect> ();
