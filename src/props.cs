@@ -63,7 +63,7 @@ public class Props : MyGameObject {
 	}
 	
 	void OnCollisionEnter(Collision collision) {
-        if (collision.gameObject.layer == 1 << 9)
+        if (collision.gameObject.layer == 9)
         {
             return;
         }
