@@ -287,9 +287,9 @@ public class UISetting : UIMenu
     {
         Vector2 transformed;
         float tx = point.x - myInventoryRect.x;
-        // Flips y to bottom-origin screen space; e.g. with Screen.height 768, menu y 100 and point
-        // y 200, ty = 768 - 200 + 100 = 668.
-        float ty = Screen.height - (point.y) + myInventoryRect.y;
+        // Flips y to top-origin GUI space inside the menu; e.g. with Screen.height 768, menu y 100
+        // and point y 200, ty = 768 - 200 - 100 = 468.
+        float ty = Screen.height - (point.y) - myInventoryRect.y;
         transformed = new Vector2(tx, ty);
         return transformed;
     }

@@ -263,7 +263,7 @@ public class UISubTitle : UIMenu
 		Vector2 tempPoint;
 		
 		float xPoint = point.x - myMenuRect.x;
-		float yPoint =  Screen.height-point.y + myMenuRect.y;
+		float yPoint =  Screen.height-point.y - myMenuRect.y;
 		
 		tempPoint = new Vector2(xPoint, yPoint);
 		
