@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using System.Collections;
 using UnityEngine;
 
@@ -85,10 +86,9 @@ public class EnemyRes : MonoBehaviour
 												} else if (detailNode.Name.CompareTo ("offsetRange") == 0) {
 														mEInfo.myOffsetRange = int.Parse (detailNode.InnerText);
 												} else if (detailNode.Name.CompareTo ("speed") == 0) {
-														// float.Parse follows the current culture, so a
-														// decimal point may be misread where the culture
-														// uses a comma.
-														mEInfo.myRunSpeed = float.Parse (detailNode.InnerText);
+														// The invariant culture reads the file's decimal
+														// point the same in every culture.
+														mEInfo.myRunSpeed = float.Parse (detailNode.InnerText, CultureInfo.InvariantCulture);
 												} else if (detailNode.Name.CompareTo ("aggressive") == 0) {
 														// Anything other than the exact lowercase text "yes"
 														// reads as false.
@@ -139,9 +139,9 @@ public class EnemyRes : MonoBehaviour
 														// (physical, mental, special); with fewer, all three
 														// stay at zero.
 														if (splitter.Length >= 3) {
-																mEInfo.myPAttFreq = float.Parse (splitter [0]);
-																mEInfo.myMAttFreq = float.Parse (splitter [1]);
-																mEInfo.mySAttFreq = float.Parse (splitter [2]);
+																mEInfo.myPAttFreq = float.Parse (splitter [0], CultureInfo.InvariantCulture);
+																mEInfo.myMAttFreq = float.Parse (splitter [1], CultureInfo.InvariantCulture);
+																mEInfo.mySAttFreq = float.Parse (splitter [2], CultureInfo.InvariantCulture);
 														}
 														
 												} else if (detailNode.Name.CompareTo ("resist") == 0) {
@@ -149,17 +149,17 @@ public class EnemyRes : MonoBehaviour
 														// parts neither value is set.
 														string[] splitter = detailNode.InnerText.Split (dataSplit);
 														if (splitter.Length >= 2) {
-																mEInfo.myPResist = float.Parse (splitter [0]);
-																mEInfo.myMResist = float.Parse (splitter [1]);
+																mEInfo.myPResist = float.Parse (splitter [0], CultureInfo.InvariantCulture);
+																mEInfo.myMResist = float.Parse (splitter [1], CultureInfo.InvariantCulture);
 														}
 												} else if (detailNode.Name.CompareTo ("attRange") == 0) {
 														string[] splitter = detailNode.InnerText.Split (dataSplit);
 														// attRange needs three floats in order melee, range,
 														// special; otherwise all stay zero.
 														if (splitter.Length >= 3) {
-																mEInfo.myMRange = float.Parse (splitter [0]);
-																mEInfo.myRRange = float.Parse (splitter [1]);
-																mEInfo.mySRange = float.Parse (splitter [2]);
+																mEInfo.myMRange = float.Parse (splitter [0], CultureInfo.InvariantCulture);
+																mEInfo.myRRange = float.Parse (splitter [1], CultureInfo.InvariantCulture);
+																mEInfo.mySRange = float.Parse (splitter [2], CultureInfo.InvariantCulture);
 														}
 												} else if (detailNode.Name.CompareTo ("modelName") == 0) {
 														mEInfo.myModelName = detailNode.InnerText;

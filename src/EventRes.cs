@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 using System.IO;
 
 
@@ -129,9 +130,9 @@ public class EventRes  {	// This is a resource class, could be substituted if ne
 										}else if (node4.Name.CompareTo("secret") == 0){
 											thisCondition.mySecretID = int.Parse (node4.InnerText);
 										}else if (node4.Name.CompareTo("time") == 0){
-											// float.Parse follows the current culture, so the
-											// decimal separator in the file must match it.
-											thisCondition.myDuration = float.Parse (node4.InnerText);
+											// The invariant culture reads the file's decimal
+											// point the same in every culture.
+											thisCondition.myDuration = float.Parse (node4.InnerText, CultureInfo.InvariantCulture);
 										}else if (node4.Name.CompareTo("ItemID") == 0){
 											thisCondition.itemID = node4.InnerText;
 										}

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Xml;
+using System.Globalization;
 
 public class SkillRes {
 	
@@ -131,7 +132,7 @@ public class SkillRes {
 								if(n.Name.CompareTo("level"+j) == 0){
 									string[] st = n.InnerText.Split(sep2);
 									for(int k=0, l = st.Length; k<l; k++){
-										info.myLevelInfo[j, k] = float.Parse(st[k]);
+										info.myLevelInfo[j, k] = float.Parse(st[k], CultureInfo.InvariantCulture);
 									}
 								}
 							}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Xml;
+using System.Globalization;
 
 public class StageRes : MonoBehaviour {
 	
@@ -76,9 +77,9 @@ public class StageRes : MonoBehaviour {
 							// startpos, shop and intensity are skipped when they have too few
 							// values, leaving zero defaults.
 							if(st.Length >= 3){
-								info.myStartPos.x =float.Parse(st[0]);
-								info.myStartPos.y =float.Parse(st[1]);
-								info.myStartPos.z =float.Parse(st[2]);
+								info.myStartPos.x =float.Parse(st[0], CultureInfo.InvariantCulture);
+								info.myStartPos.y =float.Parse(st[1], CultureInfo.InvariantCulture);
+								info.myStartPos.z =float.Parse(st[2], CultureInfo.InvariantCulture);
 							}
 						}else if(n.Name.CompareTo("mapSize") == 0){	
 							 // The map size is parsed as an integer, so a fractional value throws.
@@ -99,8 +100,8 @@ public class StageRes : MonoBehaviour {
 						}else if(n.Name.CompareTo("intensity") == 0){
 							string[] st = n.InnerText.Split(sep2);
 							if(st.Length >= 2){
-								info.myPointLight =float.Parse(st[0]);
-								info.myPointTouch =float.Parse(st[1]);
+								info.myPointLight =float.Parse(st[0], CultureInfo.InvariantCulture);
+								info.myPointTouch =float.Parse(st[1], CultureInfo.InvariantCulture);
 							}
 						}
 						

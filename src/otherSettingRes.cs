@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using System.Collections;
 
 /// <summary>
@@ -97,20 +98,20 @@ public class otherSettingRes {
 					switch(sNode.Name)
 					{
 					case "isCheat": info.myisCheat = bool.Parse(v); break;
-					case "EnemyByDIF": info.EnemyByDIF = float.Parse(v); break;
+					case "EnemyByDIF": info.EnemyByDIF = float.Parse(v, CultureInfo.InvariantCulture); break;
 					case "EnemyByStage": info.EnemyByStage = int.Parse(v); break;
-					case "EnemyByLV": info.EnemyByLV = float.Parse(v); break;
-					case "SellRate": info.mySellRate = float.Parse(v); break;
+					case "EnemyByLV": info.EnemyByLV = float.Parse(v, CultureInfo.InvariantCulture); break;
+					case "SellRate": info.mySellRate = float.Parse(v, CultureInfo.InvariantCulture); break;
 					case "ForceRateKoEnemy": info.ForceRateKoEnemy = int.Parse(v); break;
-					case "ItemDisappearTime": info.ItemDisappearTime = float.Parse(v); break;
-					case "ItemCostByLv": info.ItemCostByLv = float.Parse(v); break;
+					case "ItemDisappearTime": info.ItemDisappearTime = float.Parse(v, CultureInfo.InvariantCulture); break;
+					case "ItemCostByLv": info.ItemCostByLv = float.Parse(v, CultureInfo.InvariantCulture); break;
 					case "ArmorExp": info.myArmorExp = int.Parse(v); break;
-					case "ExpUpByLV": info.myExpUpByLV = float.Parse(v); break;
-					case "StatusDef": info.myStatusDef = float.Parse(v); break;
-					case "StatusDmg": info.myStatusDmg = float.Parse(v); break;
-					case "HelmLVExp": info.myHelmLVExp = float.Parse(v); break;
-					case "ArmorLVExp": info.myArmorLVExp = float.Parse(v); break;
-					case "WeaponLVExp": info.myWeaponLVExp = float.Parse(v); break;
+					case "ExpUpByLV": info.myExpUpByLV = float.Parse(v, CultureInfo.InvariantCulture); break;
+					case "StatusDef": info.myStatusDef = float.Parse(v, CultureInfo.InvariantCulture); break;
+					case "StatusDmg": info.myStatusDmg = float.Parse(v, CultureInfo.InvariantCulture); break;
+					case "HelmLVExp": info.myHelmLVExp = float.Parse(v, CultureInfo.InvariantCulture); break;
+					case "ArmorLVExp": info.myArmorLVExp = float.Parse(v, CultureInfo.InvariantCulture); break;
+					case "WeaponLVExp": info.myWeaponLVExp = float.Parse(v, CultureInfo.InvariantCulture); break;
 					case "ResetAttCoin": info.myResetAttCoin = int.Parse(v); break;
 					case "UpgradeCoin": info.myUgradeCoin = int.Parse(v); break;
 					case "RecraftCoin": info.myRecaftCoin = int.Parse(v); break;
