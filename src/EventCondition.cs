@@ -479,7 +479,7 @@ public class EventCondition {
 			return false;
 		}
 		
-		if (myParentEvent.myDesc.Length <= 0) {
+		if (myParentEvent.myDesc != null && myParentEvent.myDesc.Length <= 0) {
 			return false;
 		}
 		
