@@ -1,4 +1,5 @@
 // Jobs 1-13 of the jobs list: boot, title, loading and the game select menu, by the player's taps.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -209,7 +210,18 @@ public class MenuJobs
         Assert.True(Play.Has("UIStageSelect.myTex_BackBtn"));
         Assert.False(Play.Has("btn_start_on"));
         Play.Tap("UIStageSelect.myTex_itemFrame[0]");
-        Play.Do("frames 1");
+        // The stage's short description shows whole at the top of its panel, frame after frame, while the panel
+        // waits, scrolls and goes back to its top: no part of it falls below the panel.
+        string desc = StageRes.getInstance().getStageInfo(1).desc;
+        float whole = GlobalRes.scaleByPhone(new Rect(131f, 0f, 460f, 415f)).height;
+        HashSet<float> shown = new HashSet<float>();
+        for (int i = 0; i < 600; i++)
+        {
+            EngineLoop.RunFrame();
+            GUI.StandInItem label = GUI.StandInLastFrame.FirstOrDefault(x => x.Kind == "Label" && x.Text == desc);
+            shown.Add(label == null ? 0f : label.Rect.height);
+        }
+        Assert.Equal(new[] { whole }, shown);
         Play.Tap("btn_start_on");
         Assert.Equal(GlobalRes.SCENE_STATUS_LEVEL, Game.getInstance().myLoadSceneStatus);
         Play.WaitStage();

@@ -294,6 +294,29 @@ public class StageJobs
     }
 
     [Fact]
+    public void Job19_TheWebShooterShootsAtThePlayer()
+    {
+        // Stage 3-3's second spawn point holds 27, whose three webs fly the way it faces: at the player.
+        Play.Veteran(9);
+        HashSet<EnemyBullet> seen = new HashSet<EnemyBullet>();
+        List<float> angles = new List<float>();
+        StandOff(9, 2, new Vector3(0f, 0f, -7f), () =>
+        {
+            foreach (EnemyBullet b in Object.FindObjectsOfType<EnemyBullet>().Where(x => x.rigidbody.velocity.magnitude > 1f && seen.Add(x)))
+            {
+                TriggerEnemy t = Object.FindObjectsOfType<TriggerEnemy>().OrderBy(x => Vector3.Distance(x.transform.position, b.transform.position)).FirstOrDefault();
+                if (!t || Vector3.Distance(t.transform.position, b.transform.position) > 5f) continue;
+                Vector3 toPlayer = MainChar.getInstance().transform.position - t.transform.position, v = b.rigidbody.velocity;
+                toPlayer.y = v.y = 0f;
+                angles.Add(Mathf.Acos(Vector3.Dot(toPlayer.normalized, v.normalized)) * Mathf.Rad2Deg);
+            }
+            return angles.Count >= 3;
+        }, 1800);
+        Assert.True(angles.Count >= 3, "27 shot no webs");
+        Assert.All(angles, a => Assert.True(a < 20f, "a web flew " + a + " degrees off the player"));
+    }
+
+    [Fact]
     public void Job20_PickUpDroppedCoinsAndItems()
     {
         Play.InStage();
