@@ -1,4 +1,4 @@
-// Jobs 1-13 of the jobs list: boot, title, loading and the game select menu, by the player's taps.
+// Boot, title, loading and the game select menu, by the player's taps.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -11,7 +11,7 @@ public class MenuJobs
     static string Labels() { return string.Join("|", GUI.StandInLastFrame.Where(i => i.Kind == "Label").Select(i => i.Text)); }
 
     [Fact]
-    public void Job01_BootCreatesManagersLoadsTablesAndShowsTitle()
+    public void BootCreatesManagersLoadsTablesAndShowsTitle()
     {
         Assert.Empty(GameFixture.BootErrors);
         Assert.Equal(0, GameFixture.BootScene);
@@ -29,7 +29,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job02_AdServerCheckInEndsOnItsErrorPathWithoutAds()
+    public void AdServerCheckInEndsOnItsErrorPathWithoutAds()
     {
         ApplicationLogin login = GameObject.Find("GameObject/Code/ApplicationLogin").GetComponent<ApplicationLogin>();
         // No network: the check-in ran to its end with an empty answer and stored no user id.
@@ -40,7 +40,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job03_AdsLetTheMenusBeTouchedAndCountInterstitials()
+    public void AdsLetTheMenusBeTouchedAndCountInterstitials()
     {
         Play.ToGameSelect();
         AdvertisementManager ads = AdvertisementManager.getInstance();
@@ -60,7 +60,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job04_TitleTapLoadsTheMenuThroughTheLoader()
+    public void TitleTapLoadsTheMenuThroughTheLoader()
     {
         Play.ToGameSelect();
         Game.getInstance().backToTitle();
@@ -74,7 +74,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job05_LoaderBuildsStageOneForANewGame()
+    public void LoaderBuildsStageOneForANewGame()
     {
         Play.EmptySlot(1);
         Play.Tap("UIGameSelect.myTex_StartBtn[1]");
@@ -87,7 +87,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job06_PickingASavedSlotShowsItsSummary()
+    public void PickingASavedSlotShowsItsSummary()
     {
         Play.NewGame(0);
         MainCharStat.getInstance().myPlayTime = 3725;
@@ -106,7 +106,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job07_CreateACharacterOnAnEmptySlot()
+    public void CreateACharacterOnAnEmptySlot()
     {
         Play.EmptySlot(2);
         Play.Tap(1440 + 32, 710 + 32);                  // survivor
@@ -127,7 +127,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job08_StartANewGameSavesTheSlotAndPosition()
+    public void StartANewGameSavesTheSlotAndPosition()
     {
         Play.EmptySlot(2);
         Play.Tap(1440 + 32, 710 + 32);
@@ -148,7 +148,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job09_ContinueASavedSlotAfterARestartRestoresItsCharacterAndPosition()
+    public void ContinueASavedSlotAfterARestartRestoresItsCharacterAndPosition()
     {
         MainChar player = Play.InStage();
         MainCharStat stat = MainCharStat.getInstance();
@@ -179,7 +179,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job10_DeleteASaveSlotAfterConfirming()
+    public void DeleteASaveSlotAfterConfirming()
     {
         Play.NewGame(1);
         UIGameSelect menu = Play.ToGameSelect();
@@ -198,7 +198,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job11_StageSelectEntersOnlyUnlockedStages()
+    public void StageSelectEntersOnlyUnlockedStages()
     {
         Play.NewGame(0);
         Play.ToGameSelect();
@@ -229,7 +229,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job12_MenuSettingsToggleAndSave()
+    public void MenuSettingsToggleAndSave()
     {
         Play.ToGameSelect();
         Play.PickSlot(0);                                   // the slot's store is selected
@@ -258,7 +258,7 @@ public class MenuJobs
     }
 
     [Fact]
-    public void Job13_MoreAppsAndGiftizButtons()
+    public void MoreAppsAndGiftizButtons()
     {
         Play.ToGameSelect();
         Play.Tap("UIGameSelect.myTex_btn[1]");

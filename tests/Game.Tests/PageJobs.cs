@@ -1,4 +1,4 @@
-// Jobs 26-35 of the jobs list: the main menu in a stage and its pages, by taps and drags.
+// The main menu in a stage and its pages, by taps and drags.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,7 +10,7 @@ public class PageJobs
     const string BagSlot1 = "drag 1467 422 1030 500 10";        // the first bag place onto the character
 
     [Fact]
-    public void Job26_OpenAndCloseTheMenuSavingWhenNeeded()
+    public void OpenAndCloseTheMenuSavingWhenNeeded()
     {
         MainChar p = Play.InStage();
         Play.Walk(p.transform.position + new Vector3(3f, 0f, 3f), 0.5f);
@@ -28,7 +28,7 @@ public class PageJobs
     }
 
     [Fact]
-    public void Job27_EquipUnequipDiscardAndChangeLook()
+    public void EquipUnequipDiscardAndChangeLook()
     {
         Play.InStage();
         MainCharStat stat = MainCharStat.getInstance();
@@ -56,7 +56,7 @@ public class PageJobs
     }
 
     [Fact]
-    public void Job28_BuyANewBagPage()
+    public void BuyANewBagPage()
     {
         Play.InStage();
         Play.Credits(otherSettingRes.addBagPrice);
@@ -74,7 +74,7 @@ public class PageJobs
     }
 
     [Fact]
-    public void Job29_ShopBuySellAndBuyBack()
+    public void ShopBuySellAndBuyBack()
     {
         Play.InStage();
         Play.Credits(20000);
@@ -108,7 +108,7 @@ public class PageJobs
     }
 
     [Fact]
-    public void Job30_UpgradeAnItemAtTheCheckPoint()
+    public void UpgradeAnItemAtTheCheckPoint()
     {
         Play.InStage();
         Play.Credits(20000);
@@ -127,7 +127,7 @@ public class PageJobs
     }
 
     [Fact]
-    public void Job31_ColourAnItemAndBuyAColourTab()
+    public void ColourAnItemAndBuyAColourTab()
     {
         Play.InStage();
         Game.getInstance().myCoin = otherSettingRes.addColorPrice;   // exactly the price: enough
@@ -146,7 +146,7 @@ public class PageJobs
     }
 
     [Fact]
-    public void Job32_SpendSkillPointsAndAssignASkill()
+    public void SpendSkillPointsAndAssignASkill()
     {
         Play.InStage();
         MainCharStat stat = MainCharStat.getInstance();
@@ -180,7 +180,7 @@ public class PageJobs
     }
 
     [Fact]
-    public void Job33_AttributesResetAndThePlayRecord()
+    public void AttributesResetAndThePlayRecord()
     {
         Play.InStage();
         MainCharStat stat = MainCharStat.getInstance();
@@ -212,7 +212,7 @@ public class PageJobs
     }
 
     [Fact]
-    public void Job34_QuestJournalSetsTheActiveQuest()
+    public void QuestJournalSetsTheActiveQuest()
     {
         Play.InStage();
         Play.OpenMenu();
@@ -225,7 +225,7 @@ public class PageJobs
     }
 
     [Fact]
-    public void Job35_InGameSettingsAndExitToMenu()
+    public void InGameSettingsAndExitToMenu()
     {
         Play.InStage();
         Play.OpenMenu();

@@ -1,4 +1,4 @@
-// Jobs 14-25 and 36-39 of the jobs list: play in a stage, its end states and the credit purchase.
+// Play in a stage, its end states and the credit purchase.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -47,7 +47,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job14_StageSetupPlacesThePlayerAndStartsTheManagers()
+    public void StageSetupPlacesThePlayerAndStartsTheManagers()
     {
         int errors = EngineLoop.Errors.Count;
         MainChar p = Play.NewGame(0);
@@ -68,7 +68,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job15_LeftStickMovesThePlayer()
+    public void LeftStickMovesThePlayer()
     {
         MainChar p = Play.InStage();
         Assert.True(Play.Walk(new Vector3(15f, 0f, -10f), 1f));      // open ground
@@ -93,7 +93,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job16_AttackMeleeAndRangedAndSwitchWeapon()
+    public void AttackMeleeAndRangedAndSwitchWeapon()
     {
         MainChar p = Play.InStage();
         Assert.True(Play.Walk(new Vector3(9f, 0f, 9f), 1f));
@@ -113,7 +113,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job17_UseAnEquippedSkill()
+    public void UseAnEquippedSkill()
     {
         Play.InStage();
         MainCharStat stat = MainCharStat.getInstance();
@@ -138,7 +138,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job18_UseTheQuickConsumable()
+    public void UseTheQuickConsumable()
     {
         Play.InStage();
         MainCharStat stat = MainCharStat.getInstance();
@@ -157,11 +157,11 @@ public class StageJobs
         Assert.Equal(1, quick.myQuantity);
     }
 
-    /// <summary>The stages whose second spawn point Job19_EveryEnemyTypeOfTheSecondSpawnPoints visits.</summary>
+    /// <summary>The stages whose second spawn point EveryEnemyTypeOfTheSecondSpawnPoints visits.</summary>
     static readonly int[] SecondSpawnStages = { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
 
     [Fact]
-    public void Job19_EveryEnemyTypeOfTheSecondSpawnPoints()
+    public void EveryEnemyTypeOfTheSecondSpawnPoints()
     {
         HashSet<DropItem> drops = new HashSet<DropItem>();
         foreach (int n in SecondSpawnStages)
@@ -248,7 +248,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job19_ACamperThatHasShotShootsAgainWithoutBeingHit()
+    public void ACamperThatHasShotShootsAgainWithoutBeingHit()
     {
         // Stage 2-2's second spawn point holds the Campers 17 and 18; their ranged attack ends with its clip.
         Play.Veteran(5);
@@ -269,7 +269,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job19_AgentChargesFromItsSpawnPointAndEndsTheCharge()
+    public void AgentChargesFromItsSpawnPointAndEndsTheCharge()
     {
         // Stage 3-3's 28 walks home to its own spawn point (its SpAttack3Pos) and charges at the player from there.
         Play.Veteran(9);
@@ -294,7 +294,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job19_TheWebShooterShootsAtThePlayer()
+    public void TheWebShooterShootsAtThePlayer()
     {
         // Stage 3-3's second spawn point holds 27, whose three webs fly the way it faces: at the player.
         Play.Veteran(9);
@@ -317,7 +317,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job20_PickUpDroppedCoinsAndItems()
+    public void PickUpDroppedCoinsAndItems()
     {
         Play.InStage();
         // The stage's enemies are Rollers (xml/enemy id 1): their gold and item chances add up to 100, so a kill
@@ -333,7 +333,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job21_ChestsDoorsPropsAndObstacles()
+    public void ChestsDoorsPropsAndObstacles()
     {
         MainChar p = Play.InStage();
         Vector3 start = StageRes.getInstance().getStageInfo(1).myStartPos;
@@ -361,7 +361,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job22_QuestEventsAndScripts()
+    public void QuestEventsAndScripts()
     {
         Play.InStage();
         QuestManager quests = QuestManager.getInstance();
@@ -382,7 +382,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job22_AGameContinuedAfterTheWalkthroughHasNoTutorialAndItsSaveStartsCleanSweep()
+    public void AGameContinuedAfterTheWalkthroughHasNoTutorialAndItsSaveStartsCleanSweep()
     {
         // README's example from slot 0's new-game page: stage 1's tutorial to its end, saved at the check point.
         Play.EmptySlot(0);
@@ -420,7 +420,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job23_CheckPointOpensTheShopAndSaves()
+    public void CheckPointOpensTheShopAndSaves()
     {
         MainChar p = Play.InStage();
         Play.Walk(p.transform.position + new Vector3(1f, 0f, 1f), 0.3f);
@@ -446,7 +446,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job24_MiniMapFoldsAndOpensAgain()
+    public void MiniMapFoldsAndOpensAgain()
     {
         Play.InStage();
         Assert.Contains("UIMiniMap.myTex_characterPoint", Play.Screen());
@@ -473,7 +473,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job25_TutorialStepsFromLandingToTheSupplyChestAndTheShop()
+    public void TutorialStepsFromLandingToTheSupplyChestAndTheShop()
     {
         MainChar p = Play.NewGame(0);
         MainCharStat stat = MainCharStat.getInstance();
@@ -523,7 +523,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job36_GameOverThenContinueFromTheLastSave()
+    public void GameOverThenContinueFromTheLastSave()
     {
         MainChar p = Play.InStage();
         Vector3 saved = p.transform.position;
@@ -547,7 +547,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job37_StageClearThenTheNextStage()
+    public void StageClearThenTheNextStage()
     {
         Play.InStage();
         Assert.True(KillTargetUntil("Target down."), "the target's kill showed no script");
@@ -568,7 +568,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job38_EndingAThenBackToTheTitle()
+    public void EndingAThenBackToTheTitle()
     {
         Play.InStage();
         Game.getInstance().playEndA();                          // event action 21
@@ -583,7 +583,7 @@ public class StageJobs
     }
 
     [Fact]
-    public void Job39_BuyingCreditsEndsUnpaidUnlessTheStoreDelivers()
+    public void BuyingCreditsEndsUnpaidUnlessTheStoreDelivers()
     {
         Play.InStage();
         int coins = Game.getInstance().myCoin;
