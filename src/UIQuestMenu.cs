@@ -557,7 +557,6 @@ public class UIQuestMenu : UIMenu {
 		
 		if (ActiveQuestIndex != -1){
 			if (activeQuest.isFinished && myCurrentList.Count > 0){
-                activeQuest =  new Quest();
                 activeQuest = (Quest) myCurrentList[0];
                 ActiveQuestIndex = 0;
 			}
