@@ -2347,17 +2347,17 @@ public class Enemy : MyGameObject
 			{	
 				myStatusManager.myActiveStatusList.RemoveAt(i);
 				// updateMaxHP divides by the value, so it runs before the value is zeroed.
-				if(status.myType == 9)//hulk
+				if(status.myType == GlobalRes.STAT_HULK)
 					updateMaxHP(false);
 				// Zeroing the value before updateSpeed makes it recompute without the expired
 				// status.
 				myStatusValue[status.myType-1] = 0;
-				if(status.myType == 6 || status.myType == 1)//slow || speed
+				if(status.myType == GlobalRes.STAT_HAST || status.myType == GlobalRes.STAT_SLOW)
 				{
 					status.clearStatus();
 					updateSpeed();
 				}
-				else if(status.myType == 9)//hulk
+				else if(status.myType == GlobalRes.STAT_HULK)
 				{
 					status.clearStatus();
 				}
