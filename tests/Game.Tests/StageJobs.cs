@@ -247,6 +247,14 @@ public class StageJobs
         }
     }
 
+    /// <summary>The enemy of type T nearest the bullet when it lies closer than reach (a new bullet leaves its shooter),
+    /// else null.</summary>
+    static T ShooterOf<T>(EnemyBullet b, float reach) where T : Enemy
+    {
+        T e = Object.FindObjectsOfType<T>().OrderBy(x => Vector3.Distance(x.transform.position, b.transform.position)).FirstOrDefault();
+        return e && Vector3.Distance(e.transform.position, b.transform.position) < reach ? e : null;
+    }
+
     [Fact]
     public void ACamperThatHasShotShootsAgainWithoutBeingHit()
     {
@@ -259,8 +267,8 @@ public class StageJobs
         {
             foreach (EnemyBullet b in Object.FindObjectsOfType<EnemyBullet>().Where(seen.Add))
             {
-                Camper c = Object.FindObjectsOfType<Camper>().OrderBy(x => Vector3.Distance(x.transform.position, b.transform.position)).FirstOrDefault();
-                if (c && Vector3.Distance(c.transform.position, b.transform.position) < 4f) shots[c] = shots.TryGetValue(c, out int n) ? n + 1 : 1;
+                Camper c = ShooterOf<Camper>(b, 4f);
+                if (c) shots[c] = shots.TryGetValue(c, out int n) ? n + 1 : 1;
             }
             return shots.Values.Any(n => n >= 2);
         }, 1800);
@@ -304,8 +312,8 @@ public class StageJobs
         {
             foreach (EnemyBullet b in Object.FindObjectsOfType<EnemyBullet>().Where(x => x.rigidbody.velocity.magnitude > 1f && seen.Add(x)))
             {
-                TriggerEnemy t = Object.FindObjectsOfType<TriggerEnemy>().OrderBy(x => Vector3.Distance(x.transform.position, b.transform.position)).FirstOrDefault();
-                if (!t || Vector3.Distance(t.transform.position, b.transform.position) > 5f) continue;
+                TriggerEnemy t = ShooterOf<TriggerEnemy>(b, 5f);
+                if (!t) continue;
                 Vector3 toPlayer = MainChar.getInstance().transform.position - t.transform.position, v = b.rigidbody.velocity;
                 toPlayer.y = v.y = 0f;
                 angles.Add(Mathf.Acos(Vector3.Dot(toPlayer.normalized, v.normalized)) * Mathf.Rad2Deg);
