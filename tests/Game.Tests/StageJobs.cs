@@ -221,11 +221,13 @@ public class StageJobs
             Vector3 at = toCrystal ? crystal.transform.position : e ? e.transform.position : sp.transform.position;
             at.y = me.y;
             float d = Vector3.Distance(at, me);
-            // Out of the check point (the action button opens it); shots need some room, so close targets are backed off.
+            // Out of the check point (the action button opens it); shots need some room, so close targets are backed off,
+            // while a melee weapon's swing reaches only close targets.
+            bool melee = MainChar.getInstance().myWeapon.myCategory == ItemRes.ITEM_MELEE;
             if (Game.getInstance().isInCheckPoint) Play.Walk(sp.transform.position, 4f, 1);
             else if (toCrystal) Play.Walk(at - new Vector3(0f, 0f, 4f), 1f, 2);
-            else if (d > 6f) Play.Walk(at, 4f, 2);
-            else if (d < 2.5f) Play.Walk(at + (me - at).normalized * 4f + new Vector3(0.1f, 0f, 0.1f), 1f, 2);
+            else if (d > (melee ? 1.5f : 6f)) Play.Walk(at, melee ? 1f : 4f, 2);
+            else if (d < 2.5f && !melee) Play.Walk(at + (me - at).normalized * 4f + new Vector3(0.1f, 0f, 0.1f), 1f, 2);
             if (MainChar.getInstance().transform.position == me && !Game.getInstance().isInCheckPoint) Play.Fire(at, 15);
             foreach (Enemy x in Object.FindObjectsOfType<Enemy>()) if (x.getIsDie()) died.Add(x.myEnemyID);
         }
@@ -417,7 +419,9 @@ public class StageJobs
         Play.Do("frames 160");
         Play.Dismiss();
         Assert.True(stat.myQuestActive[3] && !stat.myQuestFinish[3]);
-        FightAt(1, new[] { 2 }, new HashSet<int>(), new HashSet<DropItem>(), () =>
+        // The point's other enemies are fought too: left alive, they fill it and no more Giant Rolling Things come.
+        int[] ids = SpawnPointManager.getInstance().getSpawnPointByID(2).enemy.Select(x => x.GetComponent<Enemy>().myEnemyID).ToArray();
+        FightAt(1, ids, new HashSet<int>(), new HashSet<DropItem>(), () =>
         {
             if (!stat.myQuestFinish[3]) coins = Game.getInstance().myCoin;
             return stat.myQuestFinish[3];
