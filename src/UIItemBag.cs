@@ -420,7 +420,11 @@ public class UIItemBag : UIMenu
 			}
 			else if (catergoryId == UIItemBag.TAG_ACC)
 			{
-				this.myDisplayList.Add(itemByUID);
+				// As in the shop, every category but weapons, armour and consumables.
+				if (itemByUID.myCategory == ItemRes.ITEM_ACESSORIES || itemByUID.myCategory > ItemRes.ITEM_CONSUMABLE)
+				{
+					this.myDisplayList.Add(itemByUID);
+				}
 			}
 		}
 	}

@@ -35,6 +35,10 @@ public class PageJobs
         stat.myInventory.addItem(ItemRes.getInstance().getItemById("a002"));
         stat.myInventory.addItem(ItemRes.getInstance().getItemById("m042"));
         Play.OpenMenu();
+        // The accessories tab lists what is neither weapon, armour nor consumable, as the shop's does: the hair item.
+        Play.Tap("UIItemBag.myTagBgOff[3]");
+        Assert.Single(GUI.StandInLastFrame, i => i.Kind == "RepeatButton" && i.Texture.StartsWith("UIItemBag.myTex_ItemIconRare"));
+        Play.Tap(1462, 242);                                   // the all tab
         Play.Do(BagSlot1, "frames 2");                        // armour on
         Assert.Equal("a002", stat.getEqList()[UIInventory.UI_ARMOR].itemID);
         Assert.Equal("a002", MainChar.getInstance().getEqItemList()[UIInventory.UI_ARMOR].itemID);
