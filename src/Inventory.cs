@@ -507,8 +507,7 @@ public class Inventory
     // --------------------------------------
     public int GetUniqueID(int ItemUniqueID)
     {
-        // The loop ends after one pass, so only myItemEq[0] is ever checked.
-        for (int i = 1, myUniqueID = 0; myUniqueID < i; i++, myUniqueID++)
+        for (int myUniqueID = 0; myUniqueID < myItemEq.Length; myUniqueID++)
         {
             if (myItemEq[myUniqueID] == ItemUniqueID)
                 return myUniqueID;
