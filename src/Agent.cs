@@ -181,9 +181,9 @@ public class Agent : Enemy
 							}
 						}
 						
-						// Each time mySAttTimer has run out the boss gets another push. Between
-						// pushes it returns false.
-						if(mySAttTimer <= 0)
+						// Each time mySAttTimer has run out the boss gets another push, until the
+						// end animation starts. Between pushes it returns false.
+						if(mySAttTimer <= 0 && !isSpFinish)
 						{
 							SoundManager.getInstance().PlaySoundEffect("Enemies16b2", this.transform.position);
 							
