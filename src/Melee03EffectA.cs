@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Timed hit volume. Its collider is on only between startTime and EndTime, both counted in seconds
-/// from Init.
+/// from Init, and for one physics step at least.
 /// </summary>
 public class Melee03EffectA : MyGameObject {
 	//-----------PUBLIC-----------
@@ -97,9 +97,7 @@ public class Melee03EffectA : MyGameObject {
 			activateEffect(true);
 			// Detaching leaves the volume where it started instead of moving with its parent.
 			transform.parent = null;
-		}
-		
-		if(timer >= EndTime && ! isEnd){
+		}else if(timer >= EndTime && ! isEnd){
 			isEnd = true;
 			activateEffect(false);
 		}
