@@ -113,6 +113,40 @@ public class StageJobs
     }
 
     [Fact]
+    public void TheHammersThirdSwingHitsWithItsBlast()
+    {
+        // The hammer (w003, form 0) ends its combo with a blast (Melee03EffectA) that opens for 0.002 s, 0.38 s on.
+        Play.InStage();
+        MainCharStat.getInstance().myInventory.addItem(ItemRes.getInstance().getItemById("w003"));
+        Play.OpenMenu();
+        Vector2 w003 = Play.BagPlace("w003");
+        Play.Do(string.Format("drag {0} {1} 1030 500 10", w003.x, w003.y), "frames 2");
+        Play.CloseMenu();
+        Assert.Equal("w003", MainChar.getInstance().myWeapon.itemID);
+        GlobalRes.m_rand = new System.Random(2);
+        Random.seed = 2;
+        Play.Walk(SpawnPointManager.getInstance().getSpawnPointByID(2).transform.position, 4f);
+        Melee03EffectA blast = null;
+        Enemy e = null;
+        for (int round = 0; round < 400 && !blast; round++)
+        {
+            MainCharStat.getInstance().myCurrHP = MainCharStat.getInstance().myMaxHP;
+            e = FirstEnemy();
+            if (!e) { EngineLoop.RunFrame(); continue; }
+            e.curHp = 1000;                                   // it outlasts the combo
+            if (MainChar.getInstance().currentAttIndex == 0 && Vector3.Distance(e.transform.position, MainChar.getInstance().transform.position) > 1.5f) Play.Walk(e.transform.position, 1f, 1);
+            else Play.Fire(e.transform.position, 3);
+            blast = Object.FindObjectOfType<Melee03EffectA>();
+        }
+        Assert.True(blast, "the combo made no blast");
+        // No swing follows: the enemy, kept inside the blast (the swings knock it off), loses health by the blast alone.
+        Vector3 at = blast.transform.position + Vector3.right;
+        int hp = e.curHp;
+        for (int k = 0; k < 30 && e; k++) { e.transform.position = at; EngineLoop.RunFrame(); }
+        Assert.True(e && e.curHp < hp, "the blast did not hit the enemy inside it");
+    }
+
+    [Fact]
     public void UseAnEquippedSkill()
     {
         Play.InStage();
@@ -285,7 +319,7 @@ public class StageJobs
         Play.Veteran(9);
         int errors = EngineLoop.Errors.Count;
         Agent agent = null;
-        bool looped = false, pushed = false, ended = false;
+        bool looped = false, pushed = false, finished = false, slid = false, ended = false;
         StandOff(9, 3, new Vector3(0f, 0f, 6f), () =>
         {
             agent = agent ? agent : Object.FindObjectOfType<Agent>();
@@ -294,12 +328,15 @@ public class StageJobs
             {
                 looped |= agent.animation.IsPlaying("e016-attack03-loop");
                 pushed |= looped && agent.rigidbody.velocity.magnitude > 1f;
+                finished |= agent.animation.IsPlaying("e016-attack03-end");
+                slid |= finished && agent.rigidbody.velocity.magnitude > 1f;
             }
             else ended = looped;
             return ended;
         }, 3600);
         Assert.True(agent, "28 did not come");
         Assert.True(looped && pushed && ended, "loop " + looped + " push " + pushed + " end " + ended);
+        Assert.False(slid, "28 was pushed on after its charge's end began");
         Assert.Empty(Play.NewErrors(errors));
     }
 
